@@ -1,0 +1,23 @@
+using System.Resources;
+using UnityEngine;
+
+public class AnHero : MonoBehaviour
+{
+    public HealthScript enemy;
+
+    public HealthScript selfToKill
+    {
+        get
+        {
+            return null;
+        }
+    }
+    void Start()
+    {
+
+    }
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+public class NPCForceAnims : MonoBehaviour {
+
+	public HealthScript hp;
+
+	public bool sitting;
+	public Animator forcedanim;
+	public EnemyController controller;
+	public NavMeshAgent agent;
+	public float oldheight;
+	public float oldspeed;
+	public bool leaning;
+	public bool leaning2;
+	public bool laying;
+	public bool sitting2;
+	public bool drunk;
+	public bool dancing;
+	public bool hiddengun;
+
+	public Quaternion rotationoveride;
+
+	public bool isgirl;
+
+	public RuntimeAnimatorController cont;
+	public GameObject gun;
+
+	public AnimationClip clip;
+
+	public bool goodreactions;
+	// Start is called before the first frame update
+	void Start()
+	{
+		
+	}
+
+	public void startpissed()
+    {
+		hp.NPCpissedoff();
+    }
+
+    private void FixedUpdate()
+    {
+		if (hp.ForceDamageAnimation){
+			forcedanim.SetFloat("Angle", hp.seeded.anim.GetFloat("Angle"));
+			forcedanim.SetFloat("Speed", hp.seeded.anim.GetFloat("Speed"));
+		}
+		else{
+			forcedanim.SetFloat("Angle", 0);
+			forcedanim.SetFloat("Speed", 0);
+		}
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// A god forsaken parent script lol
+/// </summary>
+[ExecuteInEditMode]
+public class parentplayer : MonoBehaviour
+{
+}

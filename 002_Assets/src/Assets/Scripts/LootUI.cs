@@ -1,0 +1,387 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LootUI : MonoBehaviour
+{
+    public List<ItemInfo> DisplayedItems;
+
+    public GameObject IconDisplay;
+    ItemIcon displayIcon;
+    public bool[,] taken;
+    bool moveon;
+    List<UIIcon> icons = new List<UIIcon>();
+    InventoryDropdown dropdownMenu;
+    private Canvas canvas;
+    public container currentContainer;
+    private Transform currentContainerTransform;
+    private Color baseContainerColor;
+    public bool lootOn = false;
+    CameraPivot camPivot;
+    PlayerShootScript shootScript;
+    ObjectHighlight highlightScript;
+    Inventory3D inventory;
+    float lootTimer;
+    public bool onUi;
+    public RectTransform mainBG;
+    public Text containername;
+    public bool isShop;
+    public GameObject takeAll;
+    public GameObject close;
+    private HotSlots slots;
+    [HideInInspector]
+    public ItemInfo currentBuyItem;
+    Transform playerTransform => PlayerMovement.INSTANCE.transform;
+    // Start is called before the first frame update
+    void Start()
+    {
+        camPivot = FindObjectOfType<CameraPivot>();
+        shootScript = FindObjectOfType<PlayerShootScript>();
+        highlightScript = FindObjectOfType<ObjectHighlight>();
+        canvas = GetComponent<Canvas>();
+        inventory = FindObjectOfType<Inventory3D>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (lootOn == true)
+        {
+            lootTimer += Time.deltaTime;
+            if (lootTimer > 0.5f)
+            {
+                Vector3 forward = Camera.main.transform.forward;
+                forward.y = 0;
+                Vector3 forwardTarget = currentContainerTransform.position - playerTransform.position;
+                forwardTarget.y = 0;
+                float dot = Vector3.Dot(forwardTarget, forward);
+                if (dot < 0 || Vector3.Distance(playerTransform.position, currentContainerTransform.position) > 5f)
+                {
+                    closeContainer();
+                }
+                else
+                {
+                    TurnOffRaycast();
+                    highlightScript.containerHighlight = currentContainer;
+                }
+            }
+        }
+        else if (lootOn == false && highlightScript.containerHighlight == null)
+        {
+            TurnOnRaycast();
+        }
+    }
+
+    public void removeItem(ItemInfo item)
+    {
+        Vector2 coord = item.positioncoordinate;
+        taken[(int)coord.x, (int)coord.y] = false;
+
+        if (!isShop)
+        {
+            currentContainer.containedItems.Remove(item);
+            currentContainer.itemsremoved++;
+        }
+        else
+        {
+            currentContainer.containedItems.Remove(item);
+        }
+
+        DisplayedItems.Remove(item);
+
+
+        moveon = true;
+
+        DisplayItems();
+    }
+    public void buyItem()
+    {
+        if (PlayerInventory.PlayerCurrency >= currentBuyItem.value)
+        {
+            PlayerInventory.PlayerCurrency -= currentBuyItem.value;
+            currentContainer.buyback += currentBuyItem.value;
+            ItemInfo[] localArray = currentContainer.containedItems.ToArray().Clone() as ItemInfo[];
+            foreach (ItemInfo item in localArray)
+            {
+                if (item == currentBuyItem)
+                {
+                    removeItem(item);
+                }
+            }
+            inventory.addItem(currentBuyItem);
+        }
+    }
+    public void sellItem(ItemInfo sellItem)
+    {
+
+        if (currentContainer.buyback >= sellItem.value)
+        {
+            PlayerInventory.PlayerCurrency += sellItem.value;
+            removeItem(sellItem);
+            inventory.removeItem(sellItem);
+            currentContainer.buyback -= sellItem.value;
+        }
+    }
+    public void ClickedItem(ItemInfo item)
+    {
+        inventory.use3DItem(item);
+        if (currentContainer.containtype == container.containtype3D.Locker)
+        {
+            if (item.GetComponent<item>().type == global::item.type.gun)
+            {
+                item.gun g = item.GetComponent<item.gun>();
+                if (g.altItem != null)
+                {
+                    inventory.addItem(g.altItem.GetComponent<ItemInfo>());
+                }
+            }
+        }
+        removeItem(item);
+    }
+    public void addItem(ItemInfo item)
+    {
+        DisplayedItems.Add(item);
+
+    }
+
+    public void BeginLoot(container containing, Transform containerT, bool takeAllOn)
+    {
+        currentContainerTransform = containerT;
+        currentContainer = containing;
+        if (containing.containedItems.Count < 1)
+        {
+            containing.containedItems.Add(FindObjectOfType<MasterItems>().np182);
+        }
+        lootTimer = 0;
+        lootOn = true;
+        containername.text = containing.containername;
+        camPivot.basecontroll = false;
+        shootScript.firingLocked = true;
+        shootScript.tigger = false;
+
+        if (takeAllOn == true)
+        {
+            string text;
+            switch (currentContainer.containtype)
+            {
+                case container.containtype3D.Locker:
+                    text = "GRAB WEAPON";
+                    break;
+                case container.containtype3D.Fridge:
+                        text = "GRAB FOODS";
+                    break;
+                case container.containtype3D.KeyBox:
+                    text = "GRAB KEYS";
+                    break;
+                default:
+                    text = "TAKE ALL";
+                    break;
+            }
+            takeAll.GetComponentInChildren<Text>().text = text;
+            takeAll.SetActive(true);
+        }
+        else
+        {
+            takeAll.SetActive(false);
+        }
+
+        close.GetComponentInChildren<Text>().text = "CLOSE " + currentContainer.containtype.ToString().ToUpper();
+
+        DisplayItems();
+    }
+
+    public void Takeall()
+    {
+        ItemInfo[] localArray = currentContainer.containedItems.ToArray().Clone() as ItemInfo[];
+        foreach (ItemInfo item in localArray)
+        {
+            ClickedItem(item);
+        }
+
+
+
+
+
+        closeContainer();
+    }
+    public void Takeall(container contain)
+    {
+
+    }
+
+    public void closeContainer()
+    {
+
+        camPivot.basecontroll = true;
+        shootScript.firingLocked = false;
+        shootScript.tigger = true;
+        lootOn = false;
+        highlightScript.containerHighlight = null;
+        currentContainer = null;
+        currentContainerTransform = null;
+
+        Invoke("boolOff", 0.1f);
+    }
+    void boolOff()
+    {
+        onUi = false;
+    }
+
+    public void DisplayItems()
+    {
+        mainBG.offsetMax = new Vector2(40f * DisplayedItems.Count, 0);
+
+        if (runningCoroutine != null)
+        {
+            StopCoroutine(runningCoroutine);
+        }
+
+        runningCoroutine = StartCoroutine(DisplayItemss());
+
+
+
+    }
+    public int lootwidth = 4;
+    public void setSize(int setSize)
+    {
+        lootwidth = setSize;
+        mainBG.offsetMax = new Vector2(40f * setSize, -20);
+    }
+    Coroutine runningCoroutine;
+    RectTransform uicontent;
+    IEnumerator DisplayItemss()
+    {
+        bool takenPosition;
+        int count = icons.Count;
+        int xn = 0;
+        int yn = 0;
+
+        for (int i = count - 1; i >= 0; i--)
+        {
+            icons[i].rawImage.texture = null;
+            ItemIcon.RemoveIcon(icons[i].itemicon, this);
+
+            Destroy(icons[i].gameObject);
+        }
+        icons.Clear();
+        count = DisplayedItems.Count;
+        taken = new bool[lootwidth, count / lootwidth + 1];
+        var iconSize = 40f;
+        for (int i = 0; i < count; i++)
+        {
+            Color iconcolor = Color.white;
+            GameObject gameObject;
+            RawImage rawImage;
+            RectTransform rectTransform;
+            UIIcon uiicon;
+            Text txt;
+
+            ItemInfo item = DisplayedItems[i];
+            gameObject = Instantiate(IconDisplay, transform);
+            gameObject.SetActive(true);
+
+            rawImage = gameObject.GetComponent<RawImage>();
+
+            txt = gameObject.GetComponentInChildren<Text>();
+            if (isShop == true)
+            {
+                txt.gameObject.SetActive(true);
+                txt.text = "PRICE: " + item.value.ToString();
+            }
+
+
+            displayIcon = new ItemIcon(item.GetComponent<item>().capturePosition, rawImage, this);
+
+            rectTransform = gameObject.GetComponent<RectTransform>();
+
+            takenPosition = true;
+
+            while (takenPosition == true)
+            {
+                if (xn >= lootwidth)
+                {
+                    yn += 1;
+                    xn = 0;
+
+
+                }
+
+                takenPosition = taken[xn, yn];
+                if (takenPosition == true)
+                {
+
+                    xn += 1;
+                }
+
+            }
+            taken[xn, yn] = true;
+            Vector2 savedPosition = new Vector2(xn, yn);
+            item.positioncoordinate = savedPosition;
+
+            txt.text = item.itemName;
+
+            rectTransform.anchoredPosition = new Vector2(iconSize * 0.35f, -5) + new Vector2((xn * iconSize) + 25, -(yn * iconSize));
+
+            uiicon = new UIIcon
+            {
+                gameObject = gameObject,
+                itemicon = displayIcon,
+                rawImage = rawImage,
+                rectTransform = rectTransform,
+                rawTxt = txt
+            };
+
+            icons.Add(uiicon);
+
+            rawImage.color = iconcolor;
+            yield return null;
+        }
+
+
+
+
+    }
+    public void CursorEnter()
+    {
+        onUi = true;
+    }
+    public void CursorExit()
+    {
+        onUi = false;
+    }
+    public void CursorClick()
+    {
+        moveon = true;
+        if (Input.GetMouseButtonDown(0))
+        {
+            Debug.Log("UI Clicked");
+        }
+    }
+
+    private void TurnOffRaycast()
+    {
+        var raycasters = FindObjectsOfType<GraphicRaycaster>();
+        foreach (var raycaster in raycasters)
+        {
+            raycaster.blockingObjects = GraphicRaycaster.BlockingObjects.ThreeD;
+        }
+    }
+    private void TurnOnRaycast()
+    {
+        var raycasters = FindObjectsOfType<GraphicRaycaster>();
+        foreach (var raycaster in raycasters)
+        {
+            raycaster.blockingObjects = GraphicRaycaster.BlockingObjects.None;
+        }
+    }
+    private struct UIIcon
+    {
+        public GameObject gameObject;
+        public ItemIcon itemicon;
+        public RectTransform rectTransform;
+        public RawImage rawImage;
+        public Text rawTxt;
+    }
+}

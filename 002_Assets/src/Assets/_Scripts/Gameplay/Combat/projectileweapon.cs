@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class projectileweapon : MonoBehaviour
+{
+    public Rigidbody projectile;
+    public Transform muzzle;
+    public Shoot shootscript;
+    public Inventory3D invpanel;
+    public bool isanimactivated;
+
+
+    void FixedUpdate()
+    {
+        
+    }
+    void fire()
+    {
+        if(invpanel.HasItem("RocketShells"))
+        {
+            Rigidbody rocketClone;
+            rocketClone = (Rigidbody)Instantiate(projectile, muzzle.position, muzzle.rotation); //make sure to set your tubes muzzle object. Use the forward facing empty muzzle.
+            rocketClone.velocity = muzzle.TransformDirection(Vector3.forward * 30);
+            invpanel.DelItem("RocketShells");
+            Destroy(rocketClone.gameObject, 6); //disappear after 6 seconds
+        }
+    }
+}

@@ -1,0 +1,219 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+using UnityEngine.Rendering;
+
+public class PlayerHealth : MonoBehaviour
+{
+    public float baseScuffAmount; //base amount which factors the speed of Maries movement to add to the tatter shader
+
+    public HitBoxes playerHitboxes;
+    public SpriteRenderer[] MarieParts;              //assignment of hitbox names to depending bodyparts
+    [HideInInspector]
+    public string[] MariePartNames;
+    public Image[] pixMarieParts;       //assignment of HP to pixelated body parts
+
+    public TextMeshPro[] HPvalues;  //assignment of the different HP UI TMPs
+    
+    //hitboxes 
+    public HitBox head;
+    public HitBox[] leftArm;
+    public HitBox[] rightArm;
+    public HitBox[] leftLeg;
+    public HitBox[] rightLeg;
+    public HitBox[] torso;
+    private HitBox[] hitboxes;
+    public Texture2D hpColors;
+
+    public int[] HealthAmounts;
+    public int[] maxHealthAmounts;
+    private int maxHP;
+    private int hbNumber;
+
+    public Renderer CoatFull;
+    public Renderer CoatUpper;
+    public Renderer CoatLower;
+
+    public Volume migraineVolume;
+
+    HealthScript playerHealth => FindObjectOfType<HealthScript>();
+    PlayerMovement playerMovement => gameObject.GetComponent<PlayerMovement>();
+    private bool started = false;
+
+    // Use this for initialization
+    void Start () {
+    }
+
+    public void onStart()
+    {
+        //Add in all Hitboxes, body left to right, then the head.
+        hitboxes = new HitBox[17];
+        addHbox(leftArm);
+        addHbox(rightArm);
+        addHbox(leftLeg);
+        addHbox(rightLeg);
+        addHbox(torso);
+        hitboxes[16] = head;
+        
+        for (int i = 0; i < leftArm.Length; i++)
+        {
+            maxHealthAmounts[i] = HealthAmounts[i];
+        }
+
+
+        //for other custom classes setting different maxHP health values
+        if (playerHealth.healthValue == 999)
+        {
+            for (int i = 0; i < maxHealthAmounts.Length; i++)
+            {
+                maxHealthAmounts[i] = 16 + i;
+            }
+        }
+
+        playerHealth.MaxHP = maxHP;
+        hpColors = Resources.Load<Texture2D>("Textures/hp_values");
+    }
+
+    public void healLimb(int limb, int healAmount)
+    {
+        HealthAmounts[limb] += healAmount;
+    }
+
+    public void healthEffectUpdate()
+    {
+        int allhealth = 0, allmaxhealth = 0;
+        for (int i = 0; i < 5; i++)
+        {
+            if (HealthAmounts[i] < 1)
+            {
+                allhealth += 1;
+                allmaxhealth += maxHealthAmounts[i];
+            }
+            else
+            {
+                allhealth += HealthAmounts[i];
+                allmaxhealth += maxHealthAmounts[i];
+            }
+        }
+        playerHealth.HP = allhealth;
+        playerHealth.MaxHP = allmaxhealth;
+        tatterCoat();
+    }
+
+    public void tatterCoat()
+    {
+        
+    }
+
+    public int TakeDMG(int DMG, int assignedHbox, bool fire)
+    {
+        return 0;
+    }
+
+    public void drawLimbs()
+    {
+        drawLimb(HealthAmounts[0], maxHealthAmounts[0], 0);
+        drawLimb(HealthAmounts[1], maxHealthAmounts[1], 1);
+        drawLimb(HealthAmounts[2], maxHealthAmounts[2], 3);
+        drawLimb(HealthAmounts[3], maxHealthAmounts[3], 2);
+        drawLimb(HealthAmounts[4], maxHealthAmounts[4], 4);
+        //head is separate from all the drawLimbs
+    }
+
+    public void aimEffect()
+    {
+    }
+    public void legsEffect()
+    {
+    }
+
+    void drawLimb(int amount, int max, int hbox)
+    {
+        //HP amount strings added to the game's GUI, representing the amount of HP in each limb
+        for (int i = 0; i < HPvalues.Length; i++)
+        {
+            HPvalues[i].text = Mathf.Max(0, HealthAmounts[i]).ToString();
+        }
+    }
+
+    void UpdateMigraine()
+    {
+        float mod = ((float)head.HP / head.MaxHP);
+        migraineVolume.weight = mod < 0.5f ? 1f : 0f;
+    }
+
+    void addHbox(HitBox[] boxes)
+    {
+        foreach (HitBox j in boxes)
+        {
+            hitboxes[hbNumber] = j;
+            hbNumber++;
+        }
+    }
+
+    public void heal(int healamount)
+    {
+        //All limbs are added HP in equal amounts
+        int[] healvals = { 0,0,0,0,0 };
+        for(int i = 0; i<5; i++)
+        {
+            if(HealthAmounts[i] < maxHealthAmounts[i])
+            {
+                healvals[i]+= 1;
+                healamount -= 1;
+            }
+        }
+
+        for (int i = 0; i < 5; i++)
+        {
+            HealthAmounts[i] += Mathf.Max(healvals[i],0);
+        }
+        drawLimbs();
+        healthEffectUpdate();
+    }
+
+    public int[] Serialize()
+    {
+        int[] health = new int[7];
+        for(int i = 0; i<5; i++)
+        {
+            health[i] = HealthAmounts[i];
+        }
+        health[5] = head.HP;
+        health[6] = playerHealth.teeth ? 1 : 0;
+        
+        return health;
+    }
+
+    public void Deserialize(int[] newValues)
+    {
+        for (int i = 0; i<5; i++)
+        {
+            HealthAmounts[i] = newValues[i];
+        }
+        head.HP = newValues[5];
+        playerHealth.teeth = newValues[6] == 1 ? true : false;
+        if (playerHealth.teeth)
+        {
+            playerHealth.teethObject.SetActive(true);
+        }
+        //draw time
+        drawLimbs();
+    }
+
+    public void LoadInNewPlayer(PlayerHealth oldPH)
+    {
+        for (int i = 0; i < 5; i++)
+        {
+            HealthAmounts[i] = oldPH.HealthAmounts[i];
+        }
+        head.HP = oldPH.head.HP;
+        playerHealth.teeth = oldPH.playerHealth.teeth;
+        if (playerHealth.teeth)
+        {
+            playerHealth.teethObject.SetActive(true);
+        }
+        //draw time
+        drawLimbs();
+    }
+}

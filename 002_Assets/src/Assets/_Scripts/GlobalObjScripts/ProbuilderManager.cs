@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.ProBuilder;
+
+public class ProbuilderManager : MonoBehaviour
+{
+    public ProBuilderMesh[] pbs;
+    public List<GameObject> pgms;
+
+    public Mesh mesh;
+    public MeshFilter me;
+
+    void OnEnable()
+    {
+    }
+}

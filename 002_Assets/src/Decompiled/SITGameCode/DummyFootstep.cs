@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DummyFootstep : MonoBehaviour
+{
+	private void playFootstep()
+	{
+	}
+}

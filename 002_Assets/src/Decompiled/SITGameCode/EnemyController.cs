@@ -1,0 +1,623 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.AI;
+
+public class EnemyController : MonoBehaviour
+{
+	private struct eyeballColors
+	{
+		public Renderer renderer;
+
+		public MaterialPropertyBlock materialPropertyBlock;
+
+		public Color baseColor;
+
+		public int index;
+	}
+
+	public enum AIStatus
+	{
+		standing,
+		patrolling,
+		startled,
+		lookingat,
+		checkingout,
+		wandering,
+		searching,
+		following,
+		attacking,
+		talking,
+		checkingBody,
+		lookingaround,
+		flinching,
+		shaking,
+		fleeing,
+		possessed,
+		sniping,
+		panic,
+		focus
+	}
+
+	private bool onNavmesh;
+
+	public string CharacterName;
+
+	public GameObject weapon;
+
+	public bool friendly;
+
+	public bool squadHatesPlayer;
+
+	public bool hatesThieves;
+
+	private bool isangy;
+
+	[SerializeField]
+	[Range(0f, 30f)]
+	public float AimSpread;
+
+	[HideInInspector]
+	public int FactionNo;
+
+	[HideInInspector]
+	public string Faction;
+
+	public VoicePack voice;
+
+	public Shoot attachedGun;
+
+	private Transform attachedGunTransform;
+
+	[HideInInspector]
+	public ItemInfo carriedItem;
+
+	public LayerMask ignorelayers;
+
+	private float YRotation;
+
+	public Transform currentTarget;
+
+	private List<Transform> rigidbodies;
+
+	private List<Transform> bodies;
+
+	[Range(10f, 500f)]
+	[SerializeField]
+	public float sightRange;
+
+	[Range(50f, 120f)]
+	[SerializeField]
+	public float sightAngle;
+
+	[HideInInspector]
+	public float angleCosine;
+
+	[Range(0f, 30f)]
+	[SerializeField]
+	public float SuppressionTime;
+
+	public float runSpeed;
+
+	public int squad;
+
+	private squadAIController squadController;
+
+	private LayerMask playerMask;
+
+	private LightController lightController;
+
+	public Vector3 LKP;
+
+	[HideInInspector]
+	public Vector3 logicalLKP;
+
+	[HideInInspector]
+	public bool bodyVisible;
+
+	private NavMeshAgent agent;
+
+	private Quaternion lookTo;
+
+	private Quaternion lookToLerped;
+
+	private Vector3 enemyDirection;
+
+	private Vector3 prevPos;
+
+	[HideInInspector]
+	public bool LogicalSearch;
+
+	[HideInInspector]
+	private float AttackTimer;
+
+	[HideInInspector]
+	private float SearchTimer;
+
+	[HideInInspector]
+	private float wanderTimer;
+
+	[HideInInspector]
+	public Senses AIsenses;
+
+	[HideInInspector]
+	public Animator anim;
+
+	public Transform[] PatrolNodes;
+
+	[HideInInspector]
+	public int NodeNumber;
+
+	private NavMeshHit hitNM;
+
+	private Ray SearchRay;
+
+	[HideInInspector]
+	public IKControl Ik;
+
+	public Vector3 SearchCenter;
+
+	public Vector3 standingLookPosition;
+
+	public HashSet<HealthScript> bodiesSeen;
+
+	[HideInInspector]
+	public HitBoxes hitBoxes;
+
+	private LayerMask ignoreLayer;
+
+	private LayerMask enemyLayer;
+
+	public List<NPCBadAreaDetect> hostileZones;
+
+	public SniperZone SniperOverwatchZone;
+
+	public float sniperReactionTime;
+
+	private float sniperReact;
+
+	private Vector3 agentDestination;
+
+	private float HurtTimer;
+
+	private float HurtTime;
+
+	private float ShakeTimer;
+
+	[HideInInspector]
+	public bool isRotating;
+
+	public float BackTwistValue;
+
+	private AIController AIC;
+
+	private Vector3 fleeTarget;
+
+	public bool coward;
+
+	public bool blind;
+
+	[HideInInspector]
+	public float lastEyeColorSuspicion;
+
+	[HideInInspector]
+	public EnemyInventory inv;
+
+	private List<eyeballColors> eyeballRenderers;
+
+	public GameObject[] heads;
+
+	private Vector3 agentVel;
+
+	public float AgentVelocityMagnitude;
+
+	private CameraPivot controllerCamera;
+
+	private PlayerShootScript shootScript;
+
+	public Transform[] GunPoints;
+
+	public Transform backPoint;
+
+	private AudioClip playedClip;
+
+	private shotEffectBatch effectBatch;
+
+	[HideInInspector]
+	public string[] AIStatusFullName;
+
+	[HideInInspector]
+	public AIStatus earlierStatus;
+
+	public Vector3 earlierLKP;
+
+	public AIStatus status;
+
+	public Transform[] ForceGoToTransforms;
+
+	public float suspicionLevel;
+
+	public float suspicionIncrease;
+
+	[HideInInspector]
+	public AudioSource sound;
+
+	public bool suspicionRising;
+
+	[HideInInspector]
+	public Dictionary<Transform, float> Targets;
+
+	public List<Transform> targetList;
+
+	private bool playedReaction;
+
+	public Transform EnemyWeaponSlot;
+
+	[HideInInspector]
+	public Transform EnemyWeaponPivot;
+
+	[HideInInspector]
+	public Transform EnemyWeaponChestPivot;
+
+	[HideInInspector]
+	public Vector3 lookVector;
+
+	private Quaternion lookrot;
+
+	private Quaternion zeroEuler;
+
+	[HideInInspector]
+	public float lookEuler;
+
+	private NavMeshPath AIPath;
+
+	public float distanceToTarget;
+
+	public float distanceToPlayer;
+
+	private Vector3 LogicalDirection;
+
+	public float raiseTimer;
+
+	private Vector3 LoweredGunRotation;
+
+	private Vector3 RaisedGunRotation;
+
+	private bool canshoot;
+
+	private float lookAroundTimer;
+
+	public float suppressionTimer;
+
+	private Vector3 startLookingAroundVector;
+
+	public Vector3 lookAtTarger;
+
+	[HideInInspector]
+	public bool nextWaypoint;
+
+	public bool targetingFriendly;
+
+	private Vector3 weaponholdEuler;
+
+	private float informtimer;
+
+	[HideInInspector]
+	public HealthScript health;
+
+	private bool started;
+
+	public float soundLoudness;
+
+	private Vector3 previousdiff;
+
+	private Vector3 hurtPoint;
+
+	private float hurtTime;
+
+	private float setspeed;
+
+	private Vector2 prevsetspeed;
+
+	private bool onLoadOverride;
+
+	private float processTimer;
+
+	private Vector3 goToPosition;
+
+	private Vector3 sampledPosition;
+
+	private Vector3 NavSampledPosition;
+
+	public float standingTimer;
+
+	private bool TunnelVision;
+
+	public float distanceToDestination;
+
+	private float reactionTimer;
+
+	private Vector3 agentDirection;
+
+	private int speedMode;
+
+	private Vector3 D2LookVector;
+
+	public Shoot bestGun;
+
+	[HideInInspector]
+	public Vector3 currentPos;
+
+	private bool usedUpGuns;
+
+	private bool eyesset;
+
+	private bool previousLowPriority;
+
+	private int vertHash;
+
+	private int horHash;
+
+	private int movHash;
+
+	[HideInInspector]
+	public int crouchHash;
+
+	private bool emptyLKP;
+
+	private float convTimer;
+
+	private Vector2 setspeedVec;
+
+	private float agentSpeed;
+
+	private float maxAnimatorSpeed;
+
+	private float speedVectorLimit;
+
+	private Vector3 sniperLazorTarget;
+
+	private Vector3 sniperLazorPoint;
+
+	private float snipperAttention;
+
+	[HideInInspector]
+	public float snipperRange;
+
+	private bool seePlayer;
+
+	private bool barkedAlready;
+
+	[HideInInspector]
+	public int hipslotNumber;
+
+	private bool ignoreEnemies;
+
+	private Vector3 diff;
+
+	private Vector3 pivotPos;
+
+	private Tank tankComponent;
+
+	public bool reloadin;
+
+	private float reloadTop;
+
+	public bool distanceSpeedOverride;
+
+	private PlayerMovement controllerMovement => null;
+
+	private Transform playerTransform => null;
+
+	private bool hasGun => false;
+
+	private void Awake()
+	{
+	}
+
+	private void Start()
+	{
+	}
+
+	public void onStart()
+	{
+	}
+
+	private void GunPointsCheck()
+	{
+	}
+
+	public void onLoad()
+	{
+	}
+
+	public void startConv(Transform lookat, bool bark = false)
+	{
+	}
+
+	public void endConv()
+	{
+	}
+
+	private void Update()
+	{
+	}
+
+	public Color getEyeColor(Color baseColor)
+	{
+		return default(Color);
+	}
+
+	public void SetEyeColor()
+	{
+	}
+
+	public void SetEyeColor(Color color)
+	{
+	}
+
+	private void PlayVoice(AIStatus from, AIStatus to, bool lowPrioritySound = false)
+	{
+	}
+
+	private void PlayVoice(string clipName, bool lowPrioritySound = false)
+	{
+	}
+
+	private void playClip(AudioClip clip, bool ignoreVoiceReset = false)
+	{
+	}
+
+	private void resetVoice()
+	{
+	}
+
+	private void setVoice(float min = 0f, float max = 20f)
+	{
+	}
+
+	private void statusChange(AIStatus setStatus)
+	{
+	}
+
+	public void rotateToTarget(bool instant = false)
+	{
+	}
+
+	private void rotateToTarget(Vector3 Target, bool instant = false)
+	{
+	}
+
+	public void wasZapped()
+	{
+	}
+
+	public void tookDamage(Transform dealer, Vector3 DmgPoint, int DMGamount, bool nonLethal)
+	{
+	}
+
+	public void becomeHostileToPlayer()
+	{
+	}
+
+	private void informOfDamage()
+	{
+	}
+
+	public void sawBody(HealthScript hpscript, bool firstSighting)
+	{
+	}
+
+	private void clearSeenUnconcious()
+	{
+	}
+
+	public void trespassing(Transform soundSource)
+	{
+	}
+
+	public void removeFromSquad()
+	{
+	}
+
+	public void readdToSquad()
+	{
+	}
+
+	public void heardSound(Transform soundSource, float threatValue, bool isFriendly)
+	{
+	}
+
+	private Vector3 samplePosition(Vector3 position)
+	{
+		return default(Vector3);
+	}
+
+	public void becomeHostile()
+	{
+	}
+
+	public void ForceGoToTransform(int indexOfTarger)
+	{
+	}
+
+	public void ForceGoToTransform(Transform target)
+	{
+	}
+
+	public void setFaction(int faction)
+	{
+	}
+
+	public void raiseSuspicion(float Threat, Transform target)
+	{
+	}
+
+	public void attachGun(GameObject gunToAttach)
+	{
+	}
+
+	public void ReattachGun()
+	{
+	}
+
+	public void putCurrentGunInContainer()
+	{
+	}
+
+	public void deleteAttachedGun()
+	{
+	}
+
+	private Shoot findBestWeapon()
+	{
+		return null;
+	}
+
+	public void switchFaction(int faction)
+	{
+	}
+
+	public void Possessed()
+	{
+	}
+
+	public void unpossess()
+	{
+	}
+
+	public void gunUpdate()
+	{
+	}
+
+	public void calculateSuspicion()
+	{
+	}
+
+	public void calculateSuspicionLevel()
+	{
+	}
+
+	public void HandleNoSaveData()
+	{
+	}
+
+	private void gunBehaviour()
+	{
+	}
+
+	public void forceMoveTo(Vector3 position, bool ignore)
+	{
+	}
+
+	private void OnDisable()
+	{
+	}
+
+	private void OnEnable()
+	{
+	}
+
+	public void removeBestGun()
+	{
+	}
+}

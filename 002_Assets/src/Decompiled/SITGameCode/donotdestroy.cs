@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class donotdestroy : MonoBehaviour
+{
+	private void Awake()
+	{
+	}
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class effectComponent : MonoBehaviour
+{
+	public GameObject effect;
+
+	public Transform trans;
+
+	public ParticleSystem particleSystem;
+
+	public AudioSource audioSource;
+
+	public AISoundSource aiSoundSource;
+
+	public InHandParticle inHandPart;
+
+	public lightDetector lightDet;
+
+	public ParticleCollision partColl;
+
+	public projectorTrick projtr;
+
+	public FireDamage firedmg;
+
+	public void getRelevantComponenents()
+	{
+	}
+}

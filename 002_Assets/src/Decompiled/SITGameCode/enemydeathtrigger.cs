@@ -1,0 +1,36 @@
+using System;
+using UnityEngine;
+using UnityEngine.Events;
+
+public class enemydeathtrigger : MonoBehaviour
+{
+	[Serializable]
+	public struct Trigger
+	{
+		public string note;
+
+		public UnityEvent assign;
+	}
+
+	public Trigger[] Triggers;
+
+	public HealthScript health;
+
+	public bool questlocked;
+
+	public characteralivetracker charalive;
+
+	public bool dontTriggerOnLoad;
+
+	private void Start()
+	{
+	}
+
+	public void deadfucker()
+	{
+	}
+
+	public void unlock()
+	{
+	}
+}

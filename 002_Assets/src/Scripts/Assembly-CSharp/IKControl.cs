@@ -1,0 +1,175 @@
+[UnityEngine.RequireComponent(typeof(UnityEngine.Animator))]
+public class IKControl : UnityEngine.MonoBehaviour
+{
+	protected UnityEngine.Animator animator;
+
+	protected UnityEngine.Animator lowerAnimator;
+
+	public float vectorDistance;
+
+	public float BackRotation;
+
+	public float BackTwist;
+
+	public float LeanTwist;
+
+	public float IKStrength;
+
+	public bool ikActive;
+
+	public UnityEngine.Vector3 lookForward;
+
+	private UnityEngine.Transform cam;
+
+	public UnityEngine.Transform rightHandObj;
+
+	public UnityEngine.Transform leftHandObj;
+
+	public UnityEngine.Transform lookObj;
+
+	public UnityEngine.Transform weaponGrabPoint;
+
+	private bool leftGrab;
+
+	public bool dragging;
+
+	private float lerpValue;
+
+	private UnityEngine.Vector3 grabPosition;
+
+	private UnityEngine.Vector3 prevGrabPosition;
+
+	private UnityEngine.Vector3[] leftRightPrevPos;
+
+	private UnityEngine.Vector3 LerpedgrabPosition;
+
+	private UnityEngine.Quaternion grabRotation;
+
+	private UnityEngine.Vector3 rightFootPosition;
+
+	private UnityEngine.Quaternion rightFootRotation;
+
+	public float rightfootweight;
+
+	private UnityEngine.Vector3 leftFootPosition;
+
+	private UnityEngine.Quaternion leftFootRotation;
+
+	public float leftfootweight;
+
+	public UnityEngine.Joint weaponJoint;
+
+	public UnityEngine.FixedJoint fixedHandJoint;
+
+	private UnityEngine.GameObject weaponJointGO;
+
+	private UnityEngine.GameObject fixedHandJointGO;
+
+	private UnityEngine.Rigidbody weaponJointConnected;
+
+	private UnityEngine.Rigidbody fixedHandJointConnected;
+
+	public bool shaking;
+
+	public bool flinching;
+
+	public float flinchMultiplier;
+
+	public UnityEngine.Quaternion flinchRotation;
+
+	public UnityEngine.Vector3 flincheuler;
+
+	private UnityEngine.Quaternion currentFlinch;
+
+	public bool isPlayer;
+
+	private bool isNPC;
+
+	public UnityEngine.Vector3 handRotationMod;
+
+	public bool positionReached;
+
+	public float IKWeight;
+
+	public float IKWeightLimit;
+
+	public bool Shimmy;
+
+	public bool oneHanded;
+
+	private float reachTimer;
+
+	public float flinchTimer;
+
+	private PlayerMovement Pmovement;
+
+	private float animTimer;
+
+	public float animTime;
+
+	public float PlayerDistance;
+
+	private UnityEngine.Quaternion thirdBackRot;
+
+	private UnityEngine.Quaternion quartBackRot;
+
+	private UnityEngine.Quaternion quatTwist;
+
+	private float layerWt;
+
+	private UnityEngine.Quaternion zeroRot;
+
+	private UnityEngine.Renderer randomRenderer;
+
+	private int LeftFootIKHash;
+
+	private int RightFootIKHash;
+
+	private float LeftFootIKVal;
+
+	private float RightFootIKVal;
+
+	private bool noHands;
+
+	public weaponforceanim reloadWeight;
+
+	public EnemyController ec;
+
+	private HitBoxes hbxs;
+
+	private bool hasAnimator;
+
+	private int countup;
+
+	private void Start()
+	{
+	}
+
+	public void setactive(bool bul)
+	{
+	}
+
+	public void animationUpdate()
+	{
+	}
+
+	public void OnAnimatorIK()
+	{
+	}
+
+	public void setLeftIKVector(UnityEngine.Vector3 position, UnityEngine.Vector3 normal)
+	{
+	}
+
+	public void cancelLeftGrab()
+	{
+	}
+
+	public void DestroyJoints(bool die)
+	{
+	}
+
+	public void RecreateJoints()
+	{
+	}
+}

@@ -1,0 +1,7 @@
+public class Instantiatorhelper : UnityEngine.MonoBehaviour
+{
+	public static UnityEngine.GameObject checkIfPrefab(UnityEngine.GameObject go)
+	{
+		return null;
+	}
+}

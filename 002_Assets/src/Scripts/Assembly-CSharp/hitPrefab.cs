@@ -1,0 +1,13 @@
+[UnityEngine.CreateAssetMenu(fileName = "HitPrefab", menuName = "Hit prefab", order = 1)]
+public class hitPrefab : UnityEngine.ScriptableObject
+{
+	public UnityEngine.GameObject[] hitPrefabs;
+
+	[UnityEngine.HideInInspector]
+	public EffectPool pool;
+
+	public EffectPoolManager[] getEffectPools()
+	{
+		return null;
+	}
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class airnode : MonoBehaviour
+{
+    public int hind_squad;
+   public List<airnode> reachablenodes;
+
+    private void OnDrawGizmos()
+    {
+
+    }
+}
