@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Security.Cryptography;
 using TMPro;
-using Unity.Mathematics;
-using Unity.Profiling;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -196,7 +194,7 @@ public class AIController : MonoBehaviour
     {
         get
         {
-            return null;
+            return PlayerController.instance.move;
         }
     }
 

@@ -9,7 +9,7 @@ public class AnHero : MonoBehaviour
     {
         get
         {
-            return null;
+            return GetComponent<HealthScript>();
         }
     }
     void Start()

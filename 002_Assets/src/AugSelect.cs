@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.Rendering.HighDefinition;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using Unity.Mathematics;
 
 public class AugSelect : MonoBehaviour
 {

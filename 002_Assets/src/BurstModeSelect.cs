@@ -13,6 +13,8 @@ public class BurstModeSelect : MonoBehaviour
     Vector2 startPos;
     Color highlightColor;
     bool started;
+    [HideInInspector]
+    public float SelectorOpacity;
 
     void Start()
     {

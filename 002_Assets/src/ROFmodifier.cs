@@ -3,7 +3,7 @@ using UnityEngine;
 [RequireComponent(typeof(GunAttachment))]
 public class ROFmodifier : MonoBehaviour
 {
-    public Shoot.FireMode[] FireModes;
+    public Shoot.FireState[] FireModes;
     public GunAttachment attachment;
     public bool CancelSlide;
 }

@@ -5,7 +5,7 @@ public class RainFollow : MonoBehaviour
 {
     public Transform player => GameplaySystem.playerTransform;
     PlayerMovement movement => GameplaySystem.playerManager.GetComponent<PlayerMovement>();
-    public Renderer[] coatParts;
+    public List<Renderer> coatParts;
     public LayerMask layersDetected;
     public Transform cam;
     ParticleSystem PS;

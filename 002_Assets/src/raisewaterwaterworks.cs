@@ -33,7 +33,7 @@ public class raisewaterwaterworks : MonoBehaviour
             }
             if(el!=null)
             {
-                el.action();
+                el.useQuestObject();
             }
             Destroy(gameObject);
         }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using SickDev.CommandSystem;
 
 public class readfile : MonoBehaviour
 {

@@ -14,7 +14,7 @@ public class realtimetimer : MonoBehaviour
 
     void Start()
     {
-        multiplier = (GameplaySystem.settingsSystem.useScaledTime)? FindObjectOfType<SystemLauncher>().gameModeObject.GetComponentInChildren<TimeScaleChange>().timescaleSetting:1f;
+        multiplier = (GameplaySystem.settingsSystem.useScaledTime)? FindObjectOfType<SystemLauncher>().gameModeObject.GetComponentInChildren<TimeController>().timescaleSetting:1f;
     }
     // Update is called once per frame
     void Update()

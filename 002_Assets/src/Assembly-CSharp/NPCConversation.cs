@@ -171,22 +171,22 @@ public class NPCConversation : MonoBehaviour {
 	public void SetQuestLog(int questLogEntry) {
 		if (questLog != null)
         {
-			questLog.setLogEntry(questLogItems[questLogEntry], playerTransform.position);
+			questLog.addObjective(questLogItems[questLogEntry], gameObject, questLogEntry);
 		}
 	}
 	public void RemoveQuestLog(int questLogEntry) {
 		if (questLog != null) {
-			questLog.removeLogEntry(questLogItems[questLogEntry]);
+			questLog.removedObjective(questLogItems[questLogEntry]);
 		}
 	}
 	public void SetQuestLog(int questLogEntry, bool fromAdapter = false) {
 		if (questLog != null) {
-			questLog.setLogEntry(questLogItems[questLogEntry], fromAdapter ? playerTransform.position : Vector3.zero);
+			questLog.addObjective(questLogItems[questLogEntry], gameObject, questLogEntry, fromAdapter);
 		}
 	}
 	public void RemoveQuestLog(int questLogEntry, bool fromAdapter = false) {
 		if (questLog != null) {
-			questLog.removeLogEntry(questLogItems[questLogEntry], fromAdapter);
+			questLog.removedObjective(questLogItems[questLogEntry]);
 		}
 	}
 

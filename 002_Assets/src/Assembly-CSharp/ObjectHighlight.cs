@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using RainbowArt.CleanFlatUI;
 using VIDE_Data;
 
 
@@ -110,6 +109,7 @@ public class ObjectHighlight : MonoBehaviour
     AugSelect augs;
     public int WeightLimit;
     frob Frob;
+    public container containerHighlight;
     SelectionBox selectionScript;
     HitBox hBox;
     HitBoxes draggedHitBoxes;

@@ -72,7 +72,7 @@ public class ParticleCollision : MonoBehaviour {
         if (bloodDrop && Physics.Raycast(transform.position + Vector3.up, Vector3.down, 2, 1 << 0))
         {
 
-            GameObject currentProjector = projectorManager.spawnObject(ref pool, transform.position);
+            GameObject currentProjector = projectorManager.next(transform.position, Quaternion.identity);
             currentProjector.transform.SetParent(GameController.instance.effectHolder.transform);
         }
 
@@ -83,7 +83,7 @@ public class ParticleCollision : MonoBehaviour {
         if (clip == null)
             clip = AudioPlayer.GetComponent<AudioSource>().clip;
 
-        GameObject currentClip = audioPlayerManager.spawnObject(ref pool, transform.position);
+        GameObject currentClip = audioPlayerManager.next(transform.position, Quaternion.identity);
         currentClip.GetComponent<AudioSource>().Play();
 
     }

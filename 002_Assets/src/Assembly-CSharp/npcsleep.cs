@@ -2,7 +2,6 @@ using VIDE_Data;
 using UnityEngine.Events;
 using UnityEngine;
 using UnityEngine.AI;
-using RainbowArt.CleanFlatUI;
 
 public class npcsleep : MonoBehaviour
 {

@@ -98,9 +98,9 @@ public class LootUI : MonoBehaviour
     }
     public void buyItem()
     {
-        if (PlayerInventory.PlayerCurrency >= currentBuyItem.value)
+        if (inventory.Money >= currentBuyItem.value)
         {
-            PlayerInventory.PlayerCurrency -= currentBuyItem.value;
+            inventory.Money -= currentBuyItem.value;
             currentContainer.buyback += currentBuyItem.value;
             ItemInfo[] localArray = currentContainer.containedItems.ToArray().Clone() as ItemInfo[];
             foreach (ItemInfo item in localArray)
@@ -110,7 +110,7 @@ public class LootUI : MonoBehaviour
                     removeItem(item);
                 }
             }
-            inventory.addItem(currentBuyItem);
+            inventory.pickupItem(currentBuyItem);
         }
     }
     public void sellItem(ItemInfo sellItem)
@@ -118,7 +118,7 @@ public class LootUI : MonoBehaviour
 
         if (currentContainer.buyback >= sellItem.value)
         {
-            PlayerInventory.PlayerCurrency += sellItem.value;
+            inventory.Money += sellItem.value;
             removeItem(sellItem);
             inventory.removeItem(sellItem);
             currentContainer.buyback -= sellItem.value;
@@ -126,15 +126,15 @@ public class LootUI : MonoBehaviour
     }
     public void ClickedItem(ItemInfo item)
     {
-        inventory.use3DItem(item);
+        inventory.pickupItem(item);
         if (currentContainer.containtype == container.containtype3D.Locker)
         {
-            if (item.GetComponent<item>().type == global::item.type.gun)
+            if (item.GetComponent<item>().type == global::item.Type.gun)
             {
                 item.gun g = item.GetComponent<item.gun>();
                 if (g.altItem != null)
                 {
-                    inventory.addItem(g.altItem.GetComponent<ItemInfo>());
+                    inventory.pickupItem(g.altItem.GetComponent<ItemInfo>());
                 }
             }
         }
@@ -144,6 +144,12 @@ public class LootUI : MonoBehaviour
     {
         DisplayedItems.Add(item);
 
+    }
+    public void addItem(string itemName, int count)
+    {
+        foreach (ItemInfo it in FindObjectOfType<MasterItems>().items)
+            if (it.itemName == itemName)
+                for (int i = 0; i < count; i++) addItem(it);
     }
 
     public void BeginLoot(container containing, Transform containerT, bool takeAllOn)
@@ -158,8 +164,8 @@ public class LootUI : MonoBehaviour
         lootOn = true;
         containername.text = containing.containername;
         camPivot.basecontroll = false;
-        shootScript.firingLocked = true;
-        shootScript.tigger = false;
+        shootScript.cantShoot(gameObject);
+        shootScript.canShoot = false;
 
         if (takeAllOn == true)
         {
@@ -215,8 +221,8 @@ public class LootUI : MonoBehaviour
     {
 
         camPivot.basecontroll = true;
-        shootScript.firingLocked = false;
-        shootScript.tigger = true;
+        shootScript.allowShoot(gameObject);
+        shootScript.canShoot = shootScript.shootBlockers.Count == 0;
         lootOn = false;
         highlightScript.containerHighlight = null;
         currentContainer = null;

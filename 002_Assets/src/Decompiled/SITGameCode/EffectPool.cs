@@ -64,4 +64,10 @@ public class EffectPool : MonoBehaviour
 	public void DeparentTrap()
 	{
 	}
+
+	public void fillPool(EffectPoolManager manager, GameObject prefab, int count, bool isProjector)
+	{
+		manager.basePrefab = prefab;
+		manager.objlim = count;
+	}
 }

@@ -36,6 +36,10 @@ public class EffectPoolManager
 
 	private GameObject baseEffect;
 
+	public GameObject basePrefab { get => baseEffect; set => baseEffect = value; }
+
+	public float defaultExpirationTime;
+
 	public EffectPoolManager()
 	{
 	}

@@ -100,7 +100,7 @@ public class EnemyController : MonoBehaviour
 
 	public int squad;
 
-	private squadAIController squadController;
+	public squadAIController squadController;
 
 	private LayerMask playerMask;
 
@@ -114,7 +114,7 @@ public class EnemyController : MonoBehaviour
 	[HideInInspector]
 	public bool bodyVisible;
 
-	private NavMeshAgent agent;
+	public NavMeshAgent agent;
 
 	private Quaternion lookTo;
 
@@ -404,11 +404,11 @@ public class EnemyController : MonoBehaviour
 
 	public bool distanceSpeedOverride;
 
-	private PlayerMovement controllerMovement => null;
+	private PlayerMovement controllerMovement => PlayerController.instance.move;
 
-	private Transform playerTransform => null;
+	private Transform playerTransform => GameplaySystem.playerTransform;
 
-	private bool hasGun => false;
+	private bool hasGun => attachedGun != null;
 
 	private void Awake()
 	{
@@ -619,5 +619,69 @@ public class EnemyController : MonoBehaviour
 
 	public void removeBestGun()
 	{
+	}
+
+	[HideInInspector]
+	public bool attacked;
+
+	[HideInInspector]
+	public bool notDefault;
+
+	[HideInInspector]
+	public MonoBehaviour enemyAnimEvents;
+
+	[HideInInspector]
+	public bool forceAnim;
+
+	public bool becameAngered { get => isangy; set => isangy = value; }
+
+	public int squadNumber => squad;
+
+	public HealthScript hp => health;
+
+	public bool getRunning()
+	{
+		return status == AIStatus.fleeing || status == AIStatus.attacking || status == AIStatus.panic;
+	}
+
+	public void RotateToPlayerStart()
+	{
+		rotateToTarget(playerTransform.position, true);
+	}
+
+	public void normalConvo()
+	{
+		startConv(playerTransform);
+	}
+
+	public void angerConvo()
+	{
+		startConv(playerTransform);
+	}
+
+	public void insultConvo()
+	{
+		startConv(playerTransform, true);
+	}
+
+	public void stayConvo()
+	{
+		startConv(playerTransform);
+	}
+
+	public void newConversationStart()
+	{
+		notDefault = false;
+	}
+
+	public void setStaticPos(Vector3 position)
+	{
+		transform.position = position;
+		goToPosition = position;
+	}
+
+	public void setForceAnim(bool force)
+	{
+		forceAnim = force;
 	}
 }

@@ -4,5 +4,6 @@ public class donotdestroy : MonoBehaviour
 {
 	private void Awake()
 	{
+		DontDestroyOnLoad(gameObject);
 	}
 }

@@ -10,6 +10,12 @@ public class HitBox : UnityEngine.MonoBehaviour
 
 	public int HP;
 
+	public int MaxHP;
+
+	public bool sticky;
+
+	public HealthScript Owner => HPScript;
+
 	public UnityEngine.GameObject[] renderers;
 
 	[UnityEngine.HideInInspector]

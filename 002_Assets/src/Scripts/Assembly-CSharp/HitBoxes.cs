@@ -130,10 +130,21 @@ public class HitBoxes : UnityEngine.MonoBehaviour
 
 	public System.Collections.Generic.List<HitBox> GetHitBoxes()
 	{
-		return null;
+		return hitboxes;
 	}
 
 	public void setDraggingLayer(bool dragging)
 	{
+	}
+
+	public void addHitBox(HitBox hitBox)
+	{
+		if (hitboxes == null) hitboxes = new System.Collections.Generic.List<HitBox>();
+		hitboxes.Add(hitBox);
+	}
+
+	public void forceLink()
+	{
+		foreach (HitBox hitBox in hitboxes) hitBox.HBoverScript = this;
 	}
 }

@@ -73,4 +73,15 @@ public class HotSlots : UnityEngine.MonoBehaviour
 	public void checkForPreviousItem(ItemInfo item)
 	{
 	}
+
+	public void UpdateBulletCounter(Shoot gun, int count)
+	{
+		foreach (HotSlot slot in hotSlots)
+		{
+			if (slot.attachedItem != null && slot.attachedItem.GetComponent<Shoot>() == gun)
+			{
+				slot.Count.text = count.ToString();
+			}
+		}
+	}
 }

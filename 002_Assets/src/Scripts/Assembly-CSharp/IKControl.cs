@@ -33,6 +33,8 @@ public class IKControl : UnityEngine.MonoBehaviour
 
 	public bool dragging;
 
+	public UnityEngine.GameObject possessedPrefab;
+
 	private float lerpValue;
 
 	private UnityEngine.Vector3 grabPosition;

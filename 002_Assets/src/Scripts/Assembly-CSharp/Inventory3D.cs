@@ -213,6 +213,14 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 
 	public System.Collections.Generic.List<ItemInfo> debugReadoutOfItemsInInventory;
 
+	public enum ClassInShape { Janitor, Cultist }
+
+	public static int level;
+
+	public static ClassInShape classOf;
+
+	public System.Collections.Generic.Dictionary<string, object[]> Inventory = new System.Collections.Generic.Dictionary<string, object[]>();
+
 	public WeaponPickup pickup => null;
 
 	private UnityEngine.Transform player => null;
@@ -456,5 +464,41 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 
 	public void CleanStaleGridTiles()
 	{
+	}
+
+	public void AddItem(string name, string description, float weight, string keywords, float value)
+	{
+		Inventory[name] = new object[] { name, description, weight, keywords, value };
+	}
+
+	public int NumHeld(string name)
+	{
+		int held = Inventory.ContainsKey(name) ? 1 : 0;
+		if (itemsInInventory != null)
+		{
+			foreach (ItemInfo it in itemsInInventory)
+			{
+				if (it.itemName == name) held++;
+			}
+		}
+		return held;
+	}
+
+	public bool HasItem(string name)
+	{
+		return NumHeld(name) > 0;
+	}
+
+	public void DelItem(string name)
+	{
+		if (Inventory.Remove(name) || itemsInInventory == null) return;
+		foreach (ItemInfo it in itemsInInventory)
+		{
+			if (it.itemName == name)
+			{
+				removeItem(it);
+				return;
+			}
+		}
 	}
 }

@@ -1,7 +1,7 @@
 [UnityEngine.ExecuteInEditMode]
 public class hind : UnityEngine.MonoBehaviour
 {
-	private UnityEngine.Transform playerTransform => null;
+	private UnityEngine.Transform playerTransform => GameplaySystem.playerTransform;
 
 	private UnityEngine.Transform playerParent => null;
 

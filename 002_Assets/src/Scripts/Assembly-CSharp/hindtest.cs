@@ -1,6 +1,6 @@
 public class hindtest : UnityEngine.MonoBehaviour
 {
-	private UnityEngine.Transform playerTransform => null;
+	private UnityEngine.Transform playerTransform => GameplaySystem.playerTransform;
 
 	private UnityEngine.Transform playerParent => null;
 

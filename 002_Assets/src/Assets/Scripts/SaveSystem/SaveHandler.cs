@@ -1,15 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.Assertions;
 using UnityEngine;
-using Cinemachine;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine.SceneManagement;
 using TMPro;
 using UnityEngine.UI;
 using System;
-using VariableChange;
-using Rewired;
 
 [ExecuteAlways]
 public class SaveHandler : AbstractSaveHandler
@@ -61,6 +57,8 @@ public class SaveHandler : AbstractSaveHandler
     public int[] holsteredIDs;
     public static HashSet<int> basesceneRemovedItemIDs;
     public List<GameObject> gameObjectsToToggleOnAndOff;
+    public List<Action> postSaveLoadEvent = new List<Action>();
+    public bool currentlyLoadingGame => SaveSystem.isLoading;
 
     private int loadcount;
     private int debcount;

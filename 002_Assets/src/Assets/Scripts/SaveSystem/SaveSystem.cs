@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.Assertions;
 using UnityEngine;
-using Cinemachine;
 using UnityObject = UnityEngine.Object;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine.SceneManagement;

@@ -1,21 +1,16 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.Assertions;
 using UnityEngine;
-using Cinemachine;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine.SceneManagement;
 using TMPro;
 using System;
-using PF;
-using VariableChange;
 using System.Security.Cryptography;
 #if UNITY_EDITOR
 using UnityEditor;
 using UnityEditor.Events;
 #endif
-using static UnityEngine.GraphicsBuffer;
 
 [ExecuteAlways]
 public class SaveSystemComponent : MonoBehaviour

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
-using UnityEngine.SocialPlatforms;
 
 public class questmanagerTUTORIAL : MonoBehaviour
 {
@@ -36,6 +35,8 @@ public class questmanagerTUTORIAL : MonoBehaviour
 
     [HideInInspector]
     public int debugQuestNum = 0;
+    [HideInInspector]
+    public string inputRecord = "";
     private int invokedQuestNum;
 
     //Triggers a quest event

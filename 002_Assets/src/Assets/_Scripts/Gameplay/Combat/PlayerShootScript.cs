@@ -509,7 +509,7 @@ public class PlayerShootScript : MonoBehaviour
                 AttachedGun.muzzleflash.enabled = false;
                 AttachedGun.muzzleflashlight.enabled = false;
                 AttachedGun.muzzleflashlight.intensity = 0f;
-                AttachedGun.muzzleflash.localScale = new Vector3(1f, 1f, 1f);
+                AttachedGun.muzzleflash.transform.localScale = new Vector3(1f, 1f, 1f);
             }
             else if (AttachedGun.muzzleflash.enabled == false && AttachedGun.muzzleflashlight.intensity != 0)
             {

@@ -191,6 +191,36 @@ public class PlayerMovement : MonoBehaviour
 
     HealthScript playerHP => FindObjectOfType<HealthScript>();
 
+    public static PlayerMovement INSTANCE => PlayerController.instance.move;
+    public CharacterController rb2d => attachedCC;
+    public Transform PlayerMesh;
+    public Transform chest;
+    public bool flying, rideMode;
+    public float ridingHeight;
+    public float chargeMeter;
+    [HideInInspector]
+    public bool unPossessed = true;
+    public PlayerGhost GhostThing;
+    public System.Action onFinish;
+
+    public void modifySpeed(float amount)
+    {
+        characterSpeed += amount;
+    }
+
+    public void spawnGhost(string prefabName, bool isgirl)
+    {
+    }
+
+    public void prepForTransform(IKControl ik)
+    {
+    }
+
+    public void jumpToNext(Transform target)
+    {
+        TeleportPlayer(target.position);
+    }
+
     public void AllowMovement(GameObject blocker)
     {
         if (movementBlockers != null && movementBlockers.Contains(blocker))

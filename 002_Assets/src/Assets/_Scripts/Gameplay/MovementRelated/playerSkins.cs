@@ -99,10 +99,10 @@ public class playerSkins : MonoBehaviour
         CameraPivot.coat = cameraPivotFullCoat;
 
 
-        FindObjectOfType<RainFollow>().coatParts = new List<Transform>();
+        FindObjectOfType<RainFollow>().coatParts = new List<Renderer>();
         foreach(Renderer r in rainFollowCoatParts)
         {
-            FindObjectOfType<RainFollow>().coatParts.Add(r.transform);
+            FindObjectOfType<RainFollow>().coatParts.Add(r);
         }
 
         GameObject[] playerColliders = GameObject.FindGameObjectsWithTag("PlayerCollider");

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SelectionBox : MonoBehaviour
+{
+    public HitBox mainObject;
+}

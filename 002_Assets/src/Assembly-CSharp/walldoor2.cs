@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class walldoor2 : MonoBehaviour
+{
+    public static bool markovMenu;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TimeController : MonoBehaviour
+{
+    public float timescaleSetting = 1f;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CrosshairFade : MonoBehaviour
+{
+    public bool assignbool;
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Keybind
+{
+    public string name;
+    public KeyCode Key;
+
+    public bool held => Input.GetKey(Key);
+    public bool released => Input.GetKeyUp(Key);
+
+    public Keybind(string bindName, KeyCode key)
+    {
+        name = bindName;
+        Key = key;
+    }
+}

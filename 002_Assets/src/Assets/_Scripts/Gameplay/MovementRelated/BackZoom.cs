@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BackZoom : MonoBehaviour
+{
+    public float fieldOfView;
+}

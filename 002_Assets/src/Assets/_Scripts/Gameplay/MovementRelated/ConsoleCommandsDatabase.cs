@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+public static class ConsoleCommandsDatabase
+{
+    public static Dictionary<string, System.Action> commands = new Dictionary<string, System.Action>();
+
+    public static void RegisterCommand(string name, string signature, string description, System.Action method)
+    {
+        commands[name] = method;
+    }
+}

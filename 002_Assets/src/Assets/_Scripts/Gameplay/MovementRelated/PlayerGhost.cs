@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerGhost : MonoBehaviour
+{
+    public System.Action onReachedFinish;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Levelcrossplayerstoring : MonoBehaviour
+{
+    public void playerstoring()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class apartmentreceiverscript : MonoBehaviour
+{
+    public void Buy(int entry)
+    {
+    }
+}

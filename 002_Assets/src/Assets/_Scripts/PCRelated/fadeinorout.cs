@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class fadeinorout : MonoBehaviour
+{
+    public bool assignbool;
+    public bool iconSelect;
+}

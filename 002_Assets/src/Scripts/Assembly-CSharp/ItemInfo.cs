@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class ItemInfo : MonoBehaviour
+{
+    [System.Serializable]
+    public struct rendererMaterials
+    {
+        public Renderer renderer;
+        public Material[] materials;
+    }
+
+    public string itemName;
+    public int value;
+    public bool disableDelayedStart;
+    [HideInInspector]
+    public Vector2 positioncoordinate;
+
+    public void setStatus()
+    {
+    }
+
+    public void RunRenderers(bool on, bool firstPerson, bool fromDeath = false)
+    {
+    }
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class SettingsSystem
+{
+    public bool useScaledTime;
+}

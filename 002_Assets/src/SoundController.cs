@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SoundController : MonoBehaviour
+{
+    [System.Serializable]
+    public struct audioDatas
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SystemLauncher : MonoBehaviour
+{
+    public GameObject gameModeObject;
+}

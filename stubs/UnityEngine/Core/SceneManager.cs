@@ -1,0 +1,74 @@
+// Stand-in for Unity's UnityEngine.SceneManagement: scenes by name. LoadScene destroys what is not
+// DontDestroyOnLoad, makes the named scene active and runs the builder the host registered for it. Not the game.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    public struct Scene
+    {
+        internal int handle;
+        internal Scene(int handle) { this.handle = handle; }
+        public string name { get { return SceneManager.NameOf(handle); } }
+        public int buildIndex { get { return handle - 1; } }
+        public bool isLoaded { get { return SceneManager.IsLoaded(handle); } }
+        public bool IsValid() { return handle > 0; }
+        public GameObject[] GetRootGameObjects()
+        {
+            int h = handle;
+            return Host.Live().Where(g => g.transform.parent == null && g.sceneHandle == h).ToArray();
+        }
+        public static bool operator ==(Scene a, Scene b) { return a.handle == b.handle; }
+        public static bool operator !=(Scene a, Scene b) { return a.handle != b.handle; }
+        public override bool Equals(object o) { return o is Scene s && s.handle == handle; }
+        public override int GetHashCode() { return handle; }
+    }
+
+    public static class SceneManager
+    {
+        static List<string> names = new List<string> { "Main" };
+        static Dictionary<string, Action> builders = new Dictionary<string, Action>();
+        internal static int activeHandle = 1;
+        public static event Action<Scene, LoadSceneMode> sceneLoaded;
+
+        /// <summary>Host side (not Unity's): the code that builds the named scene, as the editor's scene file would.</summary>
+        public static void RegisterScene(string name, Action builder)
+        {
+            if (!names.Contains(name)) names.Add(name);
+            builders[name] = builder;
+        }
+        internal static bool HasBuilder(string name) { return builders.ContainsKey(name); }
+        internal static void Reset() { names = new List<string> { "Main" }; builders.Clear(); activeHandle = 1; sceneLoaded = null; }
+        internal static string NameOf(int handle) { return handle > 0 && handle <= names.Count ? names[handle - 1] : null; }
+        internal static bool IsLoaded(int handle) { return handle == activeHandle || Host.Live().Any(g => g.sceneHandle == handle); }
+
+        public static int sceneCount { get { return names.Select((n, i) => i + 1).Count(IsLoaded); } }
+        public static int sceneCountInBuildSettings { get { return names.Count; } }
+        public static Scene GetActiveScene() { return new Scene(activeHandle); }
+        public static Scene GetSceneAt(int index) { return new Scene(names.Select((n, i) => i + 1).Where(IsLoaded).ElementAt(index)); }
+        public static Scene GetSceneByName(string name) { return new Scene(names.IndexOf(name) + 1); }
+
+        public static void LoadScene(int sceneBuildIndex) { LoadScene(NameOf(sceneBuildIndex + 1)); }
+        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        {
+            if (!names.Contains(sceneName)) { Debug.LogError("Scene '" + sceneName + "' couldn't be loaded"); return; }
+            if (mode == LoadSceneMode.Single) Host.UnloadScene();
+            int previous = activeHandle;
+            activeHandle = names.IndexOf(sceneName) + 1;
+            if (builders.TryGetValue(sceneName, out Action build)) build();
+            if (mode == LoadSceneMode.Additive) activeHandle = previous;
+            Time.timeSinceLevelLoad = 0f;
+            sceneLoaded?.Invoke(new Scene(names.IndexOf(sceneName) + 1), mode);
+        }
+        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            LoadScene(sceneName, mode);
+            return new AsyncOperation { isDone = true, progress = 1f };
+        }
+    }
+}

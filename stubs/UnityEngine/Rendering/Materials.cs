@@ -1,0 +1,114 @@
+// Stand-in for Unity's Material, MaterialPropertyBlock, Shader (globals), Texture, Texture2D, RenderTexture and
+// Sprite: they keep the values set on them; nothing is drawn. Not the game.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Shader : Object
+    {
+        static Dictionary<string, int> ids = new Dictionary<string, int>();
+        static Dictionary<string, object> globals = new Dictionary<string, object>();
+        public static Shader Find(string name) { return new Shader { name = name }; }
+        public static int PropertyToID(string name)
+        {
+            if (!ids.TryGetValue(name, out int id)) ids[name] = id = ids.Count + 1;
+            return id;
+        }
+        static T Get<T>(string name) { return globals.TryGetValue(name, out object v) && v is T t ? t : default(T); }
+        public static void SetGlobalFloat(string name, float value) { globals[name] = value; }
+        public static void SetGlobalVector(string name, Vector4 value) { globals[name] = value; }
+        public static void SetGlobalTexture(string name, Texture value) { globals[name] = value; }
+        public static void SetGlobalMatrix(string name, Matrix4x4 value) { globals[name] = value; }
+        public static float GetGlobalFloat(string name) { return Get<float>(name); }
+        public static Vector4 GetGlobalVector(string name) { return Get<Vector4>(name); }
+        public static Texture GetGlobalTexture(string name) { return Get<Texture>(name); }
+        public static Matrix4x4 GetGlobalMatrix(string name) { return Get<Matrix4x4>(name); }
+    }
+
+    public class Material : Object
+    {
+        internal Dictionary<string, object> props = new Dictionary<string, object>();
+        internal HashSet<string> keywords = new HashSet<string>();
+        internal Renderer instanceOwner;
+        public Shader shader;
+        public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
+        public Material(Material source)
+        {
+            shader = source.shader;
+            name = source.name;
+            props = new Dictionary<string, object>(source.props);
+            keywords = new HashSet<string>(source.keywords);
+        }
+        T Get<T>(string name) { return props.TryGetValue(name, out object v) && v is T t ? t : default(T); }
+        public Color color { get { return props.ContainsKey("_Color") ? Get<Color>("_Color") : Color.white; } set { props["_Color"] = value; } }
+        public Texture mainTexture { get { return Get<Texture>("_MainTex"); } set { props["_MainTex"] = value; } }
+        public bool HasProperty(string name) { return props.ContainsKey(name); }
+        public void SetFloat(string name, float value) { props[name] = value; }
+        public float GetFloat(string name) { return Get<float>(name); }
+        public void SetColor(string name, Color value) { props[name] = value; }
+        public Color GetColor(string name) { return Get<Color>(name); }
+        public void SetVector(string name, Vector4 value) { props[name] = value; }
+        public Vector4 GetVector(string name) { return Get<Vector4>(name); }
+        public void SetTexture(string name, Texture value) { props[name] = value; }
+        public Texture GetTexture(string name) { return Get<Texture>(name); }
+        public void EnableKeyword(string keyword) { keywords.Add(keyword); }
+        public void DisableKeyword(string keyword) { keywords.Remove(keyword); }
+        public bool IsKeywordEnabled(string keyword) { return keywords.Contains(keyword); }
+    }
+
+    public sealed class MaterialPropertyBlock
+    {
+        internal Dictionary<string, object> props = new Dictionary<string, object>();
+        T Get<T>(string name) { return props.TryGetValue(name, out object v) && v is T t ? t : default(T); }
+        public bool isEmpty { get { return props.Count == 0; } }
+        public void Clear() { props.Clear(); }
+        public void SetFloat(string name, float value) { props[name] = value; }
+        public float GetFloat(string name) { return Get<float>(name); }
+        public void SetColor(string name, Color value) { props[name] = value; }
+        public Color GetColor(string name) { return Get<Color>(name); }
+        public void SetVector(string name, Vector4 value) { props[name] = value; }
+        public Vector4 GetVector(string name) { return Get<Vector4>(name); }
+        public void SetTexture(string name, Texture value) { props[name] = value; }
+    }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        Color[] pixels;
+        public Texture2D() { }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Color GetPixel(int x, int y)
+        {
+            if (pixels == null || width == 0 || height == 0) return Color.white;
+            return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
+        }
+        public void SetPixel(int x, int y, Color color)
+        {
+            if (pixels == null) pixels = new Color[width * height];
+            pixels[y * width + x] = color;
+        }
+        public void Apply() { }
+    }
+
+    public class RenderTexture : Texture
+    {
+        public int depth;
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
+    }
+
+    public sealed class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public Vector2 pivot { get; private set; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture != null ? texture.name : "" };
+        }
+    }
+}
