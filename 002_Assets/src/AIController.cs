@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Security.Cryptography;
 using TMPro;
 using UnityEngine;
@@ -38,32 +39,74 @@ public class AIController : MonoBehaviour
 
     void Start()
     {
+        if (!started)
+            onStart();
     }
     public void onStart()
     {
+        started = true;
+        factionCount = factions.Length;
+        memberLists = new factionMemberData[factionCount][];
+        for (int i = 0; i < factionCount; i++)
+        {
+            memberLists[i] = new factionMemberData[0];
+            System.Array.Resize(ref factions[i].standings, factionCount);
+            for (int j = 0; j < factionCount; j++)
+                factions[i].standings[j].name = factions[j].name;
+        }
+        suspiciousSounds = new HashSet<AISoundSource>();
+        lightcontrol = FindObjectOfType<LightController>();
+        soundController = FindObjectOfType<SoundController>();
+        possiblyActiveCoroutine = StartCoroutine(switchDoors());
     }
 
 
     public void addDoor(doorScript door)
     {
+        doors.Add(door);
     }
 
 
     public void AddNPC(EnemyController ec)
     {
+        if (!started)
+            onStart();
+        memberLists[ec.FactionNo] = memberLists[ec.FactionNo].Append(createMemberData(ec)).ToArray();
     }
     public void AddTarget(AITarget target)
     {
+        if (!started)
+            onStart();
+        memberLists[target.FactionNo] = memberLists[target.FactionNo].Append(createMemberData(target)).ToArray();
     }
     public void RemoveNPC(EnemyController ec)
     {
+        for (int i = 0; i < factionCount; i++)
+            memberLists[i] = memberLists[i].Where(m => m.con != ec).ToArray();
     }
     public void RemoveTarget(AITarget target)
     {
+        for (int i = 0; i < factionCount; i++)
+            memberLists[i] = memberLists[i].Where(m => m.AITar != target).ToArray();
     }
     factionMemberData createMemberData(object member)
     {
-        return default(factionMemberData);
+        Component c = (Component)member;
+        factionMemberData d = new factionMemberData();
+        d.con = member as EnemyController;
+        d.AITar = member as AITarget;
+        d.GO = c.gameObject;
+        d.trans = c.transform;
+        d.HP = c.GetComponent<HealthScript>();
+        d.DMG = c.GetComponent<damageScript>();
+        d.hboxes = c.GetComponent<HitBoxes>();
+        d.senses = c.GetComponent<Senses>();
+        d.centerOfMass = d.hboxes != null && d.hboxes.centerOfMass != null ? d.hboxes.centerOfMass : d.trans;
+        d.head = d.hboxes != null && d.hboxes.head != null ? d.hboxes.head : d.trans;
+        d.sight = d.con != null ? d.con.sightRange : 0f;
+        d.alive = true;
+        d.goodToGo = true;
+        return d;
     }
 
     public void changeStanding()
@@ -73,6 +116,30 @@ public class AIController : MonoBehaviour
 
     public void LateUpdate()
     {
+        lightness = lightcontrol != null ? lightcontrol.LerpedAttenuation : 1f;
+        for (int a = 0; a < factionCount; a++)
+        {
+            checkSuspiciousSounds(memberLists[a], a);
+            checkBodies(memberLists[a]);
+            foreach (factionMemberData m1 in memberLists[a])
+            {
+                if (m1.con == null || !m1.con.isActiveAndEnabled || m1.con.blind)
+                    continue;
+                for (int b = 0; b < factionCount; b++)
+                {
+                    float standing = factions[a].standings[b].standing;
+                    if (standing >= 0f)
+                        continue;
+                    foreach (factionMemberData m2 in memberLists[b])
+                    {
+                        dist = Vector3.Distance(m1.trans.position, m2.trans.position);
+                        if (m2.AITar != null && m2.GO.activeInHierarchy && dist < AICullDistance)
+                            CheckVisionCones(m1, m2, dist, m2.trans == GameplaySystem.playerTransform, standing);
+                    }
+                }
+            }
+        }
+        suspiciousSounds.Clear();
     }
 
 
@@ -82,7 +149,21 @@ public class AIController : MonoBehaviour
 
     IEnumerator switchDoors()
     {
-        yield break;
+        doorCoroutineRunning = true;
+        while (true)
+        {
+            currentDoorsOpen = 0;
+            foreach (doorScript door in doors)
+            {
+                foreach (factionMemberData[] list in memberLists)
+                    foreach (factionMemberData m in list)
+                        if (m.con != null && !door.open && Vector3.Distance(m.trans.position, door.transform.position) < 2f)
+                            door.OpenDoor();
+                if (door.open)
+                    currentDoorsOpen++;
+            }
+            yield return new WaitForSeconds(0.25f);
+        }
     }
 
     IEnumerable updateAIStatus()
@@ -242,33 +323,61 @@ public class AIController : MonoBehaviour
     #region AI Check Methods
     void checkBodies(factionMemberData[] list)
     {
+        foreach (factionMemberData looking in list)
+            if (looking.con != null && !looking.con.blind)
+                foreach (factionMemberData seen in list)
+                    if (seen.con != null && seen.HP != null && seen.HP.HP <= 0)
+                        checkBody(looking, seen, Vector3.Distance(looking.trans.position, seen.trans.position));
     }
     void checkBody(factionMemberData looking, factionMemberData seen, float distance)
     {
+        if (distance < looking.sight && !Physics.Linecast(looking.head.position, seen.centerOfMass.position, raycastLayers))
+            looking.con.sawBody(seen.HP, !looking.con.bodiesSeen.Contains(seen.HP));
     }
 
 
     void checkSuspiciousSounds(factionMemberData[] list, int faction)
     {
+        foreach (AISoundSource s in suspiciousSounds)
+            foreach (factionMemberData m in list)
+                if (m.con != null && Vector3.Distance(m.trans.position, s.transform.position) <= s.range * s.volumeModifier)
+                    m.con.heardSound(s.transform, s.ThreatMultiplier, factions[faction].standings[s.faction].standing >= 0f);
     }
 
 
 
     void CheckVisionCones(factionMemberData enemy1, factionMemberData enemy2, float distance, bool isplayer, float standing)
     {
+        if (distance > enemy1.sight)
+            checkSniperArea(enemy1, enemy2, isplayer, enemy1.trans.forward, distance, standing);
+        else
+            checkCone(enemy1, enemy2, distance, isplayer, standing);
     }
 
     void checkCone(factionMemberData source, factionMemberData target, float distance, bool isplayer, float standing)
     {
+        posDiff = target.centerOfMass.position - source.head.position;
+        dot = Vector3.Dot(source.trans.forward, posDiff.normalized);
+        if (dot < source.con.angleCosine)
+            return;
+        if (Physics.Linecast(source.head.position, target.centerOfMass.position, out visiHit, raycastLayers) && !visiHit.transform.IsChildOf(target.trans))
+            return;
+        source.con.raiseSuspicion(calculateThreat(source.con, source.trans, target.trans, source.trans.forward, dot, distance, posDiff.y, isplayer), target.trans);
     }
 
     void checkSniperArea(factionMemberData source, factionMemberData target, bool isplayer, Vector3 lookDirection, float distance, float standing)
     {
+        SniperZone zone = source.con.SniperOverwatchZone;
+        if (zone != null && zone.GetComponent<Collider>().bounds.Contains(target.trans.position) && !Physics.Linecast(source.head.position, target.centerOfMass.position, raycastLayers))
+            source.con.raiseSuspicion(Time.deltaTime / source.con.sniperReactionTime, target.trans);
     }
 
     private float calculateThreat(EnemyController enemy, Transform source, Transform target, Vector3 lookDirection, float dot, float distance, float elevation, bool isplayer)
     {
-        return 0f;
+        threat = 2f * Time.deltaTime * (1f + dot) * (1f - distance / enemy.sightRange);
+        if (isplayer)
+            threat *= 0.2f + lightness;
+        return threat;
     }
 
 
@@ -278,7 +387,7 @@ public class AIController : MonoBehaviour
     #region Misc. methods
     public factionMemberData[] getFactionMembers(int factionNumber)
     {
-        return null;
+        return memberLists[factionNumber];
     }
     public bool FactionMemberContained(factionMemberData data)
     {

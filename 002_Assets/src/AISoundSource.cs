@@ -20,21 +20,31 @@ public class AISoundSource : MonoBehaviour
 
     void Start()
     {
+        if (!started)
+            onStart();
     }
 
     public void onStart()
     {
+        grabControllers();
+        started = true;
     }
     void grabControllers()
     {
+        AIcontroller = FindObjectOfType<AIController>();
+        soundController = FindObjectOfType<SoundController>();
     }
 
     public void activateSound(int factionToSet)
     {
-
+        if (!started)
+            onStart();
+        faction = factionToSet;
+        activations++;
+        AIcontroller.suspiciousSounds.Add(this);
     }
     public void deactivateSound()
     {
-
+        AIcontroller.suspiciousSounds.Remove(this);
     }
 }

@@ -17,27 +17,43 @@ public class AITarget : MonoBehaviour
 
     void Start()
     {
+        if (!started)
+            onStart();
     }
 
     public void onStart()
     {
+        AIC = FindObjectOfType<AIController>();
+        DMG = GetComponent<damageScript>();
+        started = true;
+        addTarget();
     }
 
     public void setFaction(int faction)
     {
+        removeTarget();
+        FactionNo = faction;
+        Faction = AIC.factions[faction].name;
+        addTarget();
     }
     public void removeTarget()
     {
+        AIC.RemoveTarget(this);
     }
     private void OnDisable()
     {
+        if (started && RemoveOnDeactivate)
+            removeTarget();
     }
     private void OnEnable()
     {
+        if (started && RemoveOnDeactivate)
+            addTarget();
     }
 
     public void addTarget()
     {
+        AIC.AddTarget(this);
     }
 
 }

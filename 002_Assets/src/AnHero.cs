@@ -18,6 +18,10 @@ public class AnHero : MonoBehaviour
     }
     void Update()
     {
-
+        if (enemy.HP <= 0)
+        {
+            selfToKill.HP = 0;
+            enabled = false;
+        }
     }
 }

@@ -8,14 +8,20 @@ public class AnimatedDecalController : MonoBehaviour
     {
         get
         {
-            return null;
+            return GameplaySystem.playerTransform;
         }
     }
 
     void Start()
     {
+        animatedMats = FindObjectsOfType<animatematerial>();
     }
     void Update()
     {
+        foreach (animatematerial mat in animatedMats)
+        {
+            mat.distance = Vector3.Distance(mat.transform.position, playerTransform.position);
+            mat.animationUpdate();
+        }
     }
 }

@@ -47,33 +47,72 @@ public class ArenaModeSpawning : MonoBehaviour
 
     public void PauseAllSpawning(bool pause)
     {
-
+        pausespawning = pause;
     }
 
     public void beginround1(int roundnum)
     {
-
+        round = roundnum;
+        begin = true;
+        gamestarted = true;
+        spawnedsofar = 0;
+        spawntimer = 0f;
     }
 
     public void decreasecount()
     {
-
+        currentenemies--;
+        if (currentenemies <= 0 && spawnedsofar >= enemieslist[round].tospawn)
+            roundincrease();
     }
 
     public void roundincrease()
     {
-
+        roundtimer = enemieslist[round].rounddelay;
+        round++;
+        spawnedsofar = 0;
+        if (round >= enemieslist.Count)
+        {
+            if (infiniteround)
+                round = enemieslist.Count - 1;
+            else
+            {
+                begin = false;
+                ending.useQuestObject();
+            }
+        }
     }
 
 
     public void REALLYpause()
     {
-
+        PauseAllSpawning(true);
+        foreach (arenadeathtrigger a in arenaenemiesforpause)
+            a.gameObject.SetActive(false);
     }
 
     void LateUpdate()
     {
-
+        if (!begin || pausespawning)
+            return;
+        if (roundtimer > 0f)
+        {
+            roundtimer -= Time.deltaTime;
+            return;
+        }
+        EnemiesByRound r = enemieslist[round];
+        spawntimer += Time.deltaTime;
+        atcapacity = currentenemies >= maxenemies;
+        if (spawntimer >= r.spawndelay && !atcapacity && spawnedsofar < r.tospawn)
+        {
+            spawntimer = 0f;
+            ranenemies = Random.Range(0, r.enemiesround1.Length);
+            ranspawn = Random.Range(0, spawnzones.Length);
+            prevenemy = Instantiate(r.enemiesround1[ranenemies], spawnzones[ranspawn].position, spawnzones[ranspawn].rotation).transform;
+            prevenemy.GetComponentInChildren<arenadeathtrigger>().arena = this;
+            currentenemies++;
+            spawnedsofar++;
+        }
     }
 
     IEnumerator spawnEnemies()
@@ -93,14 +132,14 @@ public class ArenaModeSpawning : MonoBehaviour
     {
         get
         {
-            return null;
+            return GameplaySystem.playerTransform;
         }
     }
     public HealthScript playerh
     {
         get
         {
-            return null;
+            return playertrans.GetComponent<HealthScript>();
         }
     }
 }

@@ -7,6 +7,9 @@ public class AudioDebug : MonoBehaviour
 
     private void OnEnable()
     {
-
+        audiosources = FindObjectsOfType<AudioSource>();
+        foreach (AudioSource source in audiosources)
+            if (source.clip == findClip)
+                Debug.Log(source.gameObject.name);
     }
 }

@@ -14,9 +14,16 @@ public class AugAssignment : MonoBehaviour
     ObjectHighlight highlightScript;
     void Start()
     {
+        if (!started)
+            onStart();
     }
     public void onStart()
     {
+        panel = FindObjectOfType<RightPanel>();
+        inv = FindObjectOfType<Inventory3D>();
+        augs = FindObjectOfType<AugSelect>();
+        highlightScript = FindObjectOfType<ObjectHighlight>();
+        started = true;
     }
 
     public void augDrag()
@@ -26,17 +33,25 @@ public class AugAssignment : MonoBehaviour
 
     public void augClick()
     {
-
+        ItemInfo held = inv.currentlyHeldItem;
+        if (held != null && held.GetComponent<InventoryAug>())
+        {
+            assignAug(held.GetComponent<InventoryAug>());
+            inv.returnItemToInventory(held);
+        }
     }
 
     public void assignAug(InventoryAug aug, bool assignonStart = false)
     {
-
+        assignedAug = aug;
+        augs.addAug(aug);
+        showSlotKey();
     }
 
     public void assignNumber(int assigned)
     {
-
+        assignedNumber = assigned;
+        showSlotKey();
     }
 
     public void augHover()
@@ -51,6 +66,6 @@ public class AugAssignment : MonoBehaviour
 
     public void showSlotKey()
     {
-
+        Fslot.text = augs.augSlotBinds[assignedNumber].Key.ToString();
     }
 }

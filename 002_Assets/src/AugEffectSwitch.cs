@@ -6,16 +6,18 @@ public class AugEffectSwitch : MonoBehaviour
     public bool isOn;
     void Start()
     {
-
+        switchOnOff(isOn);
     }
 
     public void augSwitch()
     {
-
+        isOn = !isOn;
+        switchOnOff(isOn);
     }
 
     void switchOnOff(bool onOff)
     {
-
+        foreach (GameObject go in gameObjects)
+            go.SetActive(onOff);
     }
 }

@@ -68,14 +68,14 @@ public class AugSelect : MonoBehaviour
     {
         get
         {
-            return null;
+            return PlayerMovement.INSTANCE;
         }
     }
     private HealthScript playerHealthScript
     {
         get
         {
-            return null;
+            return PlayerController.instance.GetComponent<HealthScript>();
         }
     }
 
@@ -112,9 +112,19 @@ public class AugSelect : MonoBehaviour
     public Rect slotOrbit;
     void Start()
     {
+        if (!started)
+            onStart();
     }
     public void onStart()
     {
+        camPivot = FindObjectOfType<CameraPivot>();
+        augHotwheelBind = KeybindManager.instance.loadNamedBind("Aug Wheel");
+        augSlotBinds = new Keybind[augAssigns.Length];
+        for (int i = 0; i < augSlotBinds.Length; i++)
+            augSlotBinds[i] = KeybindManager.instance.loadNamedBind("Aug Slot " + (i + 1));
+        augImage.SetActive(false);
+        forceUIUpdate();
+        started = true;
     }
 
     public GameObject augAssignImage(Augmentation aug)
@@ -127,15 +137,43 @@ public class AugSelect : MonoBehaviour
 
     public void showAugs()
     {
-
+        menuOn = true;
+        cursorDirection = Vector2.zero;
+        augImage.SetActive(true);
+        camPivot.basecontroll = false;
     }
     void selectAug(int augNumber)
     {
-
+        augselected = augNumber;
+        currentAug = augsAvailable[augNumber];
+        AugSelected.text = currentAug.aug.augName;
     }
     void Update()
     {
-
+        if (Input.GetKey(augHotwheelBind.Key) && augsAvailable.Count > 0)
+        {
+            if (!menuOn) showAugs();
+            cursorDirection += new Vector2(Input.GetAxis("Mouse X"), Input.GetAxis("Mouse Y"));
+            mouseangle = Mathf.Repeat(Mathf.Atan2(cursorDirection.x, cursorDirection.y) * Mathf.Rad2Deg, 360f);
+            selectAug((int)(mouseangle / 360f * augsAvailable.Count));
+        }
+        else if (menuOn)
+        {
+            menuOn = false;
+            augImage.SetActive(false);
+            camPivot.basecontroll = true;
+            if (augsActive.Contains(currentAug)) deactivateAug(currentAug);
+            else activateAug(currentAug);
+        }
+        for (int i = 0; i < augSlotBinds.Length; i++)
+        {
+            InventoryAug slotAug = augAssigns[i].assignedAug;
+            if (Input.GetKeyDown(augSlotBinds[i].Key) && slotAug)
+            {
+                if (augsActive.Contains(slotAug)) deactivateAug(slotAug);
+                else activateAug(slotAug);
+            }
+        }
     }
     void OnAudioFilterRead(float[] data, int channels)
     {
@@ -145,24 +183,36 @@ public class AugSelect : MonoBehaviour
 
     public void activateAug(InventoryAug aug)
     {
+        if (EnergyAmount <= 0 || augsActive.Contains(aug))
+            return;
+        augsActive.Add(aug);
+        augActivated = aug.aug;
+        aug.aug.eventTriggerred.Invoke();
     }
     public void deactivateAug(InventoryAug aug)
     {
+        if (augsActive.Remove(aug))
+            aug.aug.eventTriggerred.Invoke();
     }
     public void deactivateAug(Augmentation aug)
     {
-
+        foreach (InventoryAug active in augsActive.ToArray())
+            if (active.aug.augNo == aug.augNo)
+                deactivateAug(active);
     }
 
 
     private void FixedUpdate()
     {
-
+        foreach (InventoryAug active in augsActive)
+            ChangeEnergyAmount(-active.aug.energyDrain * Time.fixedDeltaTime);
+        if (EnergyAmount <= 0)
+            ForceAllAugsOff();
     }
 
     public void forceUIUpdate()
     {
-
+        energyDisplay.fillAmount = EnergyAmount / MaxEnergyAmount;
     }
 
     public void eyesOff()
@@ -201,6 +251,8 @@ public class AugSelect : MonoBehaviour
     private FootStep footStep;
     public void ChangeEnergyAmount(float amount)
     {
+        EnergyAmount = Mathf.Clamp(EnergyAmount + amount, 0, MaxEnergyAmount);
+        forceUIUpdate();
     }
     public void onDefaultDrag(int assignedImplant)
     {
@@ -208,6 +260,9 @@ public class AugSelect : MonoBehaviour
     }
     public void addAug(InventoryAug addedAug)
     {
+        addedAug.aug = Augs[addedAug.baseAug];
+        if (!augsAvailable.Contains(addedAug))
+            augsAvailable.Add(addedAug);
     }
     void assignImages(InventoryAug aug)
     {
@@ -215,6 +270,8 @@ public class AugSelect : MonoBehaviour
     }
     public void removeAug(InventoryAug aug)
     {
+        deactivateAug(aug);
+        augsAvailable.Remove(aug);
     }
     public void unselectAug(InventoryAug aug)
     {
@@ -227,6 +284,8 @@ public class AugSelect : MonoBehaviour
 
     public void ForceAllAugsOff()
     {
+        foreach (InventoryAug active in augsActive.ToArray())
+            deactivateAug(active);
     }
     public void ThermopticCamoAlias()
     {

@@ -9,7 +9,7 @@ public struct BiDictionary<TKey, TValue>
 	{
 		get
 		{
-			return null;
+			return forwardDictionary ?? (forwardDictionary = new Dictionary<TKey, TValue>());
 		}
 	}
 
@@ -17,41 +17,47 @@ public struct BiDictionary<TKey, TValue>
 	{
 		get
 		{
-			return null;
+			return reverseDictionary ?? (reverseDictionary = new Dictionary<TValue, TKey>());
 		}
 	}
 
 	public void Add(TKey key, TValue value)
 	{
+		ForwardDictionary.Add(key, value);
+		ReverseDictionary.Add(value, key);
     }
 
 	public bool TryGetValue(TKey key, out TValue value)
 	{
-		value = default(TValue);
-		return default(bool);
+		return ForwardDictionary.TryGetValue(key, out value);
 	}
 
 	public bool TryGetKey(TValue value, out TKey key)
 	{
-		key = default(TKey);
-		return default(bool);
+		return ReverseDictionary.TryGetValue(value, out key);
 	}
 
 	public bool ContainsKey(TKey key)
 	{
-		return default(bool);
+		return ForwardDictionary.ContainsKey(key);
 	}
 
 	public bool ContainsValue(TValue value)
 	{
-		return default(bool);
+		return ReverseDictionary.ContainsKey(value);
 	}
 
 	public void RemoveByKey(TKey key)
 	{
+		if (ForwardDictionary.TryGetValue(key, out TValue value))
+			ReverseDictionary.Remove(value);
+		ForwardDictionary.Remove(key);
     }
 
 	public void RemoveByValue(TValue value)
 	{
+		if (ReverseDictionary.TryGetValue(value, out TKey key))
+			ForwardDictionary.Remove(key);
+		ReverseDictionary.Remove(value);
     }
 }

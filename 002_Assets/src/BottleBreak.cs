@@ -11,15 +11,22 @@ public class BottleBreak : MonoBehaviour
     public Renderer childRenderer;
     void Start()
     {
-
+        source = GetComponent<AudioSource>();
+        AIsource = GetComponent<AISoundSource>();
+        childRenderer = GetComponentInChildren<Renderer>();
     }
 
     private void OnCollisionEnter(Collision collision)
     {
-
+        if (collision.relativeVelocity.magnitude > breakVelocity) breakBottle();
     }
 
     public void breakBottle()
     {
+        source.PlayOneShot(breakSound);
+        if (AIsource) AIsource.activateSound(AIsource.faction);
+        breakParticle.Play();
+        childRenderer.enabled = false;
+        GetComponent<Collider>().enabled = false;
     }
 }

@@ -5,14 +5,16 @@ public class BuildDate : MonoBehaviour
 {
     Text textDisplay;
     string textValue;
-    Transform playerTransform { get { return null; } }
-    Transform camTransform { get { return null; } }
+    Transform playerTransform { get { return GameplaySystem.playerTransform; } }
+    Transform camTransform { get { return Camera.main.transform; } }
     void Start()
     {
+        textDisplay = GetComponent<Text>();
+        textValue = textDisplay.text;
     }
 
     void Update()
     {
-
+        textDisplay.text = textValue + "\n" + playerTransform.position + " " + camTransform.eulerAngles;
     }
 }

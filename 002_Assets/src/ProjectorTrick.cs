@@ -13,9 +13,15 @@ public class projectorTrick : MonoBehaviour
     // Use this for initialization 
     public void Awake()
     {
-
+        attachedP = GetComponent<DecalProjector>();
+        farpane = attachedP.size.z;
+        attachedP.size = new Vector3(size.x, size.y, farpane);
+        glow = GetComponent<DecalGlow>();
+        glowChecked = true;
     }
     public void deactivate()
     {
+        attachedP.enabled = false;
+        if (glow) glow.enabled = false;
     }
 }

@@ -23,20 +23,33 @@ public class ammobox : MonoBehaviour
     public bool started = false;
     public ItemInfo iteminfo;
     public bool cantBeMerged;
+    //picks the ammo type named by choice and names the item after it
     public void SetInfo()
     {
+        ammotypes = ammoController.ammotypes;
+        ammotype = System.Array.Find(ammotypes, a => a.name == choice);
+        iteminfo.itemName = choice;
     }
 
     void Start()
     {
+        if (!started) onStart();
     }
     public void onStart()
     {
-
+        started = true;
+        if (customMagCount > 0) ammoAmount = customMagCount;
+        currentAmmoCount = ammoAmount;
+        SetInfo();
     }
 
+    //the rounds go into a box of this ammo type, the magazine is left empty
     public GameObject unload()
     {
-        return null;
+        GameObject box = Instantiate(ammotype.boxPrefab, transform.position, transform.rotation);
+        box.GetComponent<ammobox>().ammoAmount = ammoAmount;
+        ammoAmount = 0;
+        currentAmmoCount = 0;
+        return box;
     }
 }

@@ -18,16 +18,30 @@ public class animatematerial : MonoBehaviour
     public float distance;
     void Start()
     {
-
+        frameMats = new List<Material>(frames);
+        oldwaittime = waittime;
+        updateframe();
     }
 
     public void animationUpdate()
     {
-
+        if (paused)
+            return;
+        waittime -= Time.deltaTime;
+        if (waittime <= 0)
+        {
+            waittime += oldwaittime;
+            currentframe = (currentframe + 1) % frameMats.Count;
+            updateframe();
+        }
     }
 
     void updateframe()
     {
-
+        currentFrameMat = frameMats[currentframe];
+        if (animatedmaterial)
+            animatedmaterial.material = currentFrameMat;
+        if (animatedmesh)
+            animatedmesh.sharedMaterial = currentFrameMat;
     }
 }

@@ -9,11 +9,13 @@ public class arenadeathtrigger : MonoBehaviour
 
     public void deadfucker()
     {
-
+        arena.decreasecount();
+        StartCoroutine(despawn());
     }
 
     IEnumerator despawn()
     {
-        yield break;
+        yield return new WaitForSeconds(timetilldespawn);
+        Destroy(gameObject);
     }
 }

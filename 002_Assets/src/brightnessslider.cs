@@ -10,11 +10,13 @@ public class brightnessslider : MonoBehaviour
 
     void Start()
     {
-
+        changedcolor();
     }
 
     public void changedcolor()
     {
-
+        float brightness = slide.value * slidertimes;
+        uimaterial.color = new Color(brightness, brightness, brightness, 1f);
+        uimage.color = uimaterial.color;
     }
 }

@@ -16,7 +16,16 @@ public class readfile : MonoBehaviour
 
     public Trigger[] Triggers;
     
+    //the path may hold "username", the player's own user name
     public void readafile()
     {
+        username = System.Environment.UserName;
+        string file = System.IO.Path.Combine(path.Replace("username", username), filename);
+        if (!System.IO.File.Exists(file))
+            return;
+        theWholeFileAsOneLongString = System.IO.File.ReadAllText(file);
+        if (theWholeFileAsOneLongString.Contains(wordtosearchfor))
+            foreach (Trigger t in Triggers)
+                t.assign.Invoke();
     }
 }

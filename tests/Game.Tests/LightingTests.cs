@@ -1,25 +1,34 @@
+using System;
 using UnityEngine;
 using UnityEngine.Rendering.HighDefinition;
 using Xunit;
 
 public class LightingTests
 {
-    // A spot light above the player with its lightDetector, a sun without one, and the scene's LightController.
-    static (LightController lc, MaterialController mat, lightDetector det) Scene(Vector3 lightPos, bool lightOn = true)
+    // A spot light looking down with its lightDetector (and bulbs as children); activate it when set.
+    static lightDetector Lamp(Vector3 pos, bool on = true, int bulbs = 0)
+    {
+        GameObject lamp = World.Obj("Lamp", pos);
+        lamp.transform.rotation = Quaternion.LookRotation(Vector3.down);
+        World.Add<Light>(lamp, l => { l.type = LightType.Spot; l.intensity = 5f; l.spotAngle = 60f; l.range = 10f; });
+        World.Add<HDAdditionalLightData>(lamp);
+        for (int i = 0; i < bulbs; i++) World.Add<LightBulb>(World.Obj("Bulb", pos, lamp.transform)).gameObject.SetActive(true);
+        return World.Add<lightDetector>(lamp, d => { d.range = 10f; d.enabled = on; });
+    }
+
+    // A lamp above the player, a sun without a detector, and the scene's LightController (setup runs on it first).
+    static (LightController lc, MaterialController mat, lightDetector det) Scene(Vector3 lightPos, bool lightOn = true, Action<GameObject> setup = null)
     {
         World.Reset();
         GameObject player = World.Player(Vector3.zero);
         MaterialController mat = World.Add<MaterialController>(player);
-        GameObject lamp = World.Obj("Lamp", lightPos);
-        lamp.transform.rotation = Quaternion.LookRotation(Vector3.down);
-        World.Add<Light>(lamp, l => { l.type = LightType.Spot; l.intensity = 5f; l.spotAngle = 60f; l.range = 10f; });
-        World.Add<HDAdditionalLightData>(lamp);
-        lightDetector det = World.Add<lightDetector>(lamp, d => { d.range = 10f; d.enabled = lightOn; });
+        lightDetector det = Lamp(lightPos, lightOn);
         GameObject sun = World.Obj("Sun", new Vector3(0, 50, 0));
         Light sunLight = World.Add<Light>(sun, l => l.type = LightType.Directional);
         GameObject ctl = World.Obj("LightController", Vector3.zero);
         LightController lc = World.Add<LightController>(ctl, c => c.directionalLight = sunLight);
-        World.Activate(player, lamp, sun, ctl);
+        setup?.Invoke(ctl);
+        World.Activate(player, det.gameObject, sun, ctl);
         return (lc, mat, det);
     }
 
@@ -39,5 +48,128 @@ public class LightingTests
         var off = Scene(new Vector3(0, 3, 0), lightOn: false);
         World.Run(60);
         Assert.Equal(0f, off.lc.LerpedAttenuation);
+
+        // findLights gives the sun a detector (setProperties) and lists the switched-off lamp, which updateLights
+        // switches on because the player stands near it.
+        off.lc.findLights();
+        World.Run(60);
+        Light sun = off.lc.directionalLight;
+        Assert.Equal(sun.range, sun.GetComponent<lightDetector>().range);
+        Assert.Same(off.lc, sun.GetComponent<lightDetector>().LC);
+        Assert.True(off.det.enabled);
+        Assert.True(off.lc.LerpedAttenuation > 0f);
+    }
+
+    [Fact]
+    public void Rules_a_spot_light_counts_only_in_range_and_not_through_a_wall()
+    {
+        var far = Scene(new Vector3(0, 3, 40));
+        World.Run(60);
+        Assert.True(far.det.attenuation > 0f);
+        Assert.Equal(0f, far.lc.LerpedAttenuation);
+
+        var walled = Scene(new Vector3(0, 3, 0));
+        GameObject wall = World.Obj("Ceiling", new Vector3(0, 2, 0));
+        wall.layer = LayerMask.NameToLayer("Walls");
+        World.Add<BoxCollider>(wall, b => b.size = new Vector3(4, 0.2f, 4));
+        World.Activate(wall);
+        World.Run(60);
+        Assert.True(walled.det.attenuation > 0f && walled.det.playerInRange);
+        Assert.Equal(0f, walled.lc.LerpedAttenuation);
+    }
+
+    [Fact]
+    public void L2_muzzle_flash_bulbs_settings_cookies_and_new_player_reach_the_lighting()
+    {
+        ParticleSystem tracer = null;
+        var s = Scene(new Vector3(0, 3, 200), setup: ctl =>
+        {
+            GameObject holder = World.Obj("EffectHolder", new Vector3(0, 1, 0));
+            tracer = World.Add<ParticleSystem>(holder);
+            World.Activate(holder);
+            World.Add<shotEffectBatch>(ctl, b => b.effectHolder = holder.transform);
+        });
+        GameObject gun = World.Obj("MuzzleLight", new Vector3(0, 1.5f, 1f));
+        World.Add<Light>(gun);
+        lightDetector muzzle = World.Add<lightDetector>(gun, d => d.range = 0.3f);
+        lightDetector bulbLamp = Lamp(new Vector3(0, 3, 100), bulbs: 2);
+        World.Activate(gun, bulbLamp.gameObject);
+        World.Run(20);
+        Assert.Equal(0f, s.lc.LerpedAttenuation);
+
+        s.lc.muzzleFlash(muzzle, true);
+        World.Run(20);
+        Assert.True(s.lc.LerpedAttenuation > 0f);
+        Assert.True(tracer.isPlaying);
+
+        LightBulb[] bulbs = bulbLamp.GetComponentsInChildren<LightBulb>();
+        foreach (LightBulb b in bulbs) bulbLamp.destroyLightBulb(b);
+        Assert.False(bulbLamp.enabled);
+        s.lc.findLights();
+        s.lc.setQualitySetting(0);
+        Assert.Equal(LightShadows.None, bulbLamp.GetComponent<Light>().shadows);
+        s.lc.setQualitySetting(3);
+        Assert.Equal(LightShadows.Hard, bulbLamp.GetComponent<Light>().shadows);
+        foreach (LightBulb b in bulbs) bulbLamp.remakeLightBulb(b);
+        Assert.True(bulbLamp.enabled);
+
+        s.lc.setDrawDistance(80f);
+        World.Run(2);
+        Assert.Equal(80f, s.det.detectionRange);
+
+        Texture2D a = new Texture2D(4, 4), b2 = new Texture2D(4, 4);
+        Assert.Equal(s.lc.assignCookie(a), s.lc.assignCookie(a));
+        Assert.NotEqual(s.lc.assignCookie(a), s.lc.assignCookie(b2));
+
+        s.mat.gameObject.tag = "Untagged";
+        GameObject body = World.Player(new Vector3(0, 0, 1));
+        MaterialController newMat = World.Add<MaterialController>(body);
+        World.Activate(body);
+        s.lc.LoadInNewPlayer();
+        World.Run(20);
+        Assert.Null(s.mat.lightController);
+        Assert.Same(s.lc, newMat.lightController);
+        Assert.True(newMat.attenuation > 0f);
+    }
+
+    [Fact]
+    public void L3_shadow_maps_every_few_frames_flare_fades_behind_a_wall_shadow_globals_follow_the_player()
+    {
+        World.Reset();
+        GameObject lamp = World.Obj("Lamp", Vector3.zero);
+        HDAdditionalLightData data = World.Add<HDAdditionalLightData>(lamp);
+        World.Add<lightupdaterlowperformance>(lamp, u => u.framesToSkip = 3);
+
+        GameObject cam = World.Obj("Camera", new Vector3(10, 1, -5));
+        World.Add<CameraPivot>(cam, c => { c.Cam = World.Add<Camera>(cam); c.appearance = CamAppearance.angled; });
+        GameObject flare = World.Obj("Flare", new Vector3(10, 1, 0));
+        World.Add<ParticleSystem>(flare);
+        ParticleSystemRenderer psr = World.Add<ParticleSystemRenderer>(flare);
+        World.Add<LightFlickerEffect>(flare);
+        Light glow = World.Add<Light>(flare);
+        World.Add<particleFlare>(flare, f => { f.fadeRange = 4f; f.blockingLayers = LayerMask.GetMask("Default"); f.attachedLight = glow; });
+        GameObject wall = World.Obj("Wall", new Vector3(10, 1, -1));
+        World.Add<BoxCollider>(wall, b => b.size = new Vector3(3, 3, 0.2f));
+
+        GameObject player = World.Player(new Vector3(3, 0, 4));
+        World.Add<PlayerController>(player);
+        GameObject fade = World.Obj("ShadowFade", Vector3.zero);
+        World.Add<smoothshadowfade>(fade, f => { f.sun = glow; f.fadeDistance = 12f; });
+        World.Activate(lamp, cam, flare, wall, player, fade);
+
+        World.Run(8);
+        Assert.Equal(2, data.shadowMapRequests);
+
+        MaterialPropertyBlock block = new MaterialPropertyBlock();
+        psr.GetPropertyBlock(block);
+        Assert.True(block.GetFloat("Opacity") < 0.5f);
+        Assert.False(glow.enabled);
+        wall.SetActive(false);
+        World.Run(2);
+        psr.GetPropertyBlock(block);
+        Assert.Equal(1f, block.GetFloat("Opacity"));
+
+        Assert.Equal(new Vector4(3, 0, 4, 0), Shader.GetGlobalVector("playerPos"));
+        Assert.Equal(12f, Shader.GetGlobalFloat("fadeDistance"));
     }
 }

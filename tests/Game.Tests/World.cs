@@ -41,6 +41,32 @@ public static class World
         return p;
     }
 
+    /// <summary>Player(pos) as the game's scene fills it in: root "playerObjs", the Marie_Default model (Animator,
+    /// the pastel adapter), PlayerShootScript (off), PlayerFX, PlayerController, a CameraPivot (Animator) with the
+    /// main camera at eye height, walking speeds. Inactive.</summary>
+    public static GameObject ScenePlayer(Vector3 pos)
+    {
+        GameObject p = Player(pos);
+        p.name = "playerObjs";
+        p.transform.GetChild(0).gameObject.layer = p.layer;
+        Add<PlayerShootScript>(p).enabled = false; //its crosshair/gun scene is the combat tests' own
+        Add<PlayerFX>(p);
+        Add<PlayerController>(p);
+        Transform t = Obj("Marie_Default", pos, p.transform).transform;
+        Add<Animator>(t.gameObject);
+        foreach (string n in new[] { "Assorted", "pastel", "adapter" }) t = Obj(n, pos, t).transform;
+        CameraPivot pivot = Add<CameraPivot>(Obj("CameraPivot", pos + Vector3.up * 1.6f, p.transform));
+        pivot.animator = Add<Animator>(pivot.gameObject);
+        Transform cam = Obj("Main Camera", pos + Vector3.up * 1.6f, pivot.transform).transform;
+        cam.tag = "MainCamera";
+        Add<Camera>(cam.gameObject);
+        PlayerMovement m = p.GetComponent<PlayerMovement>();
+        m.canMove = true; m.characterSpeed = 5; m.sprintSpeed = 10; m.ignoreLayer = 1 << p.layer;
+        m.upperBody = m.WeaponSlotPivot = cam;
+        foreach (Transform c in p.GetComponentsInChildren<Transform>(true)) if (c != p.transform) c.gameObject.SetActive(true);
+        return p;
+    }
+
     public static void Activate(params GameObject[] gos) { foreach (GameObject go in gos) go.SetActive(true); }
 
     public static void Run(int frames, float dt = 0.02f) { Host.Frames(frames, dt); }

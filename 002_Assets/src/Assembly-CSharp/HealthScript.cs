@@ -30,6 +30,7 @@ public class HealthScript : MonoBehaviour
 
     public void NPCpissedoff()
     {
+        GetComponent<EnemyController>().becomeHostileToPlayer();
     }
 
     public void tryToBendNPC()

@@ -32,7 +32,19 @@ public class NPCForceAnims : MonoBehaviour {
 	// Start is called before the first frame update
 	void Start()
 	{
-		
+		oldspeed = agent.speed;
+		oldheight = agent.height;
+		agent.speed = 0f;
+		controller.setForceAnim(true);
+		forcedanim.SetBool("sitting", sitting);
+		forcedanim.SetBool("sitting2", sitting2);
+		forcedanim.SetBool("leaning", leaning);
+		forcedanim.SetBool("leaning2", leaning2);
+		forcedanim.SetBool("laying", laying);
+		forcedanim.SetBool("drunk", drunk);
+		forcedanim.SetBool("dancing", dancing);
+		if (hiddengun)
+			gun.SetActive(false);
 	}
 
 	public void startpissed()

@@ -124,7 +124,7 @@ public class ObjectHighlight : MonoBehaviour
 
     private void Start()
     {
-        if (started)
+        if (!started)
             onStart();
     }
 
@@ -154,12 +154,68 @@ public class ObjectHighlight : MonoBehaviour
         highlightBlockers = new List<GameObject>();
         //find player shooting script to determine if equipped gun
         shootScript = FindObjectOfType<PlayerShootScript>();
+        selectionScript = selectionBox.GetComponent<SelectionBox>();
+        interactBind = KeybindManager.instance.loadNamedBind("Interact");
+        fire1Bind = KeybindManager.instance.loadNamedBind("Fire1");
         started = true;
 
     }
 
     private void Update()
     {
+        //what the player looks at
+        pointAtRay = new Ray(cam.position, cam.forward);
+        layersused = highlightLayers;
+        bool looking = canHighlight && highlightBlockers.Count == 0 && Physics.Raycast(pointAtRay, out hit, 3f, layersused, QueryTriggerInteraction.Ignore);
+        objectSelected = looking ? hit.transform : null;
+        selectionBox.gameObject.SetActive(looking && !isDragging);
+        if (looking)
+        {
+            hBox = hit.collider.GetComponent<HitBox>();
+            selectionScript.mainObject = hBox;
+            Interaction interaction = hit.collider.GetComponentInParent<Interaction>();
+            cachedPickupText = interaction ? interaction.Display() : "";
+            selectionDescription.text = hit.collider.name;
+            boundingBox = hit.collider.bounds;
+            getOnScreenBounds();
+            drawSelectionBox(boundingBox, camera);
+
+            if (interactBind.pressed && !isDragging)
+            {
+                if (interaction)
+                    interaction.Interact();
+                else if (hit.rigidbody)
+                {
+                    attached = hit.rigidbody;
+                    objectDragged = hit.collider;
+                    physDistance = hit.distance;
+                    isDraggingBody = hBox != null;
+                    canThrow = attached.mass <= WeightLimit;
+                    isDragging = true;
+                    shootScript.cantShoot(gameObject);
+                }
+            }
+        }
+        pickupDisplay.text = looking ? cachedPickupText : "";
+
+        //drag in front of the camera, heavier things lag behind; fire throws
+        if (isDragging)
+        {
+            if (attached)
+            {
+                DragItemVector = cam.position + cam.forward * physDistance;
+                attached.velocity = (DragItemVector - attached.position) * 10f / calculateForceNeeded(attached.mass, isDraggingBody);
+                if (canThrow && fire1Bind.pressed)
+                    attached.AddForce(cam.forward * shootScript.ThrowStrength, ForceMode.Impulse);
+            }
+            if (interactBind.released || (canThrow && fire1Bind.pressed))
+            {
+                isDragging = false;
+                attached = null;
+                objectDragged = null;
+                shootScript.allowShoot(gameObject);
+            }
+        }
     }
 
     public float calculateForceNeeded(float mass, bool draggingBody)

@@ -25,7 +25,7 @@ public class npcsleep : MonoBehaviour
     }
     private void Start()
     {
-        if (started)
+        if (!started)
             onStart();
     }
     public void onStart()

@@ -30,6 +30,11 @@ public class particletrigger : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		
+		if (hp && hp.HP <= 0)
+		{
+			foreach (questmanagerTUTORIAL.Trigger t in Triggers)
+				t.assign.Invoke();
+			enabled = false;
+		}
 	}
 }

@@ -25,6 +25,8 @@ public class squadAIController : MonoBehaviour
         if (squaddies[squad].State == SquadStates.Angered)
             return;
         squaddies[squad].State = SquadStates.Angered;
+        foreach (EnemyController ec in squaddies[squad].members)
+            ec.becomeHostileToPlayer();
         foreach (NPCBadAreaDetect zone in FindObjectsOfType<NPCBadAreaDetect>())
             zone.becomeAngered(squad);
     }

@@ -23,6 +23,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
             objects.Clear(); routines.Clear(); invokes.Clear(); pendingDestroy.Clear();
             fixedAccumulator = 0f;
             Time.Reset();

@@ -39,6 +39,7 @@ namespace UnityEngine
             if (orthographic) return new Ray(transform.position + transform.rotation * new Vector3(local.x, local.y, nearClipPlane), transform.forward);
             return new Ray(transform.position + transform.rotation * (local * nearClipPlane), transform.rotation * local);
         }
+        public void Render() { }
         public Ray ScreenPointToRay(Vector3 position)
         {
             return ViewportPointToRay(new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z));

@@ -93,11 +93,13 @@ namespace UnityEngine
             pixels[y * width + x] = color;
         }
         public void Apply() { }
+        public void ReadPixels(Rect source, int destX, int destY) { }
     }
 
     public class RenderTexture : Texture
     {
         public int depth;
+        public static RenderTexture active;
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
     }
 

@@ -160,6 +160,7 @@ public class LootUI : MonoBehaviour
         {
             containing.containedItems.Add(FindObjectOfType<MasterItems>().np182);
         }
+        DisplayedItems = containing.containedItems;
         lootTimer = 0;
         lootOn = true;
         containername.text = containing.containername;

@@ -66,7 +66,8 @@ public class lightDetector : MonoBehaviour
 
     public void setProperties()
     {
-
+        range = GetComponent<Light>().range;
+        detectionRange = maxDraw;
     }
     public void setColorIntensity()
     {

@@ -10,5 +10,8 @@ public class shotEffectBatch : MonoBehaviour
 
     public void fireShot()
     {
+        effectHolder.rotation = Quaternion.LookRotation(end - start);
+        foreach (ParticleSystem ps in effectHolder.GetComponentsInChildren<ParticleSystem>())
+            ps.Play();
     }
 }

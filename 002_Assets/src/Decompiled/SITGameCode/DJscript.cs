@@ -28,13 +28,24 @@ public class DJscript : MonoBehaviour
 
 	private void Start()
 	{
+		currentsong--;
+		nextsong();
 	}
 
 	public void nextsong()
 	{
+		currentsong = (currentsong + 1) % songs.Length;
+		sourcescuffed.clip = songs[currentsong];
+		unscuffed.clip = songs[currentsong];
+		sourcescuffed.Play();
+		unscuffed.Play();
 	}
 
 	private void Update()
 	{
+		if (!unscuffed.isPlaying)
+		{
+			nextsong();
+		}
 	}
 }

@@ -23,42 +23,68 @@ public class DivideItemsUI : MonoBehaviour
 
 	private void onStart()
 	{
+		attachedSlider = GetComponentInChildren<Slider>();
+		inv = FindObjectOfType<Inventory3D>();
+		highlightScript = FindObjectOfType<ObjectHighlight>();
+		rectT = GetComponent<RectTransform>();
+		gameObject.SetActive(false);
 	}
 
 	private void Start()
 	{
+		onStart();
 	}
 
 	public void setDividedItem(ammobox box)
 	{
+		operatedAmmoBox = box;
+		attachedSlider.minValue = 1;
+		attachedSlider.maxValue = box.ammoAmount - 1;
+		attachedSlider.value = box.ammoAmount / 2;
+		onChangeAmount();
+		gameObject.SetActive(true);
 	}
 
 	public void onChangeAmount()
 	{
+		toDivide = (int)attachedSlider.value;
+		amountDisplay.text = toDivide.ToString();
 	}
 
 	public void CursorEnter()
 	{
+		mouseOver = true;
 	}
 
 	public void CursorExit()
 	{
+		mouseOver = false;
 	}
 
 	public void confirm()
 	{
+		ammobox split = Instantiate(operatedAmmoBox.gameObject).GetComponent<ammobox>();
+		split.ammoAmount = toDivide;
+		operatedAmmoBox.ammoAmount -= toDivide;
+		inv.pickupItem(split.GetComponent<ItemInfo>());
+		cancel();
 	}
 
 	public void cancel()
 	{
+		operatedAmmoBox = null;
+		gameObject.SetActive(false);
 	}
 
 	public void cancelOnClick()
 	{
+		StartCoroutine(cancelIE());
 	}
 
 	private IEnumerator cancelIE()
 	{
-		yield break;
+		yield return null;
+		if (!mouseOver)
+			cancel();
 	}
 }

@@ -18,17 +18,27 @@ public class DroneVolume : MonoBehaviour
 
 	private void Start()
 	{
+		ppVolume = GetComponent<Volume>();
+		ppVolume.profile.TryGet(out recolorComp);
+		ppVolume.profile.TryGet(out glicthComp);
+		outlineColor = recolorComp.edgeColor.value;
 	}
 
 	private void Update()
 	{
+		ppVolume.weight = Mathf.Lerp(ppVolume.weight, volumeOn ? 1f : 0f, 0.1f);
+		glicthComp.jitter.value = distanceFade;
+		glicthComp.block.value = distanceFade;
+		recolorComp.edgeColor.value = Color.Lerp(outlineColor, Color.black, distanceFade);
 	}
 
 	public void volumeOnOff(bool on)
 	{
+		volumeOn = on;
 	}
 
 	public void droneDistance(float dist)
 	{
+		distanceFade = Mathf.Clamp01(dist);
 	}
 }

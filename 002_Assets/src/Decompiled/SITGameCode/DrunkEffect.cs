@@ -20,13 +20,20 @@ public class DrunkEffect : MonoBehaviour
 
 	private void Start()
 	{
+		attachedVol = GetComponent<Volume>();
 	}
 
 	private void Update()
 	{
+		intendedDrunkedness = Mathf.Max(intendedDrunkedness - drunkennessWearOff * Time.deltaTime, 0f);
+		DrunkennesLevel = Mathf.Lerp(DrunkennesLevel, intendedDrunkedness, Time.deltaTime);
+		attachedVol.weight = DrunkennesLevel;
+		AuMixer.SetFloat("Drunkenness", DrunkennesLevel);
 	}
 
 	public void getDrunk(float procenty)
 	{
+		intendedDrunkedness = Mathf.Clamp01(intendedDrunkedness + procenty / 100f);
+		drunkennessWearOff = 0.01f;
 	}
 }

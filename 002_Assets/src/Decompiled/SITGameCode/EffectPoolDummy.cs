@@ -6,10 +6,13 @@ public class EffectPoolDummy : EffectPoolManager
 
 	public EffectPoolDummy(GameObject dummyEffect)
 	{
+		dummy = dummyEffect;
 	}
 
+	//stands in for a pool that has nothing to show: always the same inactive object
 	public override GameObject next(Vector3 pos, Quaternion rot)
 	{
-		return null;
+		dummy.transform.position = pos;
+		return dummy;
 	}
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 
+[System.Serializable]
 public class EffectPoolManager
 {
 	public EffectAndRelevantComponents[] effects;
@@ -46,18 +47,51 @@ public class EffectPoolManager
 
 	public EffectPoolManager(GameObject[] gos, int c, int objlimit, GameObject effectpool, GameObject basedon, shotEffectBatch effBatch, int overallNumber)
 	{
+		effects = new EffectAndRelevantComponents[gos.Length];
+		for (int i = 0; i < gos.Length; i++) effects[i] = new EffectAndRelevantComponents(gos[i]);
+		curr = c;
+		objlim = objlimit;
+		pool = effectpool;
+		epComponent = pool.GetComponent<EffectPool>();
+		baseEffect = basedon;
+		overallIndexNumber = overallNumber;
+		filled = true;
 	}
 
+	//the copies are handed out in turn, the oldest one is reused
 	public virtual GameObject next(Vector3 pos, Quaternion rot)
 	{
-		return null;
+		GetNextEffect(pos, rot);
+		return r;
 	}
 
 	private void GetNextEffect(Vector3 pos, Quaternion rot)
 	{
+		if (effects[curr].effect == null) GenerateReplacement(pos, rot);
+		EffectAndRelevantComponents e = effects[curr];
+		curr = (curr + 1) % objlim;
+		r = e.effect;
+		t = e.trans;
+		r.SetActive(false);
+		t.position = pos;
+		t.rotation = rot;
+		r.SetActive(true);
+		lastParticleSystem = e.particleSystem;
+		lastAudioSource = e.audioSource;
+		lastAISoundSource = e.aiSoundSource;
+		lastInHandPart = e.inHandPart;
+		lastLightDet = e.lightDet;
+		lastProjtr = e.projtr;
+		lastfiredmg = e.firedmg;
+		if (lastParticleSystem) lastParticleSystem.Play();
+		if (lastAudioSource) lastAudioSource.Play();
 	}
 
+	//a copy destroyed by its holder is made again
 	private void GenerateReplacement(Vector3 pos, Quaternion rot)
 	{
+		GameObject go = Object.Instantiate(baseEffect, pos, rot, pool ? pool.transform : null);
+		go.SetActive(false);
+		effects[curr] = new EffectAndRelevantComponents(go);
 	}
 }

@@ -416,10 +416,35 @@ public class EnemyController : MonoBehaviour
 
 	private void Start()
 	{
+		if (!started)
+			onStart();
 	}
 
 	public void onStart()
 	{
+		if (agent == null)
+			agent = GetComponent<NavMeshAgent>();
+		health = GetComponent<HealthScript>();
+		anim = GetComponentInChildren<Animator>();
+		Ik = GetComponentInChildren<IKControl>();
+		enemyAnimEvents = Ik;
+		hitBoxes = GetComponent<HitBoxes>();
+		AIsenses = GetComponent<Senses>();
+		sound = GetComponent<AudioSource>();
+		AIC = FindObjectOfType<AIController>();
+		lightController = FindObjectOfType<LightController>();
+		angleCosine = Mathf.Cos(sightAngle * 0.5f * Mathf.Deg2Rad);
+		Targets = new Dictionary<Transform, float>();
+		bodiesSeen = new HashSet<HealthScript>();
+		if (squadController == null && GameController.instance != null)
+			squadController = GameController.instance.squadController;
+		if (squadController != null)
+			readdToSquad();
+		goToPosition = transform.position;
+		status = PatrolNodes.Length > 0 ? AIStatus.patrolling : AIStatus.standing;
+		started = true;
+		if (AIC != null)
+			AIC.AddNPC(this);
 	}
 
 	private void GunPointsCheck()
@@ -432,14 +457,60 @@ public class EnemyController : MonoBehaviour
 
 	public void startConv(Transform lookat, bool bark = false)
 	{
+		if (status != AIStatus.talking)
+			earlierStatus = status;
+		status = AIStatus.talking;
+		agent.isStopped = true;
+		rotateToTarget(lookat.position, true);
 	}
 
 	public void endConv()
 	{
+		status = earlierStatus;
+		agent.isStopped = false;
 	}
 
 	private void Update()
 	{
+		if (forceAnim || status == AIStatus.possessed)
+			return;
+		calculateSuspicionLevel();
+		currentPos = transform.position;
+		switch (status)
+		{
+			case AIStatus.standing:
+				agent.SetDestination(goToPosition);
+				break;
+			case AIStatus.patrolling:
+				if (Vector3.Distance(transform.position, PatrolNodes[NodeNumber].position) < 0.5f)
+					NodeNumber = (NodeNumber + 1) % PatrolNodes.Length;
+				agent.SetDestination(PatrolNodes[NodeNumber].position);
+				break;
+			case AIStatus.startled:
+			case AIStatus.lookingat:
+				agent.isStopped = true;
+				rotateToTarget(LKP);
+				break;
+			case AIStatus.checkingout:
+			case AIStatus.checkingBody:
+				agent.SetDestination(LKP);
+				if (Vector3.Distance(transform.position, LKP) < 1.5f)
+					statusChange(AIStatus.searching);
+				break;
+			case AIStatus.searching:
+				SearchTimer += Time.deltaTime;
+				if (SearchTimer > 10f)
+					statusChange(PatrolNodes.Length > 0 ? AIStatus.patrolling : AIStatus.standing);
+				break;
+			case AIStatus.attacking:
+				gunBehaviour();
+				break;
+			case AIStatus.fleeing:
+				agent.speed = runSpeed;
+				agent.SetDestination(fleeTarget);
+				break;
+		}
+		AgentVelocityMagnitude = agent.velocity.magnitude;
 	}
 
 	public Color getEyeColor(Color baseColor)
@@ -477,14 +548,27 @@ public class EnemyController : MonoBehaviour
 
 	private void statusChange(AIStatus setStatus)
 	{
+		earlierStatus = status;
+		status = setStatus;
+		SearchTimer = 0f;
+		SearchCenter = LKP;
+		agent.isStopped = false;
+		PlayVoice(earlierStatus, setStatus);
 	}
 
 	public void rotateToTarget(bool instant = false)
 	{
+		rotateToTarget(currentTarget != null ? currentTarget.position : LKP, instant);
 	}
 
 	private void rotateToTarget(Vector3 Target, bool instant = false)
 	{
+		Vector3 flat = Target - transform.position;
+		flat.y = 0f;
+		if (flat == Vector3.zero)
+			return;
+		lookTo = Quaternion.LookRotation(flat);
+		transform.rotation = instant ? lookTo : Quaternion.Slerp(transform.rotation, lookTo, 10f * Time.deltaTime);
 	}
 
 	public void wasZapped()
@@ -493,18 +577,41 @@ public class EnemyController : MonoBehaviour
 
 	public void tookDamage(Transform dealer, Vector3 DmgPoint, int DMGamount, bool nonLethal)
 	{
+		attacked = true;
+		hurtPoint = DmgPoint;
+		LKP = dealer.position;
+		currentTarget = dealer;
+		if (coward || health.HP < health.MaxHP / 4)
+		{
+			fleeTarget = transform.position + (transform.position - dealer.position).normalized * 20f;
+			statusChange(AIStatus.fleeing);
+		}
+		else
+			becomeHostile();
+		informOfDamage();
 	}
 
 	public void becomeHostileToPlayer()
 	{
+		currentTarget = playerTransform;
+		LKP = playerTransform.position;
+		becameAngered = true;
+		becomeHostile();
 	}
 
 	private void informOfDamage()
 	{
+		if (squadController != null && currentTarget == playerTransform)
+			squadController.becomeAngered(squad);
 	}
 
 	public void sawBody(HealthScript hpscript, bool firstSighting)
 	{
+		if (!firstSighting || status == AIStatus.attacking)
+			return;
+		bodiesSeen.Add(hpscript);
+		LKP = hpscript.transform.position;
+		statusChange(AIStatus.checkingBody);
 	}
 
 	private void clearSeenUnconcious()
@@ -517,14 +624,25 @@ public class EnemyController : MonoBehaviour
 
 	public void removeFromSquad()
 	{
+		squadController.squaddies[squad].members.Remove(this);
 	}
 
 	public void readdToSquad()
 	{
+		if (!squadController.squaddies[squad].members.Contains(this))
+			squadController.squaddies[squad].members.Add(this);
 	}
 
 	public void heardSound(Transform soundSource, float threatValue, bool isFriendly)
 	{
+		if (isFriendly || status == AIStatus.attacking || status == AIStatus.fleeing || status == AIStatus.talking)
+			return;
+		LKP = soundSource.position;
+		suspicionLevel = Mathf.Min(1f, suspicionLevel + threatValue);
+		if (suspicionLevel >= 1f)
+			becomeHostile();
+		else if (status != AIStatus.checkingout)
+			statusChange(AIStatus.checkingout);
 	}
 
 	private Vector3 samplePosition(Vector3 position)
@@ -534,6 +652,11 @@ public class EnemyController : MonoBehaviour
 
 	public void becomeHostile()
 	{
+		suspicionLevel = 1f;
+		AttackTimer = 0f;
+		suppressionTimer = 0f;
+		if (status != AIStatus.attacking)
+			statusChange(AIStatus.attacking);
 	}
 
 	public void ForceGoToTransform(int indexOfTarger)
@@ -546,10 +669,28 @@ public class EnemyController : MonoBehaviour
 
 	public void setFaction(int faction)
 	{
+		AIC.RemoveNPC(this);
+		FactionNo = faction;
+		Faction = AIC.factions[faction].name;
+		AIC.AddNPC(this);
 	}
 
 	public void raiseSuspicion(float Threat, Transform target)
 	{
+		seePlayer = target == playerTransform;
+		suspicionRising = true;
+		suspicionIncrease = Threat;
+		LKP = target.position;
+		if (status == AIStatus.attacking || status == AIStatus.fleeing || status == AIStatus.talking)
+			return;
+		currentTarget = target;
+		suspicionLevel = Mathf.Min(1f, suspicionLevel + Threat);
+		if (suspicionLevel >= 1f)
+			becomeHostile();
+		else if (suspicionLevel > 0.5f && status != AIStatus.checkingout)
+			statusChange(AIStatus.checkingout);
+		else if (status == AIStatus.standing || status == AIStatus.patrolling || status == AIStatus.searching)
+			statusChange(AIStatus.lookingat);
 	}
 
 	public void attachGun(GameObject gunToAttach)
@@ -595,6 +736,12 @@ public class EnemyController : MonoBehaviour
 
 	public void calculateSuspicionLevel()
 	{
+		if (!suspicionRising && status != AIStatus.attacking)
+			suspicionLevel = Mathf.Max(0f, suspicionLevel - 0.1f * Time.deltaTime);
+		if (suspicionLevel == 0f && status == AIStatus.lookingat)
+			statusChange(PatrolNodes.Length > 0 ? AIStatus.patrolling : AIStatus.standing);
+		canshoot = suspicionRising;
+		suspicionRising = false;
 	}
 
 	public void HandleNoSaveData()
@@ -603,10 +750,35 @@ public class EnemyController : MonoBehaviour
 
 	private void gunBehaviour()
 	{
+		distanceToTarget = Vector3.Distance(transform.position, LKP);
+		rotateToTarget(LKP);
+		agent.stoppingDistance = canshoot ? 5f : 0f;
+		agent.SetDestination(LKP);
+		if (!canshoot)
+		{
+			suppressionTimer += Time.deltaTime;
+			if (suppressionTimer > SuppressionTime)
+				statusChange(AIStatus.searching);
+			return;
+		}
+		suppressionTimer = 0f;
+		AttackTimer += Time.deltaTime;
+		if (hasGun && AttackTimer > 0.5f)
+		{
+			AttackTimer = 0f;
+			attachedGun.transform.LookAt(currentTarget);
+			if (attachedGun.magCount <= 0)
+				attachedGun.reload();
+			else
+				attachedGun.fire();
+		}
 	}
 
 	public void forceMoveTo(Vector3 position, bool ignore)
 	{
+		goToPosition = position;
+		ignoreEnemies = ignore;
+		statusChange(AIStatus.standing);
 	}
 
 	private void OnDisable()

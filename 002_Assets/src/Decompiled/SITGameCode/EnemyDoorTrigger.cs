@@ -34,9 +34,21 @@ public class EnemyDoorTrigger : MonoBehaviour
 
 	private void OnTriggerStay(Collider collision)
 	{
+		if (islocked || (isin && !staytrigger) || collision.GetComponentInParent<EnemyController>() == null)
+			return;
+		isin = true;
+		foreach (Trigger t in Triggers)
+			t.assign.Invoke();
+		if (destroyonuse)
+			Destroy(gameObject);
 	}
 
 	private void OnTriggerExit(Collider collision)
 	{
+		if (!isin || collision.GetComponentInParent<EnemyController>() == null)
+			return;
+		isin = false;
+		foreach (Trigger t in ExitTriggers)
+			t.assign.Invoke();
 	}
 }

@@ -10,7 +10,13 @@ public class ExecuteOnStartOnlyOnce : MonoBehaviour
 	{
 	}
 
+	//the first frame, after every Start, then never again
 	private void Update()
 	{
+		foreach (UnityEvent e in events)
+		{
+			e.Invoke();
+		}
+		enabled = false;
 	}
 }

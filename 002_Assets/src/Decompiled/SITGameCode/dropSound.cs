@@ -18,17 +18,25 @@ public class dropSound : MonoBehaviour
 
 	private void Start()
 	{
+		if (!started) onStart();
 	}
 
 	private void onStart()
 	{
+		started = true;
+		source = GetComponent<AudioSource>();
+		AIsource = GetComponent<AISoundSource>();
 	}
 
 	private void OnCollisionEnter(Collision collision)
 	{
+		if (collision.relativeVelocity.magnitude > velocity) playSound();
 	}
 
+	//heard by the NPCs too
 	public void playSound()
 	{
+		source.PlayOneShot(dropClip);
+		if (AIsource) AIsource.activateSound(AIsource.faction);
 	}
 }

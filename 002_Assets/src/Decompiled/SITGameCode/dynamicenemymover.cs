@@ -29,14 +29,19 @@ public class dynamicenemymover : MonoBehaviour
 
 	private void Start()
 	{
+		if (!started)
+			onStart();
 	}
 
 	private void onStart()
 	{
+		started = true;
 	}
 
 	private void LateUpdate()
 	{
+		testnav.SetDestination(moveto.position);
+		anim.SetFloat("Speed", testnav.velocity.magnitude);
 	}
 
 	public void leturn()

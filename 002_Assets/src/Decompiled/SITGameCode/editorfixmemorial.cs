@@ -14,9 +14,19 @@ public class editorfixmemorial : MonoBehaviour
 
 	private void Start()
 	{
+		objects = GetComponentsInChildren<Animator>();
 	}
 
 	private void Update()
 	{
+		if (begin)
+		{
+			begin = false;
+			foreach (Animator animator in objects)
+			{
+				animator.avatar = controller;
+				transforms.Add(animator.transform);
+			}
+		}
 	}
 }

@@ -24,5 +24,15 @@ public class effectComponent : MonoBehaviour
 
 	public void getRelevantComponenents()
 	{
+		effect = gameObject;
+		trans = transform;
+		particleSystem = GetComponent<ParticleSystem>();
+		audioSource = GetComponent<AudioSource>();
+		aiSoundSource = GetComponent<AISoundSource>();
+		inHandPart = GetComponent<InHandParticle>();
+		lightDet = GetComponent<lightDetector>();
+		partColl = GetComponent<ParticleCollision>();
+		projtr = GetComponent<projectorTrick>();
+		firedmg = GetComponent<FireDamage>();
 	}
 }

@@ -101,34 +101,110 @@ public class elevator : MonoBehaviour
 
 	public bool conveyor;
 
-	private Transform playerTransform => null;
+	private Transform playerTransform => GameplaySystem.playerTransform;
 
-	private PlayerMovement playermovement => null;
+	private PlayerMovement playermovement => PlayerMovement.INSTANCE;
 
-	private CharacterController playerCC => null;
+	private CharacterController playerCC => playermovement.attachedCC;
 
 	private void Start()
 	{
+		onStart();
 	}
 
 	public void onStart()
 	{
+		started = true;
+		attachedCollider = GetComponent<BoxCollider>();
+		playerMask = LayerMask.GetMask("Player");
+		prevPos = transform.position;
+		if (istrain)
+		{
+			currenttrainnode = trainnodes[0];
+			moveto = currenttrainnode.transform.position;
+			inMotion = true;
+		}
 	}
 
 	public void selectFloor(int floorNo)
 	{
+		currentFloor = floorNo;
+		moveto = destinations[floorNo];
+		inMotion = true;
+		resetDoors();
+		if (audio)
+		{
+			audio.PlayOneShot(startsound);
+		}
 	}
 
 	private void resetDoors()
 	{
+		foreach (eledoor floor in elevatordoors)
+		{
+			foreach (elevator door in floor.doors)
+			{
+				door.selectFloor(0);
+			}
+		}
 	}
 
 	public void teleporttofloor(int floorNo)
 	{
+		currentFloor = floorNo;
+		transform.position = moveto = prevPos = destinations[floorNo];
+		inMotion = false;
 	}
 
 	private void Update()
 	{
+		if (!started)
+		{
+			return;
+		}
+		if (istrain && !inMotion && !trainstop)
+		{
+			currenttrainnode = trainnodes[(trainnodes.IndexOf(currenttrainnode) + 1) % trainnodes.Count];
+			moveto = currenttrainnode.transform.position;
+			inMotion = true;
+		}
+		if (inMotion)
+		{
+			transform.position = Vector3.MoveTowards(transform.position, moveto, movementSpeed * Time.deltaTime);
+			if (transform.position == moveto)
+			{
+				inMotion = false;
+				if (audio)
+				{
+					audio.PlayOneShot(stopsound);
+				}
+				if (!istrain && currentFloor < elevatordoors.Length)
+				{
+					foreach (elevator door in elevatordoors[currentFloor].doors)
+					{
+						door.selectFloor(1);
+					}
+				}
+			}
+		}
+		Vector3 delta = conveyor ? transform.forward * movementSpeed * Time.deltaTime : transform.position - prevPos;
+		prevPos = transform.position;
+		foreach (Transform t in enteredTransforms)
+		{
+			if (t == playerTransform)
+			{
+				playerCC.Move(delta);
+			}
+			else
+			{
+				t.position += delta;
+			}
+		}
+	}
+
+	private Transform carried(Collider other)
+	{
+		return ((1 << other.gameObject.layer) & playerMask) != 0 ? playerTransform : other.attachedRigidbody ? other.attachedRigidbody.transform : null;
 	}
 
 	private void OnDrawGizmos()
@@ -137,10 +213,16 @@ public class elevator : MonoBehaviour
 
 	private void OnTriggerStay(Collider other)
 	{
+		Transform t = carried(other);
+		if (t != null && !enteredTransforms.Contains(t))
+		{
+			enteredTransforms.Add(t);
+		}
 	}
 
 	public void unstop()
 	{
+		trainstop = false;
 	}
 
 	public void dropfunction()
@@ -149,9 +231,11 @@ public class elevator : MonoBehaviour
 
 	private void OnTriggerExit(Collider other)
 	{
+		enteredTransforms.Remove(carried(other));
 	}
 
 	public void changespeed(int newspeed)
 	{
+		movementSpeed = newspeed;
 	}
 }

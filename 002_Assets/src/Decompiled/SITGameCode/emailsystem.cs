@@ -10,9 +10,19 @@ public class emailsystem : MonoBehaviour
 
 	private void Start()
 	{
+		dd.options.Clear();
+		foreach (newspaper n in news)
+		{
+			dd.options.Add(new Dropdown.OptionData(n.title));
+		}
 	}
 
+	//only the email picked in the dropdown is shown
 	private void Update()
 	{
+		for (int i = 0; i < news.Count; i++)
+		{
+			news[i].gameObject.SetActive(i == dd.value);
+		}
 	}
 }

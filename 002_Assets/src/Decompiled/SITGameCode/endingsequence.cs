@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Rendering;
 using UnityEngine.Rendering.HighDefinition;
+using UnityEngine.SceneManagement;
 
 public class endingsequence : MonoBehaviour
 {
@@ -42,21 +43,57 @@ public class endingsequence : MonoBehaviour
 
 	private void Start()
 	{
+		interactBind = KeybindManager.instance.loadNamedBind("Interact");
+		DisableSaves();
 	}
 
+	//leaves the ending: its triggers, then the next scene or the main menu
 	public void Endingsequence()
 	{
+		foreach (Trigger t in Triggers)
+		{
+			t.assign.Invoke();
+		}
+		if (goToMainMenu)
+		{
+			SceneManager.LoadScene(0);
+		}
+		else
+		{
+			SceneManager.LoadScene(scenetoload);
+		}
 	}
 
+	//a new profile every oldwaittime frames; after the last, showBeforeExit until interact is pressed
 	private void Update()
 	{
+		frame++;
+		if (frame >= oldwaittime)
+		{
+			frame = 0;
+			updateframe();
+		}
+		if (showBeforeExit.activeSelf && interactBind.released)
+		{
+			Endingsequence();
+		}
 	}
 
 	private void updateframe()
 	{
+		if (currentframe < profiles.Length - 1)
+		{
+			currentframe++;
+			profilecomponent.profile = profiles[currentframe];
+		}
+		else
+		{
+			showBeforeExit.SetActive(true);
+		}
 	}
 
 	private void DisableSaves()
 	{
+		SaveSystem.BlockSave(SceneManager.GetActiveScene());
 	}
 }

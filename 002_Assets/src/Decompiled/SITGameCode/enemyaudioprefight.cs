@@ -8,9 +8,12 @@ public class enemyaudioprefight : MonoBehaviour
 
 	private void Start()
 	{
+		audio1.Play();
 	}
 
 	private void FixedUpdate()
 	{
+		if (health.HP < health.MaxHP && audio1.isPlaying)
+			audio1.Stop();
 	}
 }

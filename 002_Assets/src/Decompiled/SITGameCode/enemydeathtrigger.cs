@@ -28,9 +28,16 @@ public class enemydeathtrigger : MonoBehaviour
 
 	public void deadfucker()
 	{
+		if (questlocked)
+			return;
+		if (charalive != null)
+			charalive.dead = true;
+		foreach (Trigger t in Triggers)
+			t.assign.Invoke();
 	}
 
 	public void unlock()
 	{
+		questlocked = false;
 	}
 }

@@ -49,13 +49,27 @@ public class enemyswitchoverDONOTPUSHTHIS : MonoBehaviour
 
 	private void OnEnable()
 	{
+		if (start)
+			FuckShitUp();
+		if (clear)
+			countcommies();
 	}
 
 	private void countcommies()
 	{
+		thingcounter = 0;
+		foreach (EnemyController e in getall)
+			if (e.FactionNo == factiontosearchfor.FactionNo)
+				thingcounter++;
 	}
 
 	private void FuckShitUp()
 	{
+		materialrandom = Random.Range(0, randomterials.Length);
+		clothes.sharedMaterial = randomterials[materialrandom];
+		int head = Random.Range(0, heads.Length);
+		for (int i = 0; i < heads.Length; i++)
+			heads[i].SetActive(i == head);
+		countthing++;
 	}
 }

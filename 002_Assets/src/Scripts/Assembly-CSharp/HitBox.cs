@@ -46,7 +46,7 @@ public class HitBox : UnityEngine.MonoBehaviour
 
 	public HitBox attachedLimbPart;
 
-	private PlayerHealth playerHP => null;
+	private PlayerHealth playerHP => playerTransform.GetComponent<PlayerHealth>();
 
 	private bool started;
 
@@ -81,22 +81,43 @@ public class HitBox : UnityEngine.MonoBehaviour
 
 	private EffectPoolManager[] BloodManagers;
 
-	private UnityEngine.Transform playerTransform => null;
+	private UnityEngine.Transform playerTransform => UnityEngine.GameObject.FindWithTag("Player").transform;
 
 	private void Start()
 	{
+		if (!started) onStart();
 	}
 
 	public void onStart()
 	{
+		started = true;
+		MaxHP = HP;
+		if (!HPScript) HPScript = GetComponentInParent<HealthScript>();
+		eController = HPScript.GetComponent<EnemyController>();
+		attachedRB = GetComponent<UnityEngine.Rigidbody>();
 	}
 
 	public void dodmg(int DMG, UnityEngine.Transform dealer, bool extraDmg, bool NonLethal, bool fire = false, bool ignoreHeadshot = false)
 	{
+		dodmg(DMG, dealer, extraDmg, NonLethal, transform.position, fire, ignoreHeadshot);
 	}
 
 	public void dodmg(int DMG, UnityEngine.Transform dealer, bool extraDmg, bool NonLethal, UnityEngine.Vector3 point, bool fire = false, bool ignoreHeadshot = false)
 	{
+		if (head && !ignoreHeadshot) DMG *= 3;
+		if (extraDmg) DMG *= 2;
+		if (fire) { burning = true; Invoke("resetBurnInvoked", 5f); }
+		if (BloodManagers != null)
+			foreach (EffectPoolManager blood in BloodManagers) blood.next(point, UnityEngine.Quaternion.LookRotation(point - dealer.position));
+		if (playerHitbox)
+		{
+			playerHP.TakeDMG(DMG, playerScriptHitboxRef, fire);
+			return;
+		}
+		HP -= DMG;
+		HPScript.HP -= DMG;
+		if (eController) eController.tookDamage(dealer, point, DMG, NonLethal);
+		if (HPScript.HP <= 0 && HBoverScript && !HBoverScript.isRagdoll) HBoverScript.Ragroll(true);
 	}
 
 	public void damageToThreshold(int setThreshold)
@@ -105,6 +126,9 @@ public class HitBox : UnityEngine.MonoBehaviour
 
 	public void SetPool(EffectPool _pool)
 	{
+		pool = _pool;
+		BloodManagers = new EffectPoolManager[customBleed.Length];
+		for (int i = 0; i < customBleed.Length; i++) BloodManagers[i] = pool.getEffectPoolManager(customBleed[i]);
 	}
 
 	public void SetZeroHitBoxScale()
@@ -117,6 +141,7 @@ public class HitBox : UnityEngine.MonoBehaviour
 
 	private void OnCollisionEnter(UnityEngine.Collision collision)
 	{
+		if (HBoverScript && HBoverScript.isRagdoll && collision.relativeVelocity.magnitude > 2f) HBoverScript.playThud();
 	}
 
 	private void clearColliders()
@@ -133,6 +158,7 @@ public class HitBox : UnityEngine.MonoBehaviour
 
 	public void ragDoll()
 	{
+		if (attachedRB) attachedRB.isKinematic = false;
 	}
 
 	public void disableCollisions()
@@ -153,6 +179,7 @@ public class HitBox : UnityEngine.MonoBehaviour
 
 	public void defaultRagdoll()
 	{
+		if (attachedRB) attachedRB.isKinematic = true;
 	}
 
 	public void UnragdollCollsions()
@@ -169,10 +196,13 @@ public class HitBox : UnityEngine.MonoBehaviour
 
 	private void resetBurnInvoked()
 	{
+		burning = false;
 	}
 
 	public void assignPlayerHitbox(int assignednumber)
 	{
+		playerHitbox = true;
+		playerScriptHitboxRef = assignednumber;
 	}
 
 	public void findJoint()

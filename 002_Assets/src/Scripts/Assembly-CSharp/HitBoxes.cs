@@ -62,10 +62,20 @@ public class HitBoxes : UnityEngine.MonoBehaviour
 
 	private void Start()
 	{
+		if (!started) onStart();
 	}
 
 	public void onStart()
 	{
+		started = true;
+		foreach (HitBox hitBox in GetComponentsInChildren<HitBox>()) addHitBox(hitBox);
+		forceLink();
+		audio = GetComponent<UnityEngine.AudioSource>();
+		AIaudio = GetComponent<AISoundSource>();
+		anim = GetComponentInParent<UnityEngine.Animator>();
+		ec = GetComponentInParent<EnemyController>();
+		pool = EffectPool.Instance;
+		if (pool) foreach (HitBox hitBox in hitboxes) hitBox.SetPool(pool);
 	}
 
 	public void OnDisable()
@@ -82,6 +92,8 @@ public class HitBoxes : UnityEngine.MonoBehaviour
 
 	public void playThud()
 	{
+		audio.PlayOneShot(thud);
+		if (AIaudio) AIaudio.activateSound(AIaudio.faction);
 	}
 
 	public void setLayer(UnityEngine.LayerMask layer)
@@ -102,6 +114,9 @@ public class HitBoxes : UnityEngine.MonoBehaviour
 
 	public void Ragroll(bool dead)
 	{
+		isRagdoll = true;
+		if (anim) anim.enabled = false;
+		foreach (HitBox hitBox in hitboxes) hitBox.ragDoll();
 	}
 
 	public void dragged()
@@ -110,6 +125,9 @@ public class HitBoxes : UnityEngine.MonoBehaviour
 
 	public void unRagroll()
 	{
+		isRagdoll = false;
+		if (anim) anim.enabled = true;
+		foreach (HitBox hitBox in hitboxes) hitBox.defaultRagdoll();
 	}
 
 	public void checkLight()
@@ -126,6 +144,12 @@ public class HitBoxes : UnityEngine.MonoBehaviour
 
 	public void revive(bool tank = false)
 	{
+		foreach (HitBox hitBox in hitboxes)
+		{
+			hitBox.HP = hitBox.MaxHP;
+			hitBox.HPScript.HP = hitBox.HPScript.MaxHP;
+		}
+		unRagroll();
 	}
 
 	public System.Collections.Generic.List<HitBox> GetHitBoxes()

@@ -26,10 +26,15 @@ public class HotSlot : UnityEngine.MonoBehaviour
 
 	public void AssigntItem(ItemInfo item)
 	{
+		previousItem = attachedItem;
+		attachedItem = item;
+		txt.text = item != null ? item.itemName : "";
+		Count.text = "";
 	}
 
 	public void SlotClicked()
 	{
+		slots.SlotClicked(SlotNumber);
 	}
 
 	public void CursorEnter()

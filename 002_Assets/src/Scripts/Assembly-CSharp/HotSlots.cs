@@ -24,10 +24,17 @@ public class HotSlots : UnityEngine.MonoBehaviour
 
 	private void Start()
 	{
+		onStart();
 	}
 
 	public void onStart()
 	{
+		for (int i = 0; i < hotSlots.Length; i++)
+		{
+			hotSlots[i].SlotNumber = i;
+			hotSlots[i].slots = this;
+			hotSlots[i].inv3D = inv3D;
+		}
 	}
 
 	private void LateUpdate()
@@ -36,30 +43,61 @@ public class HotSlots : UnityEngine.MonoBehaviour
 
 	public void setImages()
 	{
+		for (int i = 0; i < hotSlots.Length; i++)
+			setImage(i);
 	}
 
 	public void setImage(int slotnum)
 	{
+		ItemInfo item = hotSlots[slotnum].attachedItem;
+		hotSlots[slotnum].image.texture = item != null ? FindObjectOfType<IconGenerator>().generateSlotIcon(item.transform) : null;
 	}
 
 	public void SlotClicked(int slot)
 	{
+		ItemInfo held = inv3D.currentlyHeldItem;
+		if (held != null)
+		{
+			inv3D.returnItemToInventory(held);
+			PlaceItemInSlot(slot, held);
+		}
+		else
+		{
+			inv3D.currentHotSlot = slot;
+			RecolorSlots(slot);
+		}
 	}
 
 	public void PlaceItemInSlot(int slot, ItemInfo item)
 	{
+		clearSlots(item);
+		hotSlots[slot].AssigntItem(item);
+		setImage(slot);
 	}
 
 	public void RecolorSlots(int currentSelected)
 	{
+		foreach (HotSlot slot in hotSlots)
+		{
+			slot.selected = slot.SlotNumber == currentSelected;
+			slot.image.color = slot.selected ? selectColor : UnityEngine.Color.white;
+		}
 	}
 
 	public void clearSlots()
 	{
+		foreach (HotSlot slot in hotSlots)
+			slot.AssigntItem(null);
 	}
 
 	public void clearSlots(ItemInfo item)
 	{
+		foreach (HotSlot slot in hotSlots)
+			if (slot.attachedItem == item)
+			{
+				slot.AssigntItem(null);
+				setImage(slot.SlotNumber);
+			}
 	}
 
 	public void setIntendedOpacity(float intended)

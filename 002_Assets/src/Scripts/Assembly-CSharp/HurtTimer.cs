@@ -6,13 +6,17 @@ public class HurtTimer : UnityEngine.MonoBehaviour
 
 	private void Start()
 	{
+		hurtVolume.weight = 0f;
 	}
 
 	private void Update()
 	{
+		hurtTimer = UnityEngine.Mathf.Max(hurtTimer - UnityEngine.Time.deltaTime, 0f);
+		hurtVolume.weight = UnityEngine.Mathf.Clamp01(hurtTimer);
 	}
 
 	public void setTimer(float timer)
 	{
+		hurtTimer = timer;
 	}
 }

@@ -145,33 +145,87 @@ public class IKControl : UnityEngine.MonoBehaviour
 
 	private void Start()
 	{
+		animator = GetComponent<UnityEngine.Animator>();
+		Pmovement = GetComponentInParent<PlayerMovement>();
+		isPlayer = Pmovement != null;
 	}
 
 	public void setactive(bool bul)
 	{
+		ikActive = bul;
 	}
 
 	public void animationUpdate()
 	{
 	}
 
+	//hands on the weapon/grab points, head on the look target
 	public void OnAnimatorIK()
 	{
+		float weight = ikActive ? IKWeight : 0f;
+		animator.SetLookAtWeight(lookObj != null ? weight : 0f);
+		if (lookObj != null)
+			animator.SetLookAtPosition(lookObj.position);
+		if (rightHandObj != null)
+			setHand(UnityEngine.AvatarIKGoal.RightHand, rightHandObj.position, rightHandObj.rotation, weight);
+		if (leftGrab)
+			setHand(UnityEngine.AvatarIKGoal.LeftHand, grabPosition, grabRotation, weight);
+		else if (leftHandObj != null || weaponGrabPoint != null)
+		{
+			UnityEngine.Transform left = leftHandObj != null ? leftHandObj : weaponGrabPoint;
+			setHand(UnityEngine.AvatarIKGoal.LeftHand, left.position, left.rotation, oneHanded ? 0f : weight);
+		}
+	}
+
+	void setHand(UnityEngine.AvatarIKGoal goal, UnityEngine.Vector3 position, UnityEngine.Quaternion rotation, float weight)
+	{
+		animator.SetIKPositionWeight(goal, weight);
+		animator.SetIKRotationWeight(goal, weight);
+		animator.SetIKPosition(goal, position);
+		animator.SetIKRotation(goal, rotation);
 	}
 
 	public void setLeftIKVector(UnityEngine.Vector3 position, UnityEngine.Vector3 normal)
 	{
+		leftGrab = true;
+		grabPosition = position;
+		grabRotation = UnityEngine.Quaternion.LookRotation(-normal);
 	}
 
 	public void cancelLeftGrab()
 	{
+		leftGrab = false;
 	}
 
 	public void DestroyJoints(bool die)
 	{
+		if (weaponJoint)
+		{
+			weaponJointGO = weaponJoint.gameObject;
+			weaponJointConnected = weaponJoint.connectedBody;
+			Destroy(weaponJoint);
+		}
+		if (fixedHandJoint)
+		{
+			fixedHandJointGO = fixedHandJoint.gameObject;
+			fixedHandJointConnected = fixedHandJoint.connectedBody;
+			Destroy(fixedHandJoint);
+		}
+		if (die)
+			ikActive = false;
 	}
 
 	public void RecreateJoints()
 	{
+		if (weaponJointGO)
+		{
+			weaponJoint = weaponJointGO.AddComponent<UnityEngine.FixedJoint>();
+			weaponJoint.connectedBody = weaponJointConnected;
+		}
+		if (fixedHandJointGO)
+		{
+			fixedHandJoint = fixedHandJointGO.AddComponent<UnityEngine.FixedJoint>();
+			fixedHandJoint.connectedBody = fixedHandJointConnected;
+		}
 	}
 }

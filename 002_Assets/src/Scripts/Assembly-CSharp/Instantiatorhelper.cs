@@ -2,6 +2,6 @@ public class Instantiatorhelper : UnityEngine.MonoBehaviour
 {
 	public static UnityEngine.GameObject checkIfPrefab(UnityEngine.GameObject go)
 	{
-		return null;
+		return go.scene.IsValid() ? go : Instantiate(go);
 	}
 }

@@ -38,22 +38,42 @@ public class Interaction : UnityEngine.MonoBehaviour
 
 	private void Start()
 	{
+		if (!started)
+			onStart();
 	}
 
 	public void onStart()
 	{
+		interactBind = KeybindManager.instance.loadNamedBind("Interact");
+		started = true;
 	}
 
 	public void Interact()
 	{
+		if (isItem)
+			FindObjectOfType<Inventory3D>().pickupItem(iteminfo);
+		else if (door)
+			door.OpenDoor();
+		else if (containerAction)
+			FindObjectOfType<LootUI>().BeginLoot(containerAction, containerAction.transform, true);
+		else if (convo)
+			convo.StartConversation();
+		if (questAction)
+			questAction.useQuestObject();
 	}
 
 	public string Display()
 	{
-		return null;
+		string action = customInteractionName != "" ? customInteractionName
+			: isItem ? "Pick up " + iteminfo.itemName
+			: door ? (door.locked ? "Locked" : "Open door")
+			: containerAction ? "Open " + containerAction.containername
+			: convo ? "Talk" : questAction.questActionDescribtion;
+		return "[" + interactBind.Key + "] " + action;
 	}
 
 	public void SetCustomInteraction(string newinteraction)
 	{
+		customInteractionName = newinteraction;
 	}
 }

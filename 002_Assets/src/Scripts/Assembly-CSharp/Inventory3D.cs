@@ -223,18 +223,48 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 
 	public WeaponPickup pickup => null;
 
-	private UnityEngine.Transform player => null;
+	private UnityEngine.Transform player => PlayerController.instance.transform;
 
 	private void Start()
 	{
+		if (!started)
+			onStart();
 	}
 
 	public void onStart()
 	{
+		camPivot = FindObjectOfType<CameraPivot>();
+		shootScript = FindObjectOfType<PlayerShootScript>();
+		loot = FindObjectOfType<LootUI>();
+		itemsInInventory = new System.Collections.Generic.HashSet<ItemInfo>();
+		inventoryToggleBind = KeybindManager.instance.loadNamedBind("Inventory");
+		rotateCW = KeybindManager.instance.loadNamedBind("Rotate Right");
+		rotateCCW = KeybindManager.instance.loadNamedBind("Rotate Left");
+		weaponSlotBinds = new Keybind[hotSlots.hotSlots.Length];
+		for (int i = 0; i < weaponSlotBinds.Length; i++)
+			weaponSlotBinds[i] = KeybindManager.instance.loadNamedBind("Slot " + (i + 1));
+		tileContainer = new UnityEngine.GameObject("tileContainer").transform;
+		tileContainer.SetParent(transform, false);
+		tiles = new InventoryTileData[InventorySize.x, InventorySize.y];
+		for (int x = 0; x < InventorySize.x; x++)
+			for (int y = 0; y < InventorySize.y; y++)
+			{
+				Inventory3DTile tile = Instantiate(singleTile, tileContainer).GetComponent<Inventory3DTile>();
+				tile.tilePosition = new UnityEngine.Vector2Int(x, y);
+				tile.inventory = this;
+				tile.transform.localPosition = new UnityEngine.Vector3(x, -y, 0) * singleTile.transform.localScale.x;
+				tile.gameObject.SetActive(true);
+				tiles[x, y].tile = tile;
+				tile.onStart();
+			}
+		started = true;
 	}
 
 	public void pickUpToCursor(ItemInfo item)
 	{
+		currentlyHeldItem = item;
+		pickedUp = true;
+		CleanStaleGridTiles();
 	}
 
 	public void clearDescriptionText()
@@ -255,7 +285,15 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 
 	public UnityEngine.Vector2Int pickupItem(ItemInfo item)
 	{
-		return default(UnityEngine.Vector2Int);
+		for (int y = 0; y < InventorySize.y; y++)
+			for (int x = 0; x < InventorySize.x; x++)
+				if (checkGrid(new UnityEngine.Vector2Int(x, y), item))
+				{
+					placeOnGrid(new UnityEngine.Vector2Int(x, y), item, true);
+					return new UnityEngine.Vector2Int(x, y);
+				}
+		dropItemToGround(item);
+		return new UnityEngine.Vector2Int(-1, -1);
 	}
 
 	public void PlaceItemAgain(ItemInfo item, UnityEngine.Vector2Int grid, UnityEngine.Vector2Int size)
@@ -264,27 +302,41 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 
 	public bool checkGrid(UnityEngine.Vector2Int grid, ItemInfo item)
 	{
-		return false;
+		for (int x = grid.x; x < grid.x + item.size.x; x++)
+			for (int y = grid.y; y < grid.y + item.size.y; y++)
+				if (x >= InventorySize.x || y >= InventorySize.y || (tiles[x, y].item != null && tiles[x, y].item != item))
+					return false;
+		return true;
 	}
 
 	public void removeItem(ItemInfo it)
 	{
+		RemoveItemFromItemList(it);
+		CleanStaleGridTiles();
+		hotSlots.clearSlots(it);
 	}
 
 	public void removeItem(UnityEngine.Vector2Int grid)
 	{
+		removeItem(tiles[grid.x, grid.y].item);
 	}
 
 	public void PickupItem(UnityEngine.Vector2Int grid)
 	{
+		pickUpToCursor(tiles[grid.x, grid.y].item);
 	}
 
 	public void clickedGrid(UnityEngine.Vector2Int grid, bool drag)
 	{
+		if (currentlyHeldItem == null && tiles[grid.x, grid.y].item != null)
+			PickupItem(grid);
+		else if (currentlyHeldItem != null && !drag && checkGrid(grid, currentlyHeldItem))
+			placeOnGrid(grid, currentlyHeldItem, true);
 	}
 
 	public void clickedGrid(UnityEngine.Vector2Int grid)
 	{
+		clickedGrid(grid, false);
 	}
 
 	public void manipulateGun(Shoot manipulatedGun, ItemInfo itemHovered = null)
@@ -305,6 +357,7 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 
 	public void buyRightClick()
 	{
+		loot.buyItem();
 	}
 
 	public void hideDropdown()
@@ -313,10 +366,26 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 
 	public void placeOnGrid(UnityEngine.Vector2Int grid, ItemInfo item, bool playsound)
 	{
+		for (int x = grid.x; x < grid.x + item.size.x; x++)
+			for (int y = grid.y; y < grid.y + item.size.y; y++)
+			{
+				tiles[x, y].item = item;
+				tiles[x, y].startGrid = grid;
+				tiles[x, y].tile.onPlace();
+			}
+		if (item == currentlyHeldItem)
+		{
+			currentlyHeldItem = null;
+			pickedUp = false;
+		}
+		AddItemToItemList(item);
+		item.gameObject.SetActive(false);
 	}
 
 	public void returnItemToInventory(ItemInfo item, bool inventoryClose = false)
 	{
+		currentlyHeldItem = null;
+		pickupItem(item);
 	}
 
 	public void placeInContainer(ItemInfo item, UnityEngine.GameObject container)
@@ -330,44 +399,99 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 
 	public void onHighlightGrid(UnityEngine.Vector2Int tile, bool JustHighlight)
 	{
+		clear();
+		currentTile = tile;
+		if (currentlyHeldItem == null || JustHighlight)
+		{
+			tiles[tile.x, tile.y].tile.onHover();
+			return;
+		}
+		bool fits = checkGrid(tile, currentlyHeldItem);
+		for (int x = tile.x; x < UnityEngine.Mathf.Min(tile.x + currentlyHeldItem.size.x, InventorySize.x); x++)
+			for (int y = tile.y; y < UnityEngine.Mathf.Min(tile.y + currentlyHeldItem.size.y, InventorySize.y); y++)
+			{
+				if (fits) tiles[x, y].tile.onAvailable();
+				else tiles[x, y].tile.onTaken();
+			}
 	}
 
 	public void clear()
 	{
+		foreach (InventoryTileData t in tiles)
+			t.tile.onStopHover();
 	}
 
 	private void LateUpdate()
 	{
+		if (UnityEngine.Input.GetKeyDown(inventoryToggleBind.Key))
+		{
+			if (invOn) InventoryOff();
+			else turnOnInventory();
+		}
+		if (currentlyHeldItem != null && (UnityEngine.Input.GetKeyDown(rotateCW.Key) || UnityEngine.Input.GetKeyDown(rotateCCW.Key)))
+			currentlyHeldItem.size = new UnityEngine.Vector2Int(currentlyHeldItem.size.y, currentlyHeldItem.size.x);
+		for (int i = 0; i < weaponSlotBinds.Length; i++)
+			if (UnityEngine.Input.GetKeyDown(weaponSlotBinds[i].Key))
+				SelectHotSlot(i);
+		foreach (InventoryTileData t in tiles)
+			t.tile.changeColor(true);
 	}
 
 	public void InventoryOff()
 	{
+		if (currentlyHeldItem != null)
+			returnItemToInventory(currentlyHeldItem, true);
+		invOn = false;
+		camPivot.CursorLocked = true;
+		shootScript.allowShoot(gameObject);
 	}
 
 	public void turnOnInventory()
 	{
+		invOn = true;
+		camPivot.CursorLocked = false;
+		shootScript.cantShoot(gameObject);
 	}
 
 	public void dropItemToGround()
 	{
+		dropItemToGround(currentlyHeldItem);
 	}
 
 	public void dropItemToGround(ItemInfo item, bool clearSlotNum = true)
 	{
+		if (item == currentlyHeldItem)
+			currentlyHeldItem = null;
+		RemoveItemFromItemList(item);
+		CleanStaleGridTiles();
+		if (clearSlotNum)
+			hotSlots.clearSlots(item);
+		item.transform.SetParent(null);
+		item.transform.position = player.position + player.forward + UnityEngine.Vector3.up;
+		item.gameObject.SetActive(true);
 	}
 
 	public ammobox findMagazine(ammobox currentMag, bool emptyMag, ammobox[] ammoboxes)
 	{
+		foreach (ammobox mag in magazines)
+			if (mag != currentMag && checkMagFits(ammoboxes, mag) && (mag.ammoAmount == 0) == emptyMag)
+				return mag;
 		return null;
 	}
 
 	public bool checkMagFits(ammobox[] ammoboxes, ammobox magazine)
 	{
+		foreach (ammobox box in ammoboxes)
+			if (box.ammoNumber == magazine.ammoNumber)
+				return true;
 		return false;
 	}
 
 	public ammobox findAmmoPool(ammobox magType)
 	{
+		foreach (ammobox box in ammoBoxes)
+			if (box.ammoNumber == magType.ammoNumber)
+				return box;
 		return null;
 	}
 
@@ -383,17 +507,27 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 
 	public ItemInfo findItem(ItemInfo item, bool searchForDifferentItem = false)
 	{
+		foreach (ItemInfo it in itemsInInventory)
+			if (it.itemName == item.itemName && !(searchForDifferentItem && it == item))
+				return it;
 		return null;
 	}
 
 	public int countMags(Shoot gun)
 	{
-		return 0;
+		int count = 0;
+		foreach (ammobox mag in magazines)
+			if (checkMagFits(gun.ammoboxes, mag))
+				count++;
+		return count;
 	}
 
 	public bool moneyOperation(int price)
 	{
-		return false;
+		if (Money < price)
+			return false;
+		Money -= price;
+		return true;
 	}
 
 	public void uncacheHotslots()
@@ -418,10 +552,17 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 
 	public void AddItemToItemList(ItemInfo it)
 	{
+		ammobox box = it.GetComponent<ammobox>();
+		if (itemsInInventory.Add(it) && box)
+			(box.isMagazine ? magazines : ammoBoxes).Add(box);
 	}
 
 	public void RemoveItemFromItemList(ItemInfo it)
 	{
+		itemsInInventory.Remove(it);
+		ammobox box = it.GetComponent<ammobox>();
+		if (box)
+			(box.isMagazine ? magazines : ammoBoxes).Remove(box);
 	}
 
 	private void playInventoryAudio(UnityEngine.AudioClip clip, bool pitched = true)
@@ -455,6 +596,8 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 
 	private void SelectHotSlot(int i, bool fromKey = true)
 	{
+		currentHotSlot = i;
+		hotSlots.RecolorSlots(i);
 	}
 
 	public int[] ItemWeight()
@@ -464,6 +607,13 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 
 	public void CleanStaleGridTiles()
 	{
+		for (int x = 0; x < InventorySize.x; x++)
+			for (int y = 0; y < InventorySize.y; y++)
+				if (tiles[x, y].item != null && (tiles[x, y].item == currentlyHeldItem || !itemsInInventory.Contains(tiles[x, y].item)))
+				{
+					tiles[x, y].item = null;
+					tiles[x, y].tile.onStopHover();
+				}
 	}
 
 	public void AddItem(string name, string description, float weight, string keywords, float value)

@@ -24,18 +24,24 @@ public class InventoryAug : UnityEngine.MonoBehaviour
 
 	private void Start()
 	{
+		if (!started)
+			onStart();
 	}
 
 	public void onStart()
 	{
+		info = GetComponent<ItemInfo>();
+		started = true;
 	}
 
 	public void activate()
 	{
+		FindObjectOfType<AugSelect>().activateAug(this);
 	}
 
 	public void deactivate()
 	{
+		FindObjectOfType<AugSelect>().deactivateAug(this);
 	}
 
 	public void CheckInAfterTransfer()

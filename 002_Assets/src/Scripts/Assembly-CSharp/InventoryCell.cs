@@ -16,5 +16,9 @@ public class InventoryCell : UnityEngine.MonoBehaviour
 
 	private void Start()
 	{
+		cellimage = GetComponent<UnityEngine.UI.Image>();
+		sprite = UnityEngine.Sprite.Create(defaultTexture, new UnityEngine.Rect(0, 0, defaultTexture.width, defaultTexture.height), new UnityEngine.Vector2(0.5f, 0.5f));
+		altSprite = UnityEngine.Sprite.Create(altTexture, new UnityEngine.Rect(0, 0, altTexture.width, altTexture.height), new UnityEngine.Vector2(0.5f, 0.5f));
+		cellimage.sprite = sprite;
 	}
 }

@@ -12,6 +12,7 @@ public class ItemInfo : MonoBehaviour
     public string itemName;
     public int value;
     public bool disableDelayedStart;
+    public Vector2Int size = new Vector2Int(1, 1);
     [HideInInspector]
     public Vector2 positioncoordinate;
 

@@ -93,10 +93,26 @@ public class hind : UnityEngine.MonoBehaviour
 
 	private void Start()
 	{
+		if (!started)
+			onStart();
 	}
 
 	public void onStart()
 	{
+		audio = GetComponent<UnityEngine.AudioSource>();
+		rb = GetComponent<UnityEngine.Rigidbody>();
+		attachedCollider = GetComponent<UnityEngine.BoxCollider>();
+		if (Use_Air_Nodes)
+		{
+			des = FindObjectsOfType<airnode>();
+			foreach (airnode a in des)
+				if (a.hind_squad == hind_squad)
+					node.Add(a.transform.position);
+		}
+		else
+			node.AddRange(destinations);
+		moveto = node[currentFloor];
+		started = true;
 	}
 
 	private void Update()
@@ -105,14 +121,26 @@ public class hind : UnityEngine.MonoBehaviour
 
 	public void selectFloor(int floorNo)
 	{
+		currentFloor = floorNo;
+		moveto = node[floorNo];
 	}
 
 	public void teleporttofloor(int floorNo)
 	{
+		selectFloor(floorNo);
+		transform.position = moveto;
 	}
 
 	private void FixedUpdate()
 	{
+		transform.position = UnityEngine.Vector3.MoveTowards(transform.position, moveto, movementSpeed * UnityEngine.Time.fixedDeltaTime);
+		if (UnityEngine.Vector3.Distance(transform.position, moveto) < 0.5f)
+		{
+			if (random)
+				switchr();
+			else
+				switchnr();
+		}
 	}
 
 	private void OnDrawGizmos()
@@ -137,9 +165,11 @@ public class hind : UnityEngine.MonoBehaviour
 
 	private void switchnr()
 	{
+		selectFloor((currentFloor + 1) % node.Count);
 	}
 
 	private void switchr()
 	{
+		selectFloor(UnityEngine.Random.Range(0, node.Count));
 	}
 }

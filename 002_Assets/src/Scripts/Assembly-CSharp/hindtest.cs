@@ -102,14 +102,27 @@ public class hindtest : UnityEngine.MonoBehaviour
 
 	private void Start()
 	{
+		if (!started)
+			onStart();
 	}
 
 	public void onStart()
 	{
+		audio = GetComponent<UnityEngine.AudioSource>();
+		rb = GetComponent<UnityEngine.Rigidbody>();
+		nodelist = FindObjectsOfType<airnode>();
+		if (currentnode == null)
+			currentnode = System.Array.Find(nodelist, a => a.hind_squad == hind_squad);
+		desnodes = currentnode.reachablenodes;
+		moveto = currentnode.transform.position;
+		started = true;
 	}
 
 	private void FixedUpdate()
 	{
+		transform.position = UnityEngine.Vector3.MoveTowards(transform.position, moveto, movementSpeed * UnityEngine.Time.fixedDeltaTime);
+		if (UnityEngine.Vector3.Distance(transform.position, moveto) < 0.5f)
+			switchr();
 	}
 
 	public void searchlight()
@@ -122,6 +135,9 @@ public class hindtest : UnityEngine.MonoBehaviour
 
 	private void switchr()
 	{
+		currentnode = desnodes[UnityEngine.Random.Range(0, desnodes.Count)];
+		desnodes = currentnode.reachablenodes;
+		moveto = currentnode.transform.position;
 	}
 
 	public void missilelaunch()

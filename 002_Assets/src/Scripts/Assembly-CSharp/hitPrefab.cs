@@ -8,6 +8,9 @@ public class hitPrefab : UnityEngine.ScriptableObject
 
 	public EffectPoolManager[] getEffectPools()
 	{
-		return null;
+		pool = EffectPool.Instance;
+		EffectPoolManager[] managers = new EffectPoolManager[hitPrefabs.Length];
+		for (int i = 0; i < hitPrefabs.Length; i++) managers[i] = pool.getEffectPoolManager(hitPrefabs[i]);
+		return managers;
 	}
 }

@@ -8,13 +8,21 @@ public class horrorsetpiece : UnityEngine.MonoBehaviour
 
 	private void Start()
 	{
+		m_Renderer = GetComponent<UnityEngine.MeshRenderer>();
 	}
 
+	//once the player comes near, it vanishes turnoffafter seconds later
 	private void Update()
 	{
+		if (UnityEngine.Vector3.Distance(transform.position, GameplaySystem.playerTransform.position) < playerdistance)
+		{
+			Invoke("deactivate", turnoffafter);
+			enabled = false;
+		}
 	}
 
 	public void deactivate()
 	{
+		m_Renderer.enabled = false;
 	}
 }

@@ -22,9 +22,14 @@ public class ifenemyispissed : UnityEngine.MonoBehaviour
 
 	private void LateUpdate()
 	{
+		if (enemy.suspicionLevel >= suspicionthreshhold)
+			aaaaaaaah();
 	}
 
 	private void aaaaaaaah()
 	{
+		foreach (Trigger t in Triggers)
+			t.assign.Invoke();
+		enabled = false;
 	}
 }

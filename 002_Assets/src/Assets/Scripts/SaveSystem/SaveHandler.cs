@@ -6,6 +6,7 @@ using UnityEngine.SceneManagement;
 using TMPro;
 using UnityEngine.UI;
 using System;
+using System.IO;
 
 [ExecuteAlways]
 public class SaveHandler : AbstractSaveHandler
@@ -26,7 +27,7 @@ public class SaveHandler : AbstractSaveHandler
     private Keybind loadBind;
     private Keybind clearLockBind;
 
-    private List<Action>[] methodsToCallAfterLoad;
+    private List<Action>[] methodsToCallAfterLoad = Enumerable.Range(0, MAXPRIORITY + 1).Select(i => new List<Action>()).ToArray();
     private List<Action>[] inventoryMethodsToCallAfterLoad;
     private const int MAXPRIORITY = 10;
 
@@ -46,7 +47,7 @@ public class SaveHandler : AbstractSaveHandler
     public bool blockSavesOnThisScene;
 
     public bool useSaveRooms;
-    private HashSet<SaveRoom> activeSaverooms;
+    private HashSet<SaveRoom> activeSaverooms = new HashSet<SaveRoom>();
 
 	[HideInInspector]
 	public int debugID = 0;
@@ -63,22 +64,25 @@ public class SaveHandler : AbstractSaveHandler
     private int loadcount;
     private int debcount;
 
-    public WeaponPickup weapickup => null;
-    Transform playerTr => null;
-    PlayerMovement playerMovement => null;
-    HealthScript healthScript => null;
-    PlayerHealth playerHealth => null;
+    public WeaponPickup weapickup => FindObjectOfType<WeaponPickup>();
+    Transform playerTr => GameplaySystem.playerTransform;
+    PlayerMovement playerMovement => playerTr.GetComponent<PlayerMovement>();
+    HealthScript healthScript => playerTr.GetComponentInChildren<HealthScript>();
+    PlayerHealth playerHealth => playerTr.GetComponent<PlayerHealth>();
+    static string saveBeingLoaded;
 
-    protected override string DebugCallsign => null;
+    protected override string DebugCallsign => "SaveHandler";
 
 	// Use this for initialization
 	void Start () {
-		
+		savemessage = GetComponentInChildren<Text>(true);
+		locatePlayerScripts();
+		Invoke(nameof(delayedStart), 0f);
 	}
 
 	// Update is called once per frame
 	void Update () {
-		
+		UpdateSaveMessage();
 	}
 
     bool RequestSave(){
@@ -94,6 +98,11 @@ public class SaveHandler : AbstractSaveHandler
     public void ClearRequestedSave() {}
 
 	void delayedStart(){
+        if (SaveSystem.transitioningScenesFromLoad)
+        {
+            SaveSystem.transitioningScenesFromLoad = false;
+            LoadProcedure(true, saveBeingLoaded);
+        }
     }
     void DebugFunction(){
     }
@@ -108,10 +117,46 @@ public class SaveHandler : AbstractSaveHandler
         return false;
     }
 
-    public void SaveProcedure( bool exitingScene, string saveName ){}
-    public void LoadProcedure( bool enteringScene, string saveName, bool fromDEAD = false ){}
+    public void SaveProcedure( bool exitingScene, string saveName ){
+        if (!SaveSystem.FreeFromSaveBlocks() || blockSavesOnThisScene || onMainMenuScene || !IsClearWithSaveRooms())
+        {
+            SetSaveMessage("Can't save right now", Color.red, 2f);
+            return;
+        }
+        SaveSystem.CheckInBeforeSave();
+        setUpInvAdapterForSave();
+        Directory.CreateDirectory(Application.persistentDataPath);
+        Serialize(Path.Combine(Application.persistentDataPath, saveName + ".sav"));
+        CleanupAdapters(true);
+        SaveSystem.CheckOutAfterSave();
+        SetSaveMessage("Game saved", Color.white, 2f);
+    }
+    public void LoadProcedure( bool enteringScene, string saveName, bool fromDEAD = false ){
+        if (!enteringScene && !SaveSystem.FreeFromLoadBlocks())
+        {
+            SetSaveMessage("Can't load right now", Color.red, 2f);
+            return;
+        }
+        saveBeingLoaded = saveName;
+        SaveSystem.failedDeserialize = null;
+        SaveSystem.CheckInBeforeLoad();
+        Deserialize(Path.Combine(Application.persistentDataPath, saveName + ".sav"));
+        if (SaveSystem.transitioningScenesFromLoad) return;
+        SaveSystem.CheckOutAfterLoad();
+        HandleMethodsToCallAfterLoad();
+        foreach (Action a in postSaveLoadEvent.ToList()) a();
+        postSaveLoadEvent.Clear();
+    }
     public void LoadProcedureFromDeath()
     {
+        string last = Directory.GetFiles(Application.persistentDataPath, "*.sav").OrderBy(File.GetLastWriteTimeUtc).LastOrDefault();
+        if (last == null)
+        {
+            SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+            return;
+        }
+        LoadProcedure(false, Path.GetFileNameWithoutExtension(last), true);
+        if (dEAD) dEAD.gameObject.SetActive(false);
     }
 
 //taking in inventory adapters
@@ -122,7 +167,7 @@ public class SaveHandler : AbstractSaveHandler
 
     void CleanupAdapters(bool afterSave)
     {
-
+        DestroyImmediate(adapterInst.gameObject);
     }
 
     Scene MakeInvScene()
@@ -149,6 +194,10 @@ public class SaveHandler : AbstractSaveHandler
 
 
     public override void Serialize(string fp){
+        List<string> entries = new List<string>();
+        foreach (SaveSystemComponent sc in SaveSystem.GetDictionaryOfSaveSystemComponentsInAllScenes().Values)
+            if (!sc.dontSave) entries.Add(sc.InstanceID + SaveSystem.newCompDelim + sc.Serialize());
+        File.WriteAllText(fp, SerializeMetaInfo() + SaveSystem.metadelim + string.Join(SaveSystem.interSaveComponentDelim, entries));
     }
 
 
@@ -158,13 +207,38 @@ public class SaveHandler : AbstractSaveHandler
 
 
 	public override void Deserialize(string fp){
+        string[] parts = File.Exists(fp) ? File.ReadAllText(fp).Split(SaveSystem.metadelim) : new string[0];
+        string[] entries = parts.Length == 2 ? parts[1].Split(SaveSystem.interSaveComponentDelim) : new string[0];
+        if (parts.Length != 2 || entries.Any(e => !int.TryParse(e.Split(SaveSystem.newCompDelim)[0], out int id)))
+        {
+            SaveSystem.failedDeserialize = fp;
+            Debug.Log("Save file missing or corrupt: " + fp);
+            SetSaveMessage("Save file missing or corrupt", Color.red, 2f);
+            return;
+        }
+        DeserializeMetaInfo(parts[0]);
+        if (SaveSystem.transitioningScenesFromLoad) return;
+        MakeInvAdapter(false);
+        currentSaveSystemComponents = SaveSystem.GetDictionaryOfSaveSystemComponentsInAllScenes();
+        foreach (string e in entries)
+        {
+            int cut = e.IndexOf(SaveSystem.newCompDelim);
+            if (currentSaveSystemComponents.TryGetValue(int.Parse(e.Substring(0, cut)), out SaveSystemComponent sc) && !sc.Deserialize(e.Substring(cut + SaveSystem.newCompDelim.Length)))
+                Debug.Log(DebugCallsign + ": could not fully load " + sc.name);
+        }
+        loadFromInvAdapter();
+        CleanupAdapters(false);
+        SetSaveMessage("Game loaded", Color.white, 2f);
 	}
 
     string SerializeMetaInfo(){
-        return null;
+        return SceneManager.GetActiveScene().name;
     }
 
     protected override void DeserializeMetaInfo(string str){
+        if (str == SceneManager.GetActiveScene().name) return;
+        SaveSystem.transitioningScenesFromLoad = true;
+        SceneManager.LoadScene(str);
     }
 
     public override bool InstantiateFromID(int pid, int iid, out SaveSystemComponent sc){
@@ -178,20 +252,34 @@ public class SaveHandler : AbstractSaveHandler
 
     GameObject setUpInvAdapterForSave()
     {
-        return null;
+        GameObject go = MakeInvAdapter(true);
+        adapterInst.playerPosition = playerTr.position;
+        adapterInst.playerHealth = playerHealth.Serialize();
+        adapterInst.money = inv.Money;
+        return go;
     }
 
     void loadFromInvAdapter()
     {
+        playerMovement.deserializePos(adapterInst.playerPosition, 0f);
+        playerHealth.Deserialize(adapterInst.playerHealth);
+        inv.Money = adapterInst.money;
     }
 
 
     GameObject MakeInvAdapter(bool saving){
-        return null;
+        GameObject go = new GameObject("InventoryAndPlayerInfoAdapter");
+        adapterInst = go.AddComponent<InventoryAndPlayerInfoAdapter>();
+        SaveSystemComponent sc = go.AddComponent<SaveSystemComponent>();
+        sc.InstanceID = SaveSystem.INSTANCE_ID_RESERVED_FOR_PLAYER_ADAPTER;
+        sc.ToggleAll(typeof(InventoryAndPlayerInfoAdapter));
+        return go;
     }
 
     void locatePlayerScripts()
     {
+        inv = FindObjectOfType<Inventory3D>(true);
+        dEAD = FindObjectOfType<DEAD>(true);
     }
 
     void getPlayerBuffs()
@@ -204,10 +292,21 @@ public class SaveHandler : AbstractSaveHandler
 
     public void AddMethodToCallAfterLoad(int priority, Action meth, Action methodThatProceedsIfFailed = null)
     {
+        if (!currentlyLoadingGame)
+        {
+            meth();
+            return;
+        }
+        methodsToCallAfterLoad[priority].Add(() => { if (SaveSystem.failedDeserialize == null) meth(); else methodThatProceedsIfFailed?.Invoke(); });
     }
 
     void HandleMethodsToCallAfterLoad()
     {
+        foreach (List<Action> methods in methodsToCallAfterLoad)
+        {
+            foreach (Action a in methods.ToList()) a();
+            methods.Clear();
+        }
     }
 
     public void AddInventoryMethodToCallAfterLoad(int priority, Action meth, Action methodThatProceedsIfFailed = null)
@@ -247,19 +346,29 @@ public class SaveHandler : AbstractSaveHandler
     {
     }
 
-    public void EnableSaveRoom(SaveRoom sroom){}
-    public void DisableSaveRoom (SaveRoom sroom){}
+    public void EnableSaveRoom(SaveRoom sroom){
+        activeSaverooms.Add(sroom);
+}
+    public void DisableSaveRoom (SaveRoom sroom){
+        activeSaverooms.Remove(sroom);
+}
     public bool IsClearWithSaveRooms(){
-        return false;
+        return !useSaveRooms || activeSaverooms.Count > 0;
     }
 
 
     public void SetSaveMessage(string message, Color color, float time)
     {
+        savemessage.text = message;
+        currentMessageColor = color;
+        savetimer = time;
+        savemessage.color = color;
     }
 
     void UpdateSaveMessage()
     {
+        savetimer = Mathf.Max(0f, savetimer - Time.unscaledDeltaTime);
+        savemessage.color = new Color(currentMessageColor.r, currentMessageColor.g, currentMessageColor.b, Mathf.Min(currentMessageColor.a, savetimer));
     }
 
     void GetHolsteredItems()

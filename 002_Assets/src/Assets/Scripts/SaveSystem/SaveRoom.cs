@@ -3,7 +3,7 @@ using UnityEngine;
 public class SaveRoom : MonoBehaviour {
 	public Collider collision;
 
-	private SaveHandler saveHandler {get => null;}
+	private SaveHandler saveHandler {get => FindObjectOfType<SaveHandler>();}
 
 	// Use this for initialization
 	void Start () {
@@ -17,6 +17,14 @@ public class SaveRoom : MonoBehaviour {
 
 	}
 
-	public void EnableSaves () {}
-	public void DisableSaves () {}
+	void OnTriggerEnter(Collider other){
+		if (other.CompareTag("Player")) EnableSaves();
+	}
+
+	void OnTriggerExit(Collider other){
+		if (other.CompareTag("Player")) DisableSaves();
+	}
+
+	public void EnableSaves () { saveHandler.EnableSaveRoom(this); }
+	public void DisableSaves () { saveHandler.DisableSaveRoom(this); }
 }

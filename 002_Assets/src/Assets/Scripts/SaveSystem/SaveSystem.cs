@@ -6,6 +6,7 @@ using UnityObject = UnityEngine.Object;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine.SceneManagement;
 using System;
+using System.Globalization;
 using TMPro;
 #if UNITY_EDITOR
 using UnityEditor;
@@ -100,7 +101,7 @@ public static class SaveSystem
     static MainMenu mainMenuBlock;
     static string sceneBlock;
 
-    public static System.Random Rand => null;
+    public static System.Random Rand { get { RandCheck(); return rand; } }
 
     // for asking if saving is allowed
     public static string nullIssueList;
@@ -125,18 +126,25 @@ public static class SaveSystem
 
     static void RandCheck()
     {
+        if (rand == null) rand = new System.Random();
     }
 
     //Scene Utility Functions
 
     public static Dictionary<int, SaveSystemComponent> GetDictionaryOfSaveSystemComponentsInScene(Scene scene)
     {
-        return null;
+        Dictionary<int, SaveSystemComponent> dict = new Dictionary<int, SaveSystemComponent>();
+        foreach (SaveSystemComponent sc in UnityObject.FindObjectsOfType<SaveSystemComponent>(true))
+            if (sc.gameObject.scene == scene) dict[sc.InstanceID] = sc;
+        return dict;
     }
 
     public static Dictionary<int, SaveSystemComponent> GetDictionaryOfSaveSystemComponentsInAllScenes()
     {
-        return null;
+        Dictionary<int, SaveSystemComponent> dict = new Dictionary<int, SaveSystemComponent>();
+        foreach (SaveSystemComponent sc in UnityObject.FindObjectsOfType<SaveSystemComponent>(true))
+            dict[sc.InstanceID] = sc;
+        return dict;
     }
 
 
@@ -144,6 +152,11 @@ public static class SaveSystem
 
     public static void AssignInstanceID(Scene scene, SaveSystemComponent sc, bool alreadyCollided = false)
     {
+        while (alreadyCollided || sc.InstanceID < MINVALIDINSTANCEID || InstanceIDCollision(sc))
+        {
+            sc.InstanceID = GetNextRandomIDNum();
+            alreadyCollided = false;
+        }
     }
 
     public static bool CheckForClone(SaveSystemComponent sc)
@@ -153,7 +166,7 @@ public static class SaveSystem
 
     private static int GetNextRandomIDNum()
     {
-        return 0;
+        return Rand.Next(MINGENERATEDINSTANCEID, MAXNORMALINSTANCEID);
     }
 
     
@@ -184,6 +197,7 @@ public static class SaveSystem
 
     public static void RegisterSaveComponent(SaveSystemComponent sc, bool skipcheckin = false)
     {
+        AssignInstanceID(sc.gameObject.scene, sc);
     }
 
     public static void DeregisterSaveComponent(SaveSystemComponent sc)
@@ -192,14 +206,34 @@ public static class SaveSystem
 
     public static bool SerializeByType(Type ty, object value, out string serializedString)
     {
-        serializedString = default;
-        return false;
+        serializedString = NULLSERVALUE;
+        if (value == null) return true;
+        if (ty.IsEnum) { serializedString = SerEnum(value); return true; }
+        if (ty.IsArray) return SerArray(ty, value, out serializedString);
+        if (ty.IsGenericType && ty.GetGenericTypeDefinition() == typeof(List<>)) return SerList(ty, value, out serializedString);
+        Func<object, string> ser = GetSerFunc(ty);
+        serializedString = ser == null ? null : ser(value);
+        return ser != null;
     }
 
     public static bool DeserializeByType(Type ty, string str, out object deserializedobj)
     {
-        deserializedobj = default;
-        return false;
+        deserializedobj = null;
+        if (str == NULLSERVALUE) return true;
+        try
+        {
+            if (ty.IsEnum) { deserializedobj = Enum.Parse(ty, str); return true; }
+            if (ty.IsArray) return DeserArray(ty, str, out deserializedobj);
+            if (ty.IsGenericType && ty.GetGenericTypeDefinition() == typeof(List<>)) return DeserList(ty, str, out deserializedobj);
+            Func<string, object> deser = GetDeserFunc(ty);
+            deserializedobj = deser == null ? null : deser(str);
+            return deser != null;
+        }
+        catch (FormatException)
+        {
+            failedDeserialize = ty.Name + ": " + str;
+            return false;
+        }
     }
 
     public static void DebuggingFunction()
@@ -223,160 +257,191 @@ public static class SaveSystem
 
     private static string SerInt(object obj)
     {
-        return default;
+        return ((int)obj).ToString(CultureInfo.InvariantCulture);
     }
 
     private static object DeserInt(string str)
     {
-        return default;
+        return int.Parse(str, CultureInfo.InvariantCulture);
     }
 
     private static float ParseFloatSafe(string str)
     {
-        return default;
+        return float.Parse(str, NumberStyles.Float, CultureInfo.InvariantCulture);
     }
 
     private static double ParseDoubleSafe(string str)
     {
-        return default;
+        return double.Parse(str, NumberStyles.Float, CultureInfo.InvariantCulture);
     }
 
     private static string SerFloat(object obj)
     {
-        return default;
+        return ((float)obj).ToString("R", CultureInfo.InvariantCulture);
     }
 
     private static object DeserFloat(string str)
     {
-        return default;
+        return ParseFloatSafe(str);
     }
 
     private static string SerDouble(object obj)
     {
-        return default;
+        return ((double)obj).ToString("R", CultureInfo.InvariantCulture);
     }
     private static object DeserDouble(string str)
     {
-        return default;
+        return ParseDoubleSafe(str);
     }
 
     private static string SerBool(object obj)
     {
-        return default;
+        return (bool)obj ? "1" : "0";
     }
 
     private static object DeserBool(string str)
     {
-        return default;
+        return str == "1";
     }
 
     private static string SerChar(object obj)
     {
-        return default;
+        return obj.ToString();
     }
 
     private static object DeserChar(string str)
     {
-        return default;
+        return str[0];
     }
 
     private static string SerVector2(object obj)
     {
-        return default;
+        Vector2 v = (Vector2)obj;
+        return SerFloat(v.x) + internalDelim + SerFloat(v.y);
     }
 
     private static object DeserVector2(string str)
     {
-        return default;
+        string[] s = str.Split(internalDelim);
+        return new Vector2(ParseFloatSafe(s[0]), ParseFloatSafe(s[1]));
     }
 
     private static string SerVector2Int(object obj)
     {
-        return default;
+        Vector2Int v = (Vector2Int)obj;
+        return SerInt(v.x) + internalDelim + SerInt(v.y);
     }
 
     private static object DeserVector2Int(string str)
     {
-        return default;
+        string[] s = str.Split(internalDelim);
+        return new Vector2Int((int)DeserInt(s[0]), (int)DeserInt(s[1]));
     }
 
     private static string SerVector3(object obj)
     {
-        return default;
+        Vector3 v = (Vector3)obj;
+        return SerFloat(v.x) + internalDelim + SerFloat(v.y) + internalDelim + SerFloat(v.z);
     }
 
     private static object DeserVector3(string str)
     {
-        return default;
+        string[] s = str.Split(internalDelim);
+        return new Vector3(ParseFloatSafe(s[0]), ParseFloatSafe(s[1]), ParseFloatSafe(s[2]));
     }
 
     private static string SerVector3Int(object obj)
     {
-        return default;
+        Vector3Int v = (Vector3Int)obj;
+        return SerInt(v.x) + internalDelim + SerInt(v.y) + internalDelim + SerInt(v.z);
     }
 
     private static object DeserVector3Int(string str)
     {
-        return default;
+        string[] s = str.Split(internalDelim);
+        return new Vector3Int((int)DeserInt(s[0]), (int)DeserInt(s[1]), (int)DeserInt(s[2]));
     }
 
     private static string SerVector4(object obj)
     {
-        return default;
+        Vector4 v = (Vector4)obj;
+        return SerFloat(v.x) + internalDelim + SerFloat(v.y) + internalDelim + SerFloat(v.z) + internalDelim + SerFloat(v.w);
     }
 
     private static object DeserVector4(string str)
     {
-        return default;
+        string[] s = str.Split(internalDelim);
+        return new Vector4(ParseFloatSafe(s[0]), ParseFloatSafe(s[1]), ParseFloatSafe(s[2]), ParseFloatSafe(s[3]));
     }
 
     private static string SerQuaternion(object obj)
     {
-        return default;
+        Quaternion q = (Quaternion)obj;
+        return SerFloat(q.x) + internalDelim + SerFloat(q.y) + internalDelim + SerFloat(q.z) + internalDelim + SerFloat(q.w);
     }
 
     private static object DeserQuaternion(string str)
     {
-        return default;
+        string[] s = str.Split(internalDelim);
+        return new Quaternion(ParseFloatSafe(s[0]), ParseFloatSafe(s[1]), ParseFloatSafe(s[2]), ParseFloatSafe(s[3]));
     }
 
     private static string SerColor(object obj)
     {
-        return default;
+        Color c = (Color)obj;
+        return SerFloat(c.r) + internalDelim + SerFloat(c.g) + internalDelim + SerFloat(c.b) + internalDelim + SerFloat(c.a);
     }
 
     private static object DeserColor(string str)
     {
-        return default;
+        string[] s = str.Split(internalDelim);
+        return new Color(ParseFloatSafe(s[0]), ParseFloatSafe(s[1]), ParseFloatSafe(s[2]), ParseFloatSafe(s[3]));
     }
 
     private static string SerEnum(object aa)
     {
-        return default;
+        return aa.ToString();
     }
 
     private static bool SerArray(Type ty, object value, out string serializedString)
     {
-        serializedString = default;
-        return default;
+        return SerList(typeof(List<>).MakeGenericType(ty.GetElementType()), value, out serializedString);
     }
 
     private static bool DeserArray(Type ty, string str, out object deserializedobj)
     {
-        deserializedobj = default;
-        return default;
+        deserializedobj = null;
+        if (!DeserList(typeof(List<>).MakeGenericType(ty.GetElementType()), str, out object list)) return false;
+        Array arr = Array.CreateInstance(ty.GetElementType(), ((System.Collections.IList)list).Count);
+        ((System.Collections.IList)list).CopyTo(arr, 0);
+        deserializedobj = arr;
+        return true;
     }
 
     private static bool SerList(Type ty, object value, out string serializedString)
     {
-        serializedString = default;
-        return default;
+        List<string> strs = new List<string>();
+        serializedString = null;
+        foreach (object o in (System.Collections.IEnumerable)value)
+        {
+            if (!SerializeByType(ty.GetGenericArguments()[0], o, out string s)) return false;
+            strs.Add(s);
+        }
+        serializedString = string.Join(collectionDelim.ToString(), strs);
+        return true;
     }
 
     private static bool DeserList(Type ty, string str, out object deserializedobj)
     {
-        deserializedobj = default;
-        return default;
+        System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(ty);
+        deserializedobj = list;
+        if (str == "") return true;
+        foreach (string s in str.Split(collectionDelim))
+        {
+            if (!DeserializeByType(ty.GetGenericArguments()[0], s, out object o)) return false;
+            list.Add(o);
+        }
+        return true;
     }
 
 
@@ -440,12 +505,26 @@ public static class SaveSystem
 
     private static Func<object, string> GetSerFunc(Type ty)
     {
-        return default;
+        if (seriLookup == null)
+            seriLookup = new Dictionary<Type, Func<object, string>> {
+                { typeof(int), SerInt }, { typeof(float), SerFloat }, { typeof(double), SerDouble }, { typeof(bool), SerBool },
+                { typeof(char), SerChar }, { typeof(string), s => (string)s }, { typeof(Vector2), SerVector2 },
+                { typeof(Vector2Int), SerVector2Int }, { typeof(Vector3), SerVector3 }, { typeof(Vector3Int), SerVector3Int },
+                { typeof(Vector4), SerVector4 }, { typeof(Quaternion), SerQuaternion }, { typeof(Color), SerColor } };
+        seriLookup.TryGetValue(ty, out Func<object, string> f);
+        return f;
     }
 
     private static Func<string, object> GetDeserFunc(Type ty)
     {
-        return default;
+        if (deseriLookup == null)
+            deseriLookup = new Dictionary<Type, Func<string, object>> {
+                { typeof(int), DeserInt }, { typeof(float), DeserFloat }, { typeof(double), DeserDouble }, { typeof(bool), DeserBool },
+                { typeof(char), DeserChar }, { typeof(string), s => s }, { typeof(Vector2), DeserVector2 },
+                { typeof(Vector2Int), DeserVector2Int }, { typeof(Vector3), DeserVector3 }, { typeof(Vector3Int), DeserVector3Int },
+                { typeof(Vector4), DeserVector4 }, { typeof(Quaternion), DeserQuaternion }, { typeof(Color), DeserColor } };
+        deseriLookup.TryGetValue(ty, out Func<string, object> f);
+        return f;
     }
 
     public static ReflectionBundle GetReflectionBundle(string ty)
@@ -477,18 +556,22 @@ public static class SaveSystem
 
     public static void CheckInBeforeSave()
     {
+        isSaving = true;
     }
 
     public static void CheckOutAfterSave()
     {
+        isSaving = false;
     }
 
     public static void CheckInBeforeLoad()
     {
+        isLoading = true;
     }
 
     public static void CheckOutAfterLoad()
     {
+        isLoading = false;
     }
 
     public static void UpdateCheckIn()
@@ -500,7 +583,7 @@ public static class SaveSystem
 //-------------------------------------------------
     public static bool IsSavingOrLoading()
     {
-        return false;
+        return isSaving || isLoading;
     }
 
     public static bool AreCollisionsSuppressed()
@@ -562,7 +645,7 @@ public static class SaveSystem
 
     public static bool InstanceIDCollision(SaveSystemComponent sc)
     {
-        return default;
+        return UnityObject.FindObjectsOfType<SaveSystemComponent>(true).Any(o => o != sc && o.InstanceID == sc.InstanceID);
     }
 
     public static bool ShouldNotSerializeComponent(Type t)
@@ -595,12 +678,12 @@ public static class SaveSystem
 
     public static bool FreeFromSaveBlocks()
     {
-        return default;
+        return !(CheckDeadLock() || CheckConversationLock() || CheckHackLock() || CheckMainMenuLock() || CheckSceneLock());
     }
 
     public static bool FreeFromLoadBlocks(bool fromMenu = false)
     {
-        return default;
+        return !IsSavingOrLoading() && !CheckConversationLock() && !CheckHackLock();
     }
 
 
@@ -608,60 +691,68 @@ public static class SaveSystem
 //DEAD
     public static void BlockSave(DEAD de)
     {
+        deadBlock = de;
     }
 
 
     public static void UnblockSave(DEAD de)
     {
+        if (deadBlock == de) deadBlock = null;
     }
 
     static bool CheckDeadLock()
     {
-        return default;
+        return deadBlock != null;
     }
 
 //convo
     public static void BlockSave(UIConversationPanel uicp)
     {
+        convoBlock = uicp;
     }
 
 
     public static void UnblockSave(UIConversationPanel uicp)
     {
+        if (convoBlock == uicp) convoBlock = null;
     }
 
     static bool CheckConversationLock()
     {
-        return default;
+        return convoBlock != null;
     }
 
 //hack
     public static void BlockSave(MiniGame mg)
     {
+        hackBlock = mg;
     }
 
     public static void UnblockSave(MiniGame mg)
     {
+        if (hackBlock == mg) hackBlock = null;
     }
 
     static bool CheckHackLock()
     {
-        return default;
+        return hackBlock != null;
     }
 
 //mainmenu
 
     public static void BlockSave(MainMenu mm)
     {
+        mainMenuBlock = mm;
     }
 
     public static void UnblockSave(MainMenu mm)
     {
+        if (mainMenuBlock == mm) mainMenuBlock = null;
     }
 
     public static bool CheckMainMenuLock()
     {
-        return default;
+        return mainMenuBlock != null;
     }
 
 
@@ -670,15 +761,17 @@ public static class SaveSystem
 
     public static void BlockSave(Scene sce)
     {
+        sceneBlock = sce.name;
     }
 
     public static void UnblockSave(Scene sce)
     {
+        if (sceneBlock == sce.name) sceneBlock = null;
     }
 
     public static bool CheckSceneLock()
     {
-        return default;
+        return sceneBlock != null && sceneBlock == SceneManager.GetActiveScene().name;
     }
 
 
@@ -687,15 +780,19 @@ public static class SaveSystem
 //basically doesn't use save delegators, special case for saving unlock level
     public static void SetLevelsBeaten(int num)
     {
+        PlayerPrefs.SetInt(LEVELUNLOCKEDKEY, num);
+        PlayerPrefs.Save();
     }
 
     public static int GetLevelsBeaten()
     {
-        return default;
+        return PlayerPrefs.GetInt(LEVELUNLOCKEDKEY, 0);
     }
 
     public static void ResetLevelsBeaten()
     {
+        PlayerPrefs.DeleteKey(LEVELUNLOCKEDKEY);
+        PlayerPrefs.Save();
     }
 
     public static bool AreTriggerersBlocked()

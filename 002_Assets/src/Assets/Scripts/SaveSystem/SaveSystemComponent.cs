@@ -65,7 +65,7 @@ public class SaveSystemComponent : MonoBehaviour
 //
 
     // LEGACY
-    public int InstanceID { get; set; }
+    public int InstanceID { get => instanceID; set => instanceID = value; }
     public int PrefabID { get; set; }
 //to guarantee uniqueness if we assign random ids
 
@@ -77,6 +77,8 @@ public class SaveSystemComponent : MonoBehaviour
     // Start is called before the first frame update
     void Awake()
     {
+        ScanComponents();
+        SaveSystem.RegisterSaveComponent(this);
     }
 
     //this is for communicating with spawned instances,
@@ -102,6 +104,9 @@ public class SaveSystemComponent : MonoBehaviour
     //this stores explicitly showing states for save handler to reference later on
     public void ScanComponents ()
     {
+        foreach (Component c in GetComponents<Component>())
+            if (c != this && !TryGetComponentReflection(c.GetType(), out ComponentReflection cr))
+                attachedComponents.Add(new ComponentReflection(c));
     }
 
 
@@ -162,7 +167,10 @@ public class SaveSystemComponent : MonoBehaviour
 
     public string Serialize()
     {
-        return default;
+        List<string> strs = new List<string> { saveGOEnabledStatus ? gameObject.activeSelf.ToString() : "" };
+        foreach (ComponentReflection cr in attachedComponents)
+            if (cr.component != null && cr.Serialize(out string s)) strs.Add(s);
+        return string.Join(SaveSystem.newCompDelim, strs);
     }
 
 //---------------------------------------------------------------------------------
@@ -173,7 +181,16 @@ public class SaveSystemComponent : MonoBehaviour
 //---Early Operations
     public bool Deserialize(string str)
     {
-        return default;
+        string[] comps = str.Split(SaveSystem.newCompDelim);
+        bool ok = true;
+        for (int i = 1; i < comps.Length; i++)
+        {
+            string[] props = comps[i].Split(SaveSystem.interfieldDelim);
+            ComponentReflection cr = attachedComponents.FirstOrDefault(c => c.component != null && c.component.GetType().Name == props[0]);
+            ok &= cr != null && cr.Deserialize(props, this);
+        }
+        if (comps[0] != "") gameObject.SetActive(comps[0] == true.ToString());
+        return ok;
     }
 
     public void HandleNoSaveDataOnSelf()
@@ -212,10 +229,14 @@ public class SaveSystemComponent : MonoBehaviour
 
     public void ToggleByTypeAndName(Type ty, List<string> names, bool tog = true)
     {
+        ScanComponents();
+        if (TryGetComponentReflection(ty, out ComponentReflection cr))
+            foreach (string n in names) cr.ToggleByName(n, tog);
     }
 
     public void ToggleByTypeAndName(Type ty, string singlename, bool tog = true)
     {
+        ToggleByTypeAndName(ty, new List<string> { singlename }, tog);
     }
 
     public void CopyOwnTogglesToOther(SaveSystemComponent other, bool additive = true, bool subtractive = false, bool skipCheckin = false)
@@ -224,6 +245,8 @@ public class SaveSystemComponent : MonoBehaviour
 
     public void ToggleAll(Type t, bool setTo = true)
     {
+        ScanComponents();
+        if (TryGetComponentReflection(t, out ComponentReflection cr)) cr.ToggleAll(setTo);
     }
 
     public string ToString()
@@ -246,8 +269,8 @@ public class SaveSystemComponent : MonoBehaviour
 
     public bool TryGetComponentReflection(Type ty, out ComponentReflection cr)
     {
-        cr = default;
-        return default;
+        cr = attachedComponents.FirstOrDefault(c => c.component != null && c.component.GetType() == ty);
+        return cr != null;
     }
 
 
@@ -267,16 +290,31 @@ public class SaveSystemComponent : MonoBehaviour
 
         public ComponentReflection(Component c)
         {
+            component = c;
+            properties = new List<PropertyToggle>();
+            GetProperties();
         }
 
         void CheckStatus()
         {
+            if (pinfos == null) GetProperties();
         }
 //re-getting properties and fields is necessary to acquire runtime references to properties
 //if the serializecomponent script gets turned off, compiled or exited we need to reget the propertyinfos
 //if component instance is the same, keeps the toggles but updates the propertyinfos
         public void GetProperties()
         {
+            pinfos = new Dictionary<string, PropertyInfo>();
+            finfos = new Dictionary<string, FieldInfo>();
+            BindingFlags fl = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            for (Type t = component.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(fl))
+                    if (finfos.TryAdd(f.Name, f) && !properties.Any(p => p.isField && p.name == f.Name)) properties.Add(new PropertyToggle(f.Name, true));
+                foreach (PropertyInfo p in t.GetProperties(fl))
+                    if (p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 && pinfos.TryAdd(p.Name, p) && !properties.Any(q => !q.isField && q.name == p.Name))
+                        properties.Add(new PropertyToggle(p.Name, false));
+            }
         }
 
         public void RegetProperties()
@@ -290,6 +328,7 @@ public class SaveSystemComponent : MonoBehaviour
 //toggling
         public void ToggleAll(bool setTo = true)
         {
+            foreach (PropertyToggle p in properties) p.toggle = setTo;
         }
 
 
@@ -297,26 +336,41 @@ public class SaveSystemComponent : MonoBehaviour
 
         public bool Serialize(out string componentStr)
         {
-            componentStr = default;
-            return default;
+            componentStr = null;
+            if (!HasAnythingToggled()) return false;
+            CheckStatus();
+            List<string> strs = new List<string> { component.GetType().Name, component is Behaviour b && !dontSaveEnabledStatus ? b.enabled.ToString() : "" };
+            foreach (PropertyToggle pt in properties)
+                if (pt.toggle && SerializeField(pt.name, pt.isField, out string s)) { strs.Add((pt.isField ? "f" : "p") + pt.name); strs.Add(s); }
+            componentStr = string.Join(SaveSystem.interfieldDelim, strs);
+            return true;
         }
 
         public bool Deserialize(string[] propertystrs, SaveSystemComponent ownerSC)
         {
-            return default;
+            CheckStatus();
+            bool ok = true;
+            for (int i = 2; i + 1 < propertystrs.Length; i += 2)
+                ok &= DeserializeField(propertystrs[i].Substring(1), propertystrs[i][0] == 'f', propertystrs[i + 1]);
+            if (propertystrs[1] != "") ((Behaviour)component).enabled = propertystrs[1] == true.ToString();
+            return ok;
         }
 
 
 
         public bool SerializeField(string name, bool isField, out string seriStr)
         {
-            seriStr = default;
-            return default;
+            seriStr = null;
+            if (isField) return finfos.TryGetValue(name, out FieldInfo f) && SaveSystem.SerializeByType(f.FieldType, f.GetValue(component), out seriStr);
+            return pinfos.TryGetValue(name, out PropertyInfo p) && SaveSystem.SerializeByType(p.PropertyType, p.GetValue(component), out seriStr);
         }
 
         public bool DeserializeField(string name, bool isField, string seriStr)
         {
-            return default;
+            object v;
+            if (isField && finfos.TryGetValue(name, out FieldInfo f) && SaveSystem.DeserializeByType(f.FieldType, seriStr, out v)) { f.SetValue(component, v); return true; }
+            if (!isField && pinfos.TryGetValue(name, out PropertyInfo p) && SaveSystem.DeserializeByType(p.PropertyType, seriStr, out v)) { p.SetValue(component, v); return true; }
+            return false;
         }
 
 
@@ -326,7 +380,7 @@ public class SaveSystemComponent : MonoBehaviour
 
         public bool HasAnythingToggled()
         {
-            return default;
+            return properties.Any(p => p.toggle);
         }
 
         public string GetDumpInfo()
@@ -336,6 +390,8 @@ public class SaveSystemComponent : MonoBehaviour
 
         public void ToggleByName(string name, bool b)
         {
+            foreach (PropertyToggle p in properties)
+                if (p.name == name) p.toggle = b;
         }
     }
 
@@ -354,7 +410,8 @@ public class SaveSystemComponent : MonoBehaviour
 		public bool toggle;
 		public PropertyToggle(string fieldName, bool isAField)
 		{
-    
+            name = fieldName;
+            isField = isAField;
         }
 	}
 

@@ -52,19 +52,38 @@ public class QuestAction : MonoBehaviour
         deactivateQuestObject();
     }
 
+    //after use (also when started again after a load) its objects stay switched
     public void activateQuestObject()
     {
-        
+        if (!AlreadyBeenActivated)
+            return;
+        foreach (GameObject g in activatedGameobjects)
+            g.SetActive(true);
     }
 
     public void deactivateQuestObject()
     {
-        
+        if (!AlreadyBeenActivated)
+            return;
+        foreach (GameObject g in deactivatedGameobjects)
+            g.SetActive(false);
     }
 
     public void useQuestObject()
     {
-        
+        if (AlreadyBeenActivated && !multipleUse)
+            return;
+        AlreadyBeenActivated = true;
+        activateQuestObject();
+        deactivateQuestObject();
+        foreach (Trigger t in Triggers)
+            t.assign.Invoke();
+        foreach (questOverride q in questOverrides)
+            q.assign.assignedIndex = q.overrideInt;
+        foreach (NPCDialogOverride d in dialogOverrides)
+            d.NPCconv.setSituation(d.NPCoverrideInt);
+        if (destroyonuse)
+            Destroy(gameObject);
     }
 
 

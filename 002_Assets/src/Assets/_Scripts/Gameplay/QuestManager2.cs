@@ -42,19 +42,33 @@ public class questmanagerTUTORIAL : MonoBehaviour
     //Triggers a quest event
     public void triggerevent(int whichbool)
     {
-
+        if (triggerlist[whichbool].blocked)
+            return;
+        debugQuestNum = whichbool;
+        inputRecord += (char)whichbool;
+        if (triggerlist[whichbool].requirednpc != null && triggerlist[whichbool].requirednpc.dead)
+        {
+            triggerevent(triggerlist[whichbool].altifdead);
+            return;
+        }
+        foreach (Trigger t in triggerlist[whichbool].trigger)
+            t.assign.Invoke();
     }
 
     //Blocks triggering a quest event
     public void blockevents(int whichbool)
     {
-
+        triggers t = triggerlist[whichbool];
+        t.blocked = true;
+        triggerlist[whichbool] = t;
     }
 
     //Unblocks triggering a quest event
     public void unblockevents(int whichbool)
     {
-
+        triggers t = triggerlist[whichbool];
+        t.blocked = false;
+        triggerlist[whichbool] = t;
     }
 
     //Delayed trigger of quest events by invoke, started from an event

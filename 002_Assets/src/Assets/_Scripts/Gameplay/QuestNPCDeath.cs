@@ -7,6 +7,9 @@ public class QuestNPCDeath : MonoBehaviour {
 
     public void QuestDeath()
     {
-        
+        foreach (QuestAction.questOverride q in questOverrides)
+            q.assign.assignedIndex = q.overrideInt;
+        foreach (QuestAction.NPCDialogOverride d in dialogOverrides)
+            d.NPCconv.setSituation(d.NPCoverrideInt);
     }
 }

@@ -2,4 +2,5 @@ using UnityEngine;
 
 public class characteralivetracker : MonoBehaviour
 {
+    public bool dead;
 }

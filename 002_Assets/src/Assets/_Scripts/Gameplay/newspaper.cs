@@ -2,4 +2,7 @@ using UnityEngine;
 
 public class newspaper : MonoBehaviour
 {
+    public string title;
+    [TextArea]
+    public string text;
 }

@@ -25,31 +25,38 @@ public class questifelsebranch : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-
+        if (!started)
+            onStart();
     }
 
     void onStart()
     {
-
+        started = true;
     }
 
     public void deadpoles2()
     {
-
+        deadpoles = true;
+        branch2 = true;
     }
 
     public void deadcommies2()
     {
-
+        deadcommies = true;
+        branch1 = true;
     }
 
     void FixedUpdate()
     {
-        
+        if (!deadpoles && polehealth.HP <= 0)
+            deadpoles2();
     }
 
     public void loveplayer(int squadNumber)
     {
-
+        squadnumber = squadNumber;
+        sc.squaddies[squadNumber].State = SquadStates.Calm;
+        foreach (EnemyController ec in sc.squaddies[squadNumber].members)
+            ec.becameAngered = false;
     }
 }

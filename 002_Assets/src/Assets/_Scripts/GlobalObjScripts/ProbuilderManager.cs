@@ -12,5 +12,12 @@ public class ProbuilderManager : MonoBehaviour
 
     void OnEnable()
     {
+        pbs = FindObjectsOfType<ProBuilderMesh>();
+        foreach (ProBuilderMesh pb in pbs)
+        {
+            pb.ToMesh();
+            pb.Refresh();
+            pgms.Add(pb.gameObject);
+        }
     }
 }

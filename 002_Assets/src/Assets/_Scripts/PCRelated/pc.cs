@@ -52,6 +52,7 @@ public class pc : MonoBehaviour {
         cancelBind = KeybindManager.instance.loadNamedBind("Cancel");
         shootScript = FindObjectOfType<PlayerShootScript>();
         camPivot = FindObjectOfType<CameraPivot>();
+        inv = FindObjectOfType<Inventory3D>();
         mainWindow.SetActive(true);
         transition.id = MonoBehaviourHelper.UniqueID(gameObject, "PC");
         transition.onlyMode = true;
@@ -132,7 +133,7 @@ public class pc : MonoBehaviour {
     public void updatelist()
     {
         bool checker = false;
-        while (!(checker) && (unlocked < triggerlist.Count - 1) && triggerlist[unlocked].levelflavor != "") //the unlocked < count-1 prevents adding the final command twice.
+        if (!(checker) && (unlocked < triggerlist.Count - 1) && triggerlist[unlocked].levelflavor != "") //the unlocked < count-1 prevents adding the final command twice.
         {
             Debug.Log("Trying to buy something " + triggerlist[unlocked].levelflavor);
 
@@ -144,7 +145,7 @@ public class pc : MonoBehaviour {
             checker = inv.HasItem(triggerlist[unlocked+1 == triggerlist.Count?unlocked : unlocked + 1].levelflavor);
             if (checker)
             {
-                this.transform.GetChild(0).GetComponent<pc>().unlocked += 1;
+                unlocked += 1;
 
                 if (!islocked)
                 {
@@ -209,7 +210,7 @@ public class pc : MonoBehaviour {
 
     public void startLoot()
     {
-        string entry = triggerlist[this.transform.GetChild(0).GetComponent<pc>().unlocked].levelflavor;
+        string entry = triggerlist[unlocked].levelflavor;
         if (!inv.HasItem(entry))
         {
             Loot.addItem(entry, 1);

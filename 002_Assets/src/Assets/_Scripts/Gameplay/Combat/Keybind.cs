@@ -7,6 +7,7 @@ public class Keybind
     public KeyCode Key;
 
     public bool held => Input.GetKey(Key);
+    public bool pressed => Input.GetKeyDown(Key);
     public bool released => Input.GetKeyUp(Key);
 
     public Keybind(string bindName, KeyCode key)

@@ -125,6 +125,7 @@ public class PlayerShootScript : MonoBehaviour
 
         AttachedGun.fireSwitch = fireSwitch;
         if (AkimboGun) AkimboGun.fireSwitch = fireSwitch;
+        if (modeSelector) modeSelectorIcons.Add(modeSelector);
     }
 
     public void cantShoot(GameObject blocker)
@@ -247,6 +248,7 @@ public class PlayerShootScript : MonoBehaviour
         CrosshairPosition = Mathf.Lerp(CrosshairPosition, CrosshairModifier, 0.14f);
 
         currentlyHeld = AttachedGun.transform;
+        reloading = AttachedGun.reloading;
         AkimboGun.enableShooting = AttachedGun.enableShooting;
 
         if (dryFired && fire1Bind.released)

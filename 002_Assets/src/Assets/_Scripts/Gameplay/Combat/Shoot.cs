@@ -9,6 +9,14 @@ public class Shoot : MonoBehaviour
     public FireState fireMode;
     public int magCount;
     public int magazines;
+    public int maxAmmo = 30;
+    public int damage = 10;
+    public float range = 200;
+    public float fireRate = 0.1f;
+    public float reloadTime = 1.5f;
+    public float flashIntensity = 10;
+    public GameObject impact;
+    public ammobox[] ammoboxes; //the magazines this gun takes
     public bool canShoot = true;
     public bool enableShooting = true;
     public bool reloading;
@@ -31,26 +39,96 @@ public class Shoot : MonoBehaviour
     [HideInInspector]
     public IKControl akimboIK;
 
-    //one round out of the magazine, with the flash
+    PlayerShootScript playerShoot;
+    LightController LC;
+    int burst; //rounds left in this trigger pull, -1 while a held automatic trigger keeps firing
+    float fireTimer;
+
+    void Start()
+    {
+        fire1Bind = KeybindManager.instance.loadNamedBind("Fire1");
+        playerShoot = GetComponentInParent<PlayerShootScript>();
+        LC = FindObjectOfType<LightController>();
+    }
+
+    //pulls the trigger: one round, three in burst, or rounds while the automatic trigger is held
     public void fire()
     {
-        if (!enableShooting || magCount <= 0) return;
+        if (!enableShooting || reloading || magCount <= 0) return;
+        enableShooting = false;
+        burst = fireMode == FireState.b3 ? 3 : fireMode == FireState.a && playerShoot ? -1 : 1;
+        fireTimer = 0;
+    }
+
+    void Update()
+    {
+        if (fireSwitch != null && Input.GetKeyDown(fireSwitch.Key)) switchFireMode();
+        canShoot = burst == 0;
+        fireTimer -= Time.deltaTime;
+        if (fireTimer > 0) return;
+        if (burst != 0 && magCount > 0 && (burst > 0 || fire1Bind.held))
+        {
+            shot();
+            if (burst > 0) burst--;
+            fireTimer = fireRate;
+        }
+        else
+        {
+            burst = 0;
+            //a single shot waits for the trigger to be let go
+            if (!(playerShoot && fireMode == FireState.nb && fire1Bind.held)) enableShooting = true;
+        }
+    }
+
+    void shot()
+    {
         magCount--;
-        if (muzzleflash) muzzleflash.enabled = true;
+        muzzleflash.enabled = true;
+        muzzleflashlight.enabled = true;
+        muzzleflashlight.intensity = flashIntensity;
+        lightDetector det = muzzleflashlight.GetComponent<lightDetector>();
+        if (LC && det) LC.muzzleFlash(det, playerShoot);
+
+        Vector3 dir = playerShoot && playerShoot.cameraLookPoint != Vector3.zero ? playerShoot.cameraLookPoint - transform.position : transform.forward;
+        RaycastHit hit;
+        if (Physics.Raycast(transform.position, dir, out hit, range))
+        {
+            HitBox hb = hit.collider.GetComponent<HitBox>();
+            if (hb) hb.dodmg(damage, transform, false, false, hit.point);
+            else if (impact) EffectPool.Instance.getEffectPoolManager(impact).next(hit.point, Quaternion.LookRotation(hit.normal));
+        }
+    }
+
+    void switchFireMode()
+    {
+        ROFmodifier rof = GetComponentInChildren<ROFmodifier>();
+        FireState[] modes = rof ? rof.FireModes : (FireState[])System.Enum.GetValues(typeof(FireState));
+        fireMode = modes[(System.Array.IndexOf(modes, fireMode) + 1) % modes.Length];
     }
 
     public void disableFireEffect()
     {
-        if (muzzleflash) muzzleflash.enabled = false;
-        if (muzzleflashlight) muzzleflashlight.enabled = false;
+        muzzleflash.enabled = false;
+        muzzleflashlight.enabled = false;
     }
 
     public void reload()
     {
+        if (reloading) return;
         reloading = true;
+        Invoke("reloaded", reloadTime);
     }
 
+    void reloaded()
+    {
+        magCount = maxAmmo;
+        reloading = false;
+    }
+
+    //the loaded magazine keeps the rounds left, for the inventory
     public void ResetAmmoToInventory()
     {
+        ammobox mag = GetComponentInChildren<ammobox>();
+        if (mag) mag.ammoAmount = magCount;
     }
 }

@@ -9,9 +9,11 @@ public class projectileweapon : MonoBehaviour
     public bool isanimactivated;
 
 
+    //a rocket leaves with each pull of the gun's trigger
     void FixedUpdate()
     {
-        
+        if (!shootscript.canShoot && !isanimactivated) fire();
+        isanimactivated = !shootscript.canShoot;
     }
     void fire()
     {

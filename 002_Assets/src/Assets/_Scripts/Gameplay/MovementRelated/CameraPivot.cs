@@ -27,11 +27,20 @@ public class CameraPivot : MonoBehaviour
         instance = this;
     }
 
+    //mouse look
+    void Update()
+    {
+        if (basecontroll)
+            transform.eulerAngles += new Vector3(-Input.GetAxis("Mouse Y"), Input.GetAxis("Mouse X"), 0);
+    }
+
     public void unTrans(TransStyle style)
     {
+        appearance = CamAppearance.firstPerson;
     }
 
     public void UntransHMMM()
     {
+        animator.ResetTrigger("doTransformationAnim");
     }
 }

@@ -210,10 +210,16 @@ public class PlayerMovement : MonoBehaviour
 
     public void spawnGhost(string prefabName, bool isgirl)
     {
+        GhostThing = new GameObject(prefabName).AddComponent<PlayerGhost>();
+        GhostThing.transform.position = transform.position;
     }
 
+    //the ghost flies to the new body, then the player jumps into it
     public void prepForTransform(IKControl ik)
     {
+        PlayerController.instance.Freeze(true);
+        GhostThing.target = ik.transform;
+        GhostThing.onReachedFinish += () => { jumpToNext(ik.transform); onFinish?.Invoke(); };
     }
 
     public void jumpToNext(Transform target)
@@ -242,6 +248,13 @@ public class PlayerMovement : MonoBehaviour
     {
         attachedAnimator = GetComponentsInChildren<Animator>();
         playerShoot = GetComponent<PlayerShootScript>();
+        jumpBind = KeybindManager.instance.loadNamedBind("Jump");
+        sprintBind = KeybindManager.instance.loadNamedBind("Sprint");
+        crouchBind = KeybindManager.instance.loadNamedBind("Crouch");
+        verticalBind = KeybindManager.instance.loadNamedAxis("Vertical");
+        horizontalBind = KeybindManager.instance.loadNamedAxis("Horizontal");
+        cameraTransform = Camera.main.transform;
+        onStart();
     }
 
     public void onStart()
@@ -297,6 +310,61 @@ public class PlayerMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        IsOnGround = CheckGround();
+        touchingCeiling = vSpeed.y > 0 && TouchingCeiling();
+        IsSprinting = sprintToggle ? IsSprinting != sprintBind.pressed : sprintBind.held;
+        bool crouch = crouchToggle ? isCrouched != crouchBind.pressed : crouchBind.held;
+        if (crouch != isCrouched)
+        {
+            if (crouch)
+            {
+                height = attachedCC.height;
+                crouchHeight = height / 2;
+            }
+            attachedCC.height = crouch ? crouchHeight : height;
+            attachedCC.center = Vector3.up * attachedCC.height / 2;
+            isCrouched = crouch;
+        }
+        canJump = IsOnGround && !isCrouched;
+
+        if (IsOnGround && vSpeed.y <= 0)
+        {
+            savedVerticalVelocity = vSpeed.y;
+            vSpeed.y = -1f;
+            IsJumping = false;
+            airTime = 0;
+            if (IsInAir)
+            {
+                IsInAir = false;
+                playerCollision(savedVerticalVelocity, Vector3.up, transform.position, standingOn);
+            }
+        }
+        else
+        {
+            vSpeed.y += Physics.gravity.y * Time.deltaTime;
+            IsInAir = true;
+            airTime += Time.deltaTime;
+        }
+        if (canJump && jumpBind.pressed)
+        {
+            vSpeed.y = jumpstrength;
+            IsJumping = true;
+        }
+        vSpeedVal = vSpeed.y;
+
+        //FixedUpdate moves along (y, 0, -x) of movementValues
+        Vector3 wish = Quaternion.Euler(0, cameraTransform.eulerAngles.y, 0) * new Vector3(horizontalBind.value, 0, verticalBind.value);
+        movementValues = new Vector3(-wish.z, wish.x, 0);
+
+        if (inConvertation)
+        {
+            Vector3 look = lookPosition.position - transform.position;
+            look.y = 0;
+            rot = Quaternion.LookRotation(look);
+            transform.rotation = Quaternion.Slerp(transform.rotation, rot, 0.2f);
+        }
+
+        UpdateAnimator(Time.deltaTime);
     }
 
     private void FixedUpdate()
@@ -306,7 +374,7 @@ public class PlayerMovement : MonoBehaviour
         float shootingSpeedModifier = playerShoot.reloading ? 0.8f : 1f;
         float healthModifier = FPSLow ? 0.8f : 1f;
 
-        float EffectiveSpeed = ((!CCvelocity.Equals(new Vector3(0,0,0))) ? characterSpeed : sprintSpeed) * shootingSpeedModifier * healthModifier;
+        float EffectiveSpeed = ((!IsSprinting) ? characterSpeed : sprintSpeed) * shootingSpeedModifier * healthModifier;
 
         if (canMove && movementBlockers.Count == 0)
         {
@@ -341,7 +409,7 @@ public class PlayerMovement : MonoBehaviour
 
     private bool TouchingCeiling()
     {
-        bool point = false;
+        bool point = Physics.Raycast(transform.position + attachedCC.center, Vector3.up, attachedCC.height / 2 + 0.1f, ~ignoreLayer, QueryTriggerInteraction.Ignore);
         return point;
     }
 
@@ -381,7 +449,10 @@ public class PlayerMovement : MonoBehaviour
 
     public void UpdateAnimator(float delta)
     {
-        
+        Vector3 local = transform.InverseTransformDirection(attachedCC.velocity);
+        AnimatorDirection = Vector2.Lerp(AnimatorDirection, new Vector2(local.x, local.z), Mathf.Min(1, delta * 10));
+        AnimatorDirectionNormalized = AnimatorDirection.normalized;
+        animatorMagnitude = AnimatorDirection.magnitude;
     }
 
     //This function updates values on the Animators
@@ -407,12 +478,19 @@ public class PlayerMovement : MonoBehaviour
 
     void OnControllerColliderHit(ControllerColliderHit hit)
     {
-
+        if (hit.normal.y > 0.5f)
+            standingOn = hit.collider;
     }
 
+    //landing: falls faster than a jump's take-off hurt the legs
     void playerCollision(float velocity, Vector3 normal, Vector3 point, Collider collider)
     {
-
+        possibleDamage = CanTakeFallDamage() ? Mathf.Max(0, -velocity - jumpstrength) * dmgJumpModifier : 0;
+        if (possibleDamage >= 1)
+        {
+            GetComponent<PlayerHealth>().TakeDMG((int)possibleDamage, 2, false);
+            GetComponent<PlayerHealth>().TakeDMG((int)possibleDamage, 3, false);
+        }
     }
 
     public void ResetMomentum()

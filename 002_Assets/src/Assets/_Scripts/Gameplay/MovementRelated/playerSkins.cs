@@ -42,6 +42,7 @@ public class playerSkins : MonoBehaviour
 
     void Start()
     {
+        onStart();
     }
 
     public void onStart()

@@ -34,6 +34,7 @@ public class pathedtriggerablenode : MonoBehaviour
                 {
                     moveto = (moveto == destinations[0] && destinations.Length > 0) ? destinations[1] : destinations[0];
                     if (random) { switchr(); } else { switchnr(); }
+                    transform.position = moveto;
                     pathed = false;
                     if (waittime > 0)
                     {

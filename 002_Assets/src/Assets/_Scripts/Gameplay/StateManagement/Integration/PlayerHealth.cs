@@ -42,6 +42,7 @@ public class PlayerHealth : MonoBehaviour
 
     // Use this for initialization
     void Start () {
+        if (!started) onStart();
     }
 
     public void onStart()
@@ -54,10 +55,13 @@ public class PlayerHealth : MonoBehaviour
         addHbox(rightLeg);
         addHbox(torso);
         hitboxes[16] = head;
+        for (int i = 0; i < hitboxes.Length; i++) if (hitboxes[i]) hitboxes[i].assignPlayerHitbox(i);
+        started = true;
         
-        for (int i = 0; i < leftArm.Length; i++)
+        for (int i = 0; i < HealthAmounts.Length; i++)
         {
             maxHealthAmounts[i] = HealthAmounts[i];
+            maxHP += HealthAmounts[i];
         }
 
 
@@ -98,16 +102,32 @@ public class PlayerHealth : MonoBehaviour
         playerHealth.HP = allhealth;
         playerHealth.MaxHP = allmaxhealth;
         tatterCoat();
+        UpdateMigraine();
     }
 
     public void tatterCoat()
     {
-        
+        float tatter = baseScuffAmount + 1f - (float)playerHealth.HP / playerHealth.MaxHP;
+        foreach (Renderer coat in new[] { CoatFull, CoatUpper, CoatLower })
+            if (coat) coat.material.SetFloat("_Tatter", tatter);
     }
 
     public int TakeDMG(int DMG, int assignedHbox, bool fire)
     {
-        return 0;
+        HitBox hb = hitboxes[assignedHbox];
+        if (hb == head)
+        {
+            head.HP -= DMG;
+            healthEffectUpdate();
+            return head.HP;
+        }
+        int limb = hb.leftArm ? 0 : hb.rightArm ? 1 : hb.leftLeg ? 2 : hb.rightLeg ? 3 : 4;
+        HealthAmounts[limb] -= DMG;
+        if (limb < 2) aimEffect();
+        else if (limb < 4) legsEffect();
+        drawLimbs();
+        healthEffectUpdate();
+        return HealthAmounts[limb];
     }
 
     public void drawLimbs()
@@ -120,11 +140,15 @@ public class PlayerHealth : MonoBehaviour
         //head is separate from all the drawLimbs
     }
 
+    //hurt arms make the aim sway
     public void aimEffect()
     {
+        GetComponent<PlayerShootScript>().camMod = 1f - (float)(HealthAmounts[0] + HealthAmounts[1]) / (maxHealthAmounts[0] + maxHealthAmounts[1]);
     }
+    //hurt legs jump lower
     public void legsEffect()
     {
+        playerMovement.dmgJumpModifier = Mathf.Clamp01((float)(HealthAmounts[2] + HealthAmounts[3]) / (maxHealthAmounts[2] + maxHealthAmounts[3]));
     }
 
     void drawLimb(int amount, int max, int hbox)

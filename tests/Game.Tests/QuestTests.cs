@@ -1,0 +1,237 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.Rendering;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using VIDE_Data;
+using Xunit;
+
+public class QuestTests
+{
+    static GameObject O(string name, Transform parent = null) { return World.Obj(name, Vector3.zero, parent); }
+    static UnityEvent Ev(Action a) { var e = new UnityEvent(); e.AddListener(() => a()); return e; }
+    static RectTransform R(string name, Transform parent = null) { return O(name, parent).AddComponent<RectTransform>(); }
+    static T Ui<T>(string name, Transform parent) where T : Component { return R(name, parent).gameObject.AddComponent<T>(); }
+
+    static dialogLogItem Item()
+    {
+        var go = R("Item").gameObject;
+        return World.Add<dialogLogItem>(go, d => { d.text = go.AddComponent<TextMeshProUGUI>(); d.button = go.AddComponent<Button>(); });
+    }
+
+    static VIDE_Assign Talker(GameObject npc, params VD.Node[] nodes)
+    {
+        var d = new VD.Dialogue();
+        d.nodes.AddRange(nodes);
+        return World.Add<VIDE_Assign>(npc, a => a.dialogues.Add(d));
+    }
+
+    [Fact]
+    public void D1_talk_starts_at_node_3_with_markov_lines_and_an_override()
+    {
+        World.Reset();
+        var root = new DirectoryInfo(AppContext.BaseDirectory);
+        while (!Directory.Exists(Path.Combine(root.FullName, "002_Assets"))) root = root.Parent;
+        Resources.folder = Path.Combine(root.FullName, "002_Assets", "Resources");
+        GameObject player = World.Player(Vector3.zero), markov = O("pumpman"), npc = O("NPC");
+        var assign = Talker(npc, new VD.Node { nodeID = 3, comments = new[] { "hi" }, next = new[] { 4 } },
+            new VD.Node { nodeID = 4, action = "VIDE_Override", actionArg = 6, next = new[] { 5 } },
+            new VD.Node { nodeID = 6, isPlayer = true, comments = new[] { "bye" } });
+        var conv = World.Add<NPCConversation>(npc, c =>
+            { c.assign = assign; c.NPCName = "Pump man"; c.markovGenerator = World.Add<MarkovTest>(markov); });
+        World.Add<PlayerController>(player);
+        World.Activate(player, markov, npc);
+        World.Run(1);
+
+        conv.StartConversation();
+        Assert.Equal(3, VD.nodeData.nodeID);
+        Assert.StartsWith("The water is rising", VD.nodeData.comments[0]);
+        VD.Next();
+        Assert.Equal(6, VD.nodeData.nodeID);
+        VD.EndDialogue(); VD.nodeData.nodes.Location = null; VD.assignedDefaultNPC = new VD.NPCInfo();
+    }
+
+    [Fact]
+    public void D2_quest_log_rows_come_and_go_talks_and_readables_are_logged()
+    {
+        World.Reset();
+        var row = R("Row");
+        var entry = World.Add<QuestLogEntry>(row.gameObject, e =>
+        {
+            e.rect = row; e.verticalSize = 200; e.image = Ui<RawImage>("Pic", row);
+            e.shortDesc = Ui<TextMeshProUGUI>("Short", row); e.longDesc = Ui<TextMeshProUGUI>("Long", row);
+        });
+        var ui = R("Journal");
+        RectTransform rows = R("Rows", ui), chars = R("Chars", ui), lines = R("Lines", ui), reads = R("Reads", ui), page = R("Page", ui);
+        var log = World.Add<QuestLog>(ui.gameObject, l =>
+        {
+            l.LogEntry = entry; l.content = rows; l.DialogItem = Item(); l.ReadableItem = Item();
+            l.characterContent = chars; l.convocontent = lines; l.readableContent = reads; l.readContent = page;
+        });
+        var npc = O("NPC");
+        var assign = Talker(npc, new VD.Node { nodeID = 3, comments = new[] { "hi", "pumps are off" } });
+        var conv = World.Add<NPCConversation>(npc, c => { c.assign = assign; c.questLogItems = new[] {
+            new QuestLog.questLogItem { name = "Find the valve" }, new QuestLog.questLogItem { name = "Turn it" } }; });
+        World.Activate(ui.gameObject);
+
+        conv.SetQuestLog(0); conv.SetQuestLog(1);
+        QuestLogEntry first = log.displayedQuests[conv.questLogItems[0]], second = log.displayedQuests[conv.questLogItems[1]];
+        first.Expand(true);
+        Assert.Equal(-200f, second.rect.anchoredPosition.y, 3);
+        conv.RemoveQuestLog(0);
+        Assert.Equal(0f, second.rect.anchoredPosition.y, 3);
+
+        log.addConversationLog(conv, new Vector2Int(3, 1), "Pump man");
+        log.endConvo();
+        chars.GetChild(0).GetComponent<Button>().onClick.Invoke();
+        Assert.Equal("Pump man: pumps are off", lines.GetComponentInChildren<TextMeshProUGUI>(true).text);
+        log.addReadable(World.Add<newspaper>(npc, n => { n.title = "Daily"; n.text = "Flood!"; }), World.Add<frob>(npc));
+        reads.GetChild(0).GetComponent<Button>().onClick.Invoke();
+        Assert.Equal("Flood!", page.GetComponentInChildren<TextMeshProUGUI>(true).text);
+
+        log.ClearEverything();
+        World.Run(1);
+        Assert.Empty(log.displayedQuests);
+        Assert.Equal(0, rows.childCount + chars.childCount);
+    }
+
+    [Fact]
+    public void D3_full_waterworks_uses_its_quest_action_once_only()
+    {
+        World.Reset();
+        GameObject door = O("Door"), gate = O("Gate"), qa = O("Action"), npc = O("NPC"), water = O("Water");
+        O("Level0", water.transform); O("Level1", water.transform);
+        var conv = World.Add<NPCConversation>(npc);
+        int fired = 0;
+        var act = World.Add<QuestAction>(qa, a =>
+        {
+            a.activatedGameobjects = new[] { gate }; a.deactivatedGameobjects = new[] { door };
+            a.Triggers = new[] { new QuestAction.Trigger { assign = Ev(() => fired++) } };
+            a.dialogOverrides = new[] { new QuestAction.NPCDialogOverride { NPCconv = conv, NPCoverrideInt = 2 } };
+        });
+        var works = World.Add<raisewaterwaterworks>(water, w => w.el = act);
+        World.Activate(door, qa, water);
+        World.Run(3);
+        works.add();
+        World.Run(1);
+        Assert.True(door.activeSelf && !gate.activeSelf);
+
+        works.add();
+        World.Run(1);
+        Assert.True(works == null && gate.activeSelf && !door.activeSelf);
+        Assert.Equal(2, conv.currentSituation);
+        act.useQuestObject();
+        Assert.Equal(1, fired);
+
+        var assign = World.Add<VIDE_Assign>(npc);
+        World.Add<QuestNPCDeath>(npc, d => d.questOverrides = new[] { new QuestAction.questOverride { assign = assign, overrideInt = 3 } }).QuestDeath();
+        Assert.Equal(3, assign.assignedIndex);
+    }
+
+    static questmanagerTUTORIAL.triggers Group(Action a, characteralivetracker npc = null, int alt = 0)
+    {
+        return new questmanagerTUTORIAL.triggers { trigger = new[] { new questmanagerTUTORIAL.Trigger { assign = Ev(a) } }, requirednpc = npc, altifdead = alt };
+    }
+
+    [Fact]
+    public void D4_blocked_event_waits_dead_npc_gets_alternate_timer_reads_record()
+    {
+        World.Reset();
+        int door = 0, talk = 0, mourn = 0;
+        var barman = World.Add<characteralivetracker>(O("Barman"));
+        GameObject hub = O("Hub"), valve = O("Valve");
+        var qm = World.Add<questmanagerTUTORIAL>(hub, q => q.triggerlist = new List<questmanagerTUTORIAL.triggers>
+            { Group(() => door++), Group(() => talk++, barman, 2), Group(() => mourn++) });
+        var box = World.Add<HitBox>(O("Box"), h => h.HP = 10);
+        var open = new UnityEvent();
+        open.AddPersistent(qm, "triggerevent", 0);
+        var pt = World.Add<particletrigger>(valve, p =>
+            { p.hp = box; p.ps = valve.AddComponent<ParticleSystem>(); p.Triggers = new[] { new questmanagerTUTORIAL.Trigger { assign = open } }; });
+        World.Activate(hub, valve);
+        qm.blockevents(0);
+        box.HP = 0;
+        World.Run(2);
+        Assert.True(pt.ps.isPlaying);
+        Assert.Equal(0, door);
+        qm.unblockevents(0);
+        qm.triggerevent(0);
+        Assert.Equal(1, door);
+
+        barman.dead = true;
+        qm.DelayedTriggerEvent(1);
+        World.Run(10);
+        Assert.Equal((0, 1), (talk, mourn));
+
+        GameObject min = O("SpeedMinutes ChangeForRel"), sec = O("SpeedSeconds ChangeForRelay"), timer = O("Timer");
+        var minText = World.Add<Text>(min); World.Add<Text>(sec);
+        var t = World.Add<realtimetimer>(timer, r => { r.qm = qm; r.triggertocall = 2; });
+        World.Activate(min, sec, timer);
+        Assert.Same(minText, t.minutes);
+        Assert.False(timer.activeSelf);
+    }
+
+    [Fact]
+    public void D5_readfile_fires_only_if_the_word_is_in_the_file()
+    {
+        World.Reset();
+        string dir = Path.Combine(Path.GetTempPath(), "questtest");
+        Directory.CreateDirectory(Path.Combine(dir, Environment.UserName));
+        File.WriteAllText(Path.Combine(dir, Environment.UserName, "note.txt"), "the password is swordfish");
+        int fired = 0;
+        var rf = World.Add<readfile>(O("Terminal"), r =>
+        {
+            r.path = Path.Combine(dir, "username"); r.filename = "note.txt"; r.wordtosearchfor = "marlin";
+            r.Triggers = new[] { new readfile.Trigger { assign = Ev(() => fired++) } };
+        });
+        rf.readafile();
+        Assert.Equal(0, fired);
+        rf.wordtosearchfor = "swordfish";
+        rf.readafile();
+        Assert.Equal(1, fired);
+    }
+
+    [Fact]
+    public void D5_ending_frames_then_exit_once_events_emails_and_horror()
+    {
+        World.Reset();
+        bool credits = false;
+        SceneManager.RegisterScene("Credits", () => credits = true);
+        GameObject player = World.Player(Vector3.zero), end = O("End"), exit = O("PressE"), mail = O("Mail"), a = O("A"), b = O("B");
+        var ghost = World.Obj("Ghost", new Vector3(0, 0, 10));
+        VolumeProfile[] frames = { ScriptableObject.CreateInstance<VolumeProfile>(), ScriptableObject.CreateInstance<VolumeProfile>() };
+        int fired = 0;
+        World.Add<endingsequence>(end, e =>
+        {
+            e.profiles = frames; e.profilecomponent = end.AddComponent<Volume>(); e.oldwaittime = 2; e.showBeforeExit = exit; e.scenetoload = "Credits";
+            e.Triggers = new[] { new endingsequence.Trigger { assign = Ev(() => fired++) } };
+        });
+        World.Add<ExecuteOnStartOnlyOnce>(mail, o => o.events = new List<UnityEvent> { Ev(() => fired++) });
+        var es = World.Add<emailsystem>(mail, m =>
+        {
+            m.news = new List<newspaper> { World.Add<newspaper>(a), World.Add<newspaper>(b) }; m.dd = mail.AddComponent<Dropdown>();
+        });
+        var look = ghost.AddComponent<MeshRenderer>();
+        World.Add<horrorsetpiece>(ghost, h => { h.playerdistance = 5; h.turnoffafter = 0.5f; });
+        World.Add<PlayerController>(player);
+        World.Activate(player, end, mail, ghost, a, b);
+        World.Run(6);
+        Assert.Same(frames[1], end.GetComponent<Volume>().profile);
+        Assert.True(exit.activeSelf && a.activeSelf && !b.activeSelf && look.enabled);
+        Assert.Equal(1, fired);
+        es.dd.value = 1;
+        player.transform.position = new Vector3(0, 0, 7);
+        World.Run(20);
+        Assert.True(b.activeSelf && !a.activeSelf && look.enabled);
+        World.Run(10);
+        Assert.False(look.enabled);
+
+        Input.SetKey(KeyCode.E, true); World.Run(1);
+        Input.SetKey(KeyCode.E, false); World.Run(1);
+        Assert.True(credits);
+        Assert.Equal(2, fired);
+    }
+}
