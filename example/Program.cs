@@ -120,7 +120,7 @@ static class Program
             Add<Text>(Obj("Label", Vector3.zero, l.close.transform));
         });
         Add<ObjectHighlight>(loot, o => o.enabled = false);
-        Add<MasterItems>(hud);
+        Add<MasterItems>(hud, m => m.items = box.containedItems.ToArray());
 
         foreach (GameObject go in Object.FindObjectsOfType<Transform>(true).Select(t => t.gameObject).Where(g => g != tile).ToList())
             go.SetActive(true);

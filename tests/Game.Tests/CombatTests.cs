@@ -138,7 +138,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void C3_look_point_follows_the_crosshair_and_selector_shows_on_sway()
+    public void C3_look_point_follows_the_crosshair_selector_shows_on_sway_akimbo_fires_both_and_a_stab_ends()
     {
         var r = Range(Shoot.FireState.nb, 10);
         World.Run(5);
@@ -149,6 +149,20 @@ public class CombatTests
         World.Run(60);
         Assert.True(r.ps.swayAngle.y > 64);
         Assert.True(r.ps.modeSelector.SelectorOpacity > 50);
+        Assert.Equal(r.ps.modeSelector.SelectorOpacity / 255f, r.ps.modeSelector.icon.color.a, 3);
+
+        r.gun.akimboTarget = r.ps.AkimboGun.transform;
+        r.ps.akimboSwitch();
+        Pull();
+        Assert.Equal(9, r.ps.AkimboGun.magCount);
+
+        r.gun.weaponName = "Melee";
+        Input.SetKey(KeyCode.Mouse2, true);
+        World.Run(1);
+        Input.SetKey(KeyCode.Mouse2, false);
+        World.Run(60);
+        Pull();
+        Assert.True(r.gun.magCount < 9);
     }
 
     [Fact]

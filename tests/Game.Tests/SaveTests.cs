@@ -19,8 +19,10 @@ public class SaveTests
         World.Add<HealthScript>(player);
         HitBox head = World.Add<HitBox>(World.Obj("Head", spawn, player.transform), h => h.HP = 6);
         World.Add<PlayerHealth>(player, p => { p.head = head; p.HealthAmounts = new[] { 8, 8, 8, 8, 8 }; p.maxHealthAmounts = new[] { 8, 8, 8, 8, 8 }; });
-        GameObject inv = O("Inventory");
-        World.Add<Inventory3D>(inv, i => i.Money = 120);
+        GameObject inv = O("Inventory"), tile = O("Tile");
+        World.Add<MeshRenderer>(tile);
+        World.Add<Inventory3DTile>(tile);
+        World.Add<Inventory3D>(inv, i => { i.Money = 120; i.InventorySize = new Vector2Int(2, 2); i.singleTile = tile; i.hotSlots = World.Add<HotSlots>(inv); });
         World.Add<DEAD>(O("DEAD"));
         GameObject floor = World.Obj("Floor", new Vector3(0, -0.5f, 0));
         World.Add<BoxCollider>(floor, f => f.size = new Vector3(50, 1, 50));
@@ -78,6 +80,8 @@ public class SaveTests
             rend.layer = 9;
             mag = World.Add<randommag>(magObj, r => { r.objrend = World.Add<MeshRenderer>(rend); r.materials = new[] { new Material((Shader)null), new Material((Shader)null) }; });
             World.Activate(magObj, rend);
+            ItemInfo key = World.Add<ItemInfo>(O("Key"), i => i.itemName = "key");
+            World.Add<MasterItems>(magObj, m => m.items = new[] { key });
         });
         SceneManager.RegisterScene("Menu", () =>
         {
@@ -91,6 +95,7 @@ public class SaveTests
         Object.FindObjectOfType<PlayerHealth>().HealthAmounts[1] = 2;
         GameplaySystem.playerTransform.position = new Vector3(3, 0, 4);
         Object.FindObjectOfType<Inventory3D>().Money = 77;
+        Object.FindObjectOfType<Inventory3D>().pickupItem(Object.FindObjectOfType<MasterItems>().items[0]);
         Object.FindObjectOfType<SaveHandler>().SaveProcedure(false, "slot1");
 
         SceneManager.LoadScene("Menu");
@@ -106,6 +111,7 @@ public class SaveTests
         Assert.Equal(new Vector3(3, 0, 4), player.position);
         Assert.Equal(2, player.GetComponent<PlayerHealth>().HealthAmounts[1]);
         Assert.Equal(77, Object.FindObjectOfType<Inventory3D>().Money);
+        Assert.True(Object.FindObjectOfType<Inventory3D>().HasItem("key"));
         Assert.Null(atLoadEnd);
         Assert.NotNull(mag.objrend.material);
         Assert.False(sh.currentlyLoadingGame);

@@ -339,7 +339,6 @@ namespace UnityEngine
             invokes.Add(new Invocation { target = b, method = method, at = Time.time + time, repeat = repeat });
         }
         internal static void CancelInvoke(MonoBehaviour b, string method) { invokes.RemoveAll(i => i.target == b && (method == null || i.method == method)); }
-        internal static bool IsInvoking(MonoBehaviour b, string method) { return invokes.Any(i => i.target == b && i.method == method); }
 
         // ---- scenes ----
         internal static void UnloadScene()
@@ -371,6 +370,5 @@ namespace UnityEngine
     {
         public bool isDone;
         public float progress;
-        public bool allowSceneActivation = true;
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine.SceneManagement
         internal int handle;
         internal Scene(int handle) { this.handle = handle; }
         public string name { get { return SceneManager.NameOf(handle); } }
-        public int buildIndex { get { return handle - 1; } }
         public bool isLoaded { get { return SceneManager.IsLoaded(handle); } }
         public bool IsValid() { return handle > 0; }
         public GameObject[] GetRootGameObjects()
@@ -46,10 +45,8 @@ namespace UnityEngine.SceneManagement
         internal static bool IsLoaded(int handle) { return handle == activeHandle || Host.Live().Any(g => g.sceneHandle == handle); }
 
         public static int sceneCount { get { return names.Select((n, i) => i + 1).Count(IsLoaded); } }
-        public static int sceneCountInBuildSettings { get { return names.Count; } }
         public static Scene GetActiveScene() { return new Scene(activeHandle); }
         public static Scene GetSceneAt(int index) { return new Scene(names.Select((n, i) => i + 1).Where(IsLoaded).ElementAt(index)); }
-        public static Scene GetSceneByName(string name) { return new Scene(names.IndexOf(name) + 1); }
 
         public static void LoadScene(int sceneBuildIndex) { LoadScene(NameOf(sceneBuildIndex + 1)); }
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }

@@ -10,7 +10,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime, unscaledDeltaTime, time, unscaledTime, realtimeSinceStartup, timeSinceLevelLoad;
-        public static float fixedDeltaTime = 0.02f, fixedTime, maximumDeltaTime = 0.3333f;
+        public static float fixedDeltaTime = 0.02f, fixedTime;
         public static float timeScale = 1f;
         public static int frameCount;
         internal static bool inFixed;
@@ -39,7 +39,6 @@ namespace UnityEngine
         static Dictionary<KeyCode, int> downAt = new Dictionary<KeyCode, int>(), upAt = new Dictionary<KeyCode, int>();
         static Dictionary<string, float> axes = new Dictionary<string, float>();
         public static Vector3 mousePosition;
-        public static Vector2 mouseScrollDelta;
 
         /// <summary>Host side (not Unity's): press or release a key; GetKeyDown/Up see it during the next frame only.</summary>
         public static void SetKey(KeyCode key, bool pressed)
@@ -55,13 +54,9 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return downAt.TryGetValue(key, out int f) && f == Time.frameCount; }
         public static bool GetKeyUp(KeyCode key) { return upAt.TryGetValue(key, out int f) && f == Time.frameCount; }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
         public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { return Mathf.Round(GetAxis(axisName)); }
         public static bool anyKey { get { return held.Count > 0; } }
-        public static bool anyKeyDown { get { return downAt.Values.Contains(Time.frameCount); } }
     }
 
     public enum KeyCode
@@ -80,28 +75,17 @@ namespace UnityEngine
         /// <summary>Host side (not Unity's): every line logged, for tests.</summary>
         public static List<string> lines = new List<string>();
         public static void Log(object message) { lines.Add("" + message); Console.WriteLine(message); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Log(message); }
-        public static void LogWarning(object message, Object context) { Log(message); }
         public static void LogError(object message) { Log(message); }
-        public static void LogError(object message, Object context) { Log(message); }
         public static void LogException(Exception exception) { Log(exception); }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 
     public static class Application
     {
         public static bool isPlaying = true, isEditor;
         public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "unity-standin");
-        public static string dataPath = persistentDataPath;
-        public static string version = "1.0";
         /// <summary>Host side (not Unity's): each address OpenURL was given; nothing is opened.</summary>
         public static List<string> openedURLs = new List<string>();
         public static void OpenURL(string url) { openedURLs.Add(url); Console.WriteLine("OpenURL " + url); }
-        public static void Quit() { isPlaying = false; }
         public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
         public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
         public static bool CanStreamedLevelBeLoaded(string levelName) { return SceneManagement.SceneManager.HasBuilder(levelName); }
@@ -110,7 +94,6 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width = 1920, height = 1080;
-        public static bool fullScreen = true;
     }
 
     public enum CursorLockMode { None, Locked, Confined }
@@ -127,12 +110,7 @@ namespace UnityEngine
         static Dictionary<string, object> prefs = new Dictionary<string, object>();
         static T Get<T>(string key, T def) { return prefs.TryGetValue(key, out object v) && v is T t ? t : def; }
         public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-        public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
-        public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
         public static void SetInt(string key, int value) { prefs[key] = value; }
-        public static void SetFloat(string key, float value) { prefs[key] = value; }
-        public static void SetString(string key, string value) { prefs[key] = value; }
-        public static bool HasKey(string key) { return prefs.ContainsKey(key); }
         public static void DeleteKey(string key) { prefs.Remove(key); }
         public static void DeleteAll() { prefs.Clear(); }
         public static void Save()
@@ -176,7 +154,6 @@ namespace UnityEngine
         public static implicit operator int(LayerMask m) { return m.value; }
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
         public static int NameToLayer(string layerName) { return Array.IndexOf(layers, layerName); }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < layers.Length ? layers[layer] : ""; }
         public static int GetMask(params string[] layerNames)
         {
             int m = 0;
@@ -196,14 +173,13 @@ namespace UnityEngine
     public sealed class SerializeField : Attribute { }
     public sealed class ExecuteInEditMode : Attribute { }
     public sealed class ExecuteAlways : Attribute { }
-    public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
+    public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } }
     public sealed class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
     public sealed class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
-    public sealed class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
-    public sealed class ColorUsageAttribute : PropertyAttribute { public ColorUsageAttribute(bool showAlpha) { } public ColorUsageAttribute(bool showAlpha, bool hdr) { } }
+    public sealed class ColorUsageAttribute : PropertyAttribute { public ColorUsageAttribute(bool showAlpha, bool hdr) { } }
     public sealed class CreateAssetMenuAttribute : Attribute { public string fileName, menuName; public int order; }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } public RequireComponent(Type a, Type b) { } }
+    public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
     public class ScriptableObject : Object
     {
         public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }

@@ -1,5 +1,5 @@
-// Stand-in for Unity's Animator (parameters, states, IK goals), Avatar, RuntimeAnimatorController, AvatarIKGoal,
-// HumanBodyBones and the legacy Animation/AnimationState/AnimationClip: they keep the values set on them; nothing is
+// Stand-in for Unity's Animator (parameters, states, IK goals), Avatar, RuntimeAnimatorController, AvatarIKGoal
+// and the legacy Animation/AnimationState/AnimationClip: they keep the values set on them; nothing is
 // animated. Animator.Update(dt) (Unity's manual evaluate) sends OnAnimatorIK to the GameObject's scripts. Not the game.
 using System;
 using System.Collections.Generic;
@@ -8,36 +8,15 @@ namespace UnityEngine
 {
     public enum AvatarIKGoal { LeftFoot, RightFoot, LeftHand, RightHand }
 
-    public enum HumanBodyBones
-    {
-        Hips, LeftUpperLeg, RightUpperLeg, LeftLowerLeg, RightLowerLeg, LeftFoot, RightFoot, Spine, Chest, Neck, Head,
-        LeftShoulder, RightShoulder, LeftUpperArm, RightUpperArm, LeftLowerArm, RightLowerArm, LeftHand, RightHand,
-        LeftToes, RightToes, LeftEye, RightEye, Jaw, UpperChest = 54, LastBone = 55
-    }
-
     public class Avatar : Object { }
 
-    public class RuntimeAnimatorController : Object
-    {
-        public AnimationClip[] animationClips = new AnimationClip[0];
-    }
-
-    public struct AnimatorStateInfo
-    {
-        internal string name;
-        public float normalizedTime;
-        public bool IsName(string name) { return this.name == name || (this.name ?? "").EndsWith("." + name); }
-    }
+    public class RuntimeAnimatorController : Object { }
 
     public class Animator : Behaviour
     {
-        public float speed = 1f;
-        public bool applyRootMotion;
-        public RuntimeAnimatorController runtimeAnimatorController;
         public Avatar avatar;
         class Values : Dictionary<object, object> { internal Animator owner; }
         Values vals;
-        string state;
 
         // per instance even after Instantiate copied the reference
         Dictionary<object, object> V
@@ -51,38 +30,19 @@ namespace UnityEngine
         T Get<T>(object key) { return V.TryGetValue(key, out object v) ? (T)(v is IConvertible ? Convert.ChangeType(v, typeof(T)) : v) : default(T); }
 
         public void SetFloat(string name, float value) { V[name] = value; }
-        public void SetFloat(string name, float value, float dampTime, float deltaTime) { V[name] = value; }
         public float GetFloat(string name) { return Get<float>(name); }
         public void SetBool(string name, bool value) { V[name] = value; }
         public bool GetBool(string name) { return Get<bool>(name); }
-        public void SetInteger(string name, int value) { V[name] = value; }
-        public int GetInteger(string name) { return Get<int>(name); }
         public void SetTrigger(string name) { V[name] = true; }
         public void ResetTrigger(string name) { V[name] = false; }
-
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { state = stateName; }
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity) { state = stateName; }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { name = state }; }
 
         public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { V[(goal, 0)] = goalPosition; }
         public void SetIKPositionWeight(AvatarIKGoal goal, float value) { V[(goal, 1)] = value; }
         public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { V[(goal, 2)] = goalRotation; }
         public void SetIKRotationWeight(AvatarIKGoal goal, float value) { V[(goal, 3)] = value; }
         public Vector3 GetIKPosition(AvatarIKGoal goal) { return Get<Vector3>((goal, 0)); }
-        public float GetIKPositionWeight(AvatarIKGoal goal) { return Get<float>((goal, 1)); }
-        public Quaternion GetIKRotation(AvatarIKGoal goal) { return Get<Quaternion>((goal, 2)); }
-        public float GetIKRotationWeight(AvatarIKGoal goal) { return Get<float>((goal, 3)); }
         public void SetLookAtPosition(Vector3 lookAtPosition) { V[("lookAt", 0)] = lookAtPosition; }
         public void SetLookAtWeight(float weight, float bodyWeight = 0f, float headWeight = 1f, float eyesWeight = 0f, float clampWeight = 0.5f) { V[("lookAt", 1)] = weight; }
-
-        // the child transform named after the bone (e.g. "Hips", "mixamorig:LeftHand")
-        public Transform GetBoneTransform(HumanBodyBones humanBoneId)
-        {
-            string bone = humanBoneId.ToString();
-            foreach (Transform t in GetComponentsInChildren<Transform>(true))
-                if (t.name.EndsWith(bone, StringComparison.OrdinalIgnoreCase)) return t;
-            return null;
-        }
 
         public void Update(float deltaTime)
         {
@@ -98,14 +58,13 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length;
-        public bool legacy;
     }
 
     public class AnimationState
     {
         public string name;
         public AnimationClip clip;
-        public float time, speed = 1f, weight = 1f;
+        public float time;
         public bool enabled;
         public float length { get { return clip != null ? clip.length : 0f; } }
         public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
@@ -114,7 +73,6 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public AnimationClip clip;
-        public bool playAutomatically = true;
         List<AnimationState> states = new List<AnimationState>();
 
         public AnimationState this[string name]
@@ -126,7 +84,6 @@ namespace UnityEngine
                 return s;
             }
         }
-        public bool isPlaying { get { return states.Exists(s => s.enabled); } }
         public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
         public bool Play() { return clip != null && Play(clip.name); }
         public bool Play(string animation)
@@ -139,10 +96,5 @@ namespace UnityEngine
             return true;
         }
         public void Stop() { foreach (AnimationState s in states) s.enabled = false; }
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            states.RemoveAll(s => s.name == newName);
-            states.Add(new AnimationState { name = newName, clip = clip });
-        }
     }
 }

@@ -55,13 +55,10 @@ namespace UnityEngine
         internal override Vector3 LocalSize { get { return CapsuleSize(radius, height, direction); } }
     }
 
-    public class MeshCollider : Collider { public bool convex; }
-
     public class CharacterController : Collider
     {
-        public float height = 2f, radius = 0.5f, slopeLimit = 45f, stepOffset = 0.3f, skinWidth = 0.08f, minMoveDistance;
+        public float height = 2f, radius = 0.5f;
         public Vector3 center;
-        public bool detectCollisions = true;
         public bool isGrounded { get; private set; }
         public Vector3 velocity { get; private set; }
         public CollisionFlags collisionFlags { get; private set; }
@@ -110,14 +107,12 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity, angularVelocity;
-        public float mass = 1f, drag, angularDrag = 0.05f;
+        public Vector3 velocity;
+        public float mass = 1f, drag;
         public bool useGravity = true, isKinematic;
         public RigidbodyConstraints constraints;
         public Rigidbody() { Physics.Hook(); }
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-        public void MovePosition(Vector3 p) { transform.position = p; }
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             if (mode == ForceMode.Force || mode == ForceMode.Impulse) force /= mass;
@@ -155,8 +150,6 @@ namespace UnityEngine
     public class Joint : Component
     {
         public Rigidbody connectedBody;
-        public Vector3 anchor, connectedAnchor;
-        public float breakForce = float.PositiveInfinity, breakTorque = float.PositiveInfinity;
     }
     public class FixedJoint : Joint { }
     public class CharacterJoint : Joint { }
@@ -174,19 +167,13 @@ namespace UnityEngine
     {
         public Vector3 point, normal;
         public Collider thisCollider, otherCollider;
-        public float separation;
     }
 
     public class Collision
     {
         public Collider collider;
-        public Vector3 relativeVelocity, impulse;
+        public Vector3 relativeVelocity;
         public ContactPoint[] contacts = new ContactPoint[0];
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-        public int contactCount { get { return contacts.Length; } }
-        public ContactPoint GetContact(int index) { return contacts[index]; }
     }
 
     public class ControllerColliderHit
@@ -195,8 +182,5 @@ namespace UnityEngine
         public Collider collider;
         public Vector3 point, normal, moveDirection;
         public float moveLength;
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
     }
 }

@@ -6,10 +6,8 @@ namespace UnityEngine
 {
     public sealed class Camera : Behaviour
     {
-        public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f, depth;
+        public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f;
         public bool orthographic;
-        public int cullingMask = -1;
-        public Color backgroundColor = Color.black;
         public RenderTexture targetTexture;
 
         public static Camera main { get { return Host.All<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); } }

@@ -8,17 +8,11 @@ namespace Kino.PostProcessing
     public sealed class Recolor : VolumeComponent
     {
         public ColorParameter edgeColor = new ColorParameter(new Color(0f, 0f, 0f, 0f));
-        public ClampedFloatParameter edgeThreshold = new ClampedFloatParameter(0.5f, 0f, 1f);
-        public ClampedFloatParameter edgeContrast = new ClampedFloatParameter(1f, 0.01f, 10f);
-        public ClampedFloatParameter fillOpacity = new ClampedFloatParameter(0f, 0f, 1f);
     }
 
     public sealed class Glitch : VolumeComponent
     {
         public ClampedFloatParameter block = new ClampedFloatParameter(0f, 0f, 1f);
-        public ClampedFloatParameter drift = new ClampedFloatParameter(0f, 0f, 1f);
         public ClampedFloatParameter jitter = new ClampedFloatParameter(0f, 0f, 1f);
-        public ClampedFloatParameter jump = new ClampedFloatParameter(0f, 0f, 1f);
-        public ClampedFloatParameter shake = new ClampedFloatParameter(0f, 0f, 1f);
     }
 }

@@ -4,16 +4,12 @@ namespace UnityEngine
 {
     public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3, Rectangle = 3, Disc = 4 }
     public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
-    public enum LightRenderMode { Auto = 0, ForcePixel = 1, ForceVertex = 2 }
 
     public sealed class Light : Behaviour
     {
         public LightType type = LightType.Point;
-        public float intensity = 1f, range = 10f, spotAngle = 30f, innerSpotAngle = 21.8f, bounceIntensity = 1f;
+        public float intensity = 1f, range = 10f, spotAngle = 30f;
         public Color color = Color.white;
         public LightShadows shadows = LightShadows.None;
-        public Texture cookie;
-        public LightRenderMode renderMode;
-        public int cullingMask = -1;
     }
 }

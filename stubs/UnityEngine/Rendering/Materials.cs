@@ -6,14 +6,8 @@ namespace UnityEngine
 {
     public class Shader : Object
     {
-        static Dictionary<string, int> ids = new Dictionary<string, int>();
         static Dictionary<string, object> globals = new Dictionary<string, object>();
         public static Shader Find(string name) { return new Shader { name = name }; }
-        public static int PropertyToID(string name)
-        {
-            if (!ids.TryGetValue(name, out int id)) ids[name] = id = ids.Count + 1;
-            return id;
-        }
         static T Get<T>(string name) { return globals.TryGetValue(name, out object v) && v is T t ? t : default(T); }
         public static void SetGlobalFloat(string name, float value) { globals[name] = value; }
         public static void SetGlobalVector(string name, Vector4 value) { globals[name] = value; }
@@ -21,8 +15,6 @@ namespace UnityEngine
         public static void SetGlobalMatrix(string name, Matrix4x4 value) { globals[name] = value; }
         public static float GetGlobalFloat(string name) { return Get<float>(name); }
         public static Vector4 GetGlobalVector(string name) { return Get<Vector4>(name); }
-        public static Texture GetGlobalTexture(string name) { return Get<Texture>(name); }
-        public static Matrix4x4 GetGlobalMatrix(string name) { return Get<Matrix4x4>(name); }
     }
 
     public class Material : Object
@@ -41,34 +33,18 @@ namespace UnityEngine
         }
         T Get<T>(string name) { return props.TryGetValue(name, out object v) && v is T t ? t : default(T); }
         public Color color { get { return props.ContainsKey("_Color") ? Get<Color>("_Color") : Color.white; } set { props["_Color"] = value; } }
-        public Texture mainTexture { get { return Get<Texture>("_MainTex"); } set { props["_MainTex"] = value; } }
-        public bool HasProperty(string name) { return props.ContainsKey(name); }
         public void SetFloat(string name, float value) { props[name] = value; }
         public float GetFloat(string name) { return Get<float>(name); }
-        public void SetColor(string name, Color value) { props[name] = value; }
-        public Color GetColor(string name) { return Get<Color>(name); }
-        public void SetVector(string name, Vector4 value) { props[name] = value; }
-        public Vector4 GetVector(string name) { return Get<Vector4>(name); }
-        public void SetTexture(string name, Texture value) { props[name] = value; }
-        public Texture GetTexture(string name) { return Get<Texture>(name); }
-        public void EnableKeyword(string keyword) { keywords.Add(keyword); }
-        public void DisableKeyword(string keyword) { keywords.Remove(keyword); }
-        public bool IsKeywordEnabled(string keyword) { return keywords.Contains(keyword); }
     }
 
     public sealed class MaterialPropertyBlock
     {
         internal Dictionary<string, object> props = new Dictionary<string, object>();
         T Get<T>(string name) { return props.TryGetValue(name, out object v) && v is T t ? t : default(T); }
-        public bool isEmpty { get { return props.Count == 0; } }
-        public void Clear() { props.Clear(); }
         public void SetFloat(string name, float value) { props[name] = value; }
         public float GetFloat(string name) { return Get<float>(name); }
         public void SetColor(string name, Color value) { props[name] = value; }
         public Color GetColor(string name) { return Get<Color>(name); }
-        public void SetVector(string name, Vector4 value) { props[name] = value; }
-        public Vector4 GetVector(string name) { return Get<Vector4>(name); }
-        public void SetTexture(string name, Texture value) { props[name] = value; }
     }
 
     public class Texture : Object
@@ -79,19 +55,8 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        Color[] pixels;
         public Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Color GetPixel(int x, int y)
-        {
-            if (pixels == null || width == 0 || height == 0) return Color.white;
-            return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
-        }
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (pixels == null) pixels = new Color[width * height];
-            pixels[y * width + x] = color;
-        }
         public void Apply() { }
         public void ReadPixels(Rect source, int destX, int destY) { }
     }

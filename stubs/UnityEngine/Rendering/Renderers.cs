@@ -9,7 +9,6 @@ namespace UnityEngine
         Material[] shared = new Material[0];
         MaterialPropertyBlock block = new MaterialPropertyBlock();
         public bool enabled = true;
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 
         public Material sharedMaterial
         {
@@ -38,7 +37,6 @@ namespace UnityEngine
             set { sharedMaterials = value; foreach (Material m in shared) if (m != null) m.instanceOwner = this; }
         }
 
-        public bool HasPropertyBlock() { return !block.isEmpty; }
         public void SetPropertyBlock(MaterialPropertyBlock properties)
         {
             block = new MaterialPropertyBlock();
@@ -49,45 +47,15 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
 
-    public class SkinnedMeshRenderer : Renderer
-    {
-        public Mesh sharedMesh;
-    }
+    public class SkinnedMeshRenderer : Renderer { }
 
-    public sealed class SpriteRenderer : Renderer
-    {
-        public Sprite sprite;
-        public Color color = Color.white;
-    }
+    public sealed class SpriteRenderer : Renderer { }
 
-    public sealed class LineRenderer : Renderer
-    {
-        Vector3[] points = new Vector3[0];
-        public float startWidth = 1f, endWidth = 1f;
-        public Color startColor = Color.white, endColor = Color.white;
-        public bool useWorldSpace = true;
-        public int positionCount { get { return points.Length; } set { System.Array.Resize(ref points, value); } }
-        public void SetPosition(int index, Vector3 position) { points[index] = position; }
-        public Vector3 GetPosition(int index) { return points[index]; }
-        public void SetPositions(Vector3[] positions) { points = (Vector3[])positions.Clone(); }
-    }
+    public sealed class LineRenderer : Renderer { }
 
-    public sealed class TextMesh : Component
-    {
-        public string text;
-        public Color color = Color.white;
-        public int fontSize;
-    }
+    public sealed class TextMesh : Component { }
 
-    public sealed class Mesh : Object
-    {
-        public Vector3[] vertices = new Vector3[0];
-        public int[] triangles = new int[0];
-    }
+    public sealed class Mesh : Object { }
 
-    public sealed class MeshFilter : Component
-    {
-        public Mesh sharedMesh;
-        public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } }
-    }
+    public sealed class MeshFilter : Component { }
 }

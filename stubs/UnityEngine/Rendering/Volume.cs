@@ -1,20 +1,13 @@
 // Stand-in for Unity's UnityEngine.Rendering volume framework (Volume, VolumeProfile, VolumeComponent and the
-// parameter types) and GraphicsBuffer: plain data that keeps what is set on it; no post-processing runs. Not the game.
-using System;
+// parameter types): plain data that keeps what is set on it; no post-processing runs. Not the game.
 using System.Collections.Generic;
 using System.Linq;
-
-namespace UnityEngine
-{
-    public sealed class GraphicsBuffer { }
-}
 
 namespace UnityEngine.Rendering
 {
     public class Volume : MonoBehaviour
     {
-        public bool isGlobal = true;
-        public float weight = 1f, priority, blendDistance;
+        public float weight = 1f;
         public VolumeProfile sharedProfile;
         public VolumeProfile profile { get { return sharedProfile; } set { sharedProfile = value; } }
     }
@@ -27,7 +20,6 @@ namespace UnityEngine.Rendering
             component = components.OfType<T>().FirstOrDefault();
             return component != null;
         }
-        public bool Has<T>() where T : VolumeComponent { return components.OfType<T>().Any(); }
         public T Add<T>(bool overrides = false) where T : VolumeComponent
         {
             T c = CreateInstance<T>();
@@ -36,18 +28,13 @@ namespace UnityEngine.Rendering
         }
     }
 
-    public class VolumeComponent : ScriptableObject
-    {
-        public bool active = true;
-    }
+    public class VolumeComponent : ScriptableObject { }
 
     public class VolumeParameter<T>
     {
         public bool overrideState;
         public virtual T value { get; set; }
         public VolumeParameter(T value, bool overrideState = false) { this.value = value; this.overrideState = overrideState; }
-        public void Override(T x) { overrideState = true; value = x; }
-        public static implicit operator T(VolumeParameter<T> prop) { return prop.value; }
     }
     public class FloatParameter : VolumeParameter<float> { public FloatParameter(float value, bool overrideState = false) : base(value, overrideState) { } }
     public class ClampedFloatParameter : FloatParameter
@@ -63,6 +50,4 @@ namespace UnityEngine.Rendering
         public override float value { get { return base.value; } set { base.value = Mathf.Max(value, min); } }
     }
     public class ColorParameter : VolumeParameter<Color> { public ColorParameter(Color value, bool overrideState = false) : base(value, overrideState) { } }
-    public class Vector2Parameter : VolumeParameter<Vector2> { public Vector2Parameter(Vector2 value, bool overrideState = false) : base(value, overrideState) { } }
-    public class TextureParameter : VolumeParameter<Texture> { public TextureParameter(Texture value, bool overrideState = false) : base(value, overrideState) { } }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.UI controls (Button, Slider, InputField, Dropdown, ScrollRect): values and events
-// as Unity keeps them; the host presses and types through Unity's own members (OnPointerClick, value, text, onEndEdit.Invoke). Not the game.
+// as Unity keeps them; the host presses and types through Unity's own members (OnPointerClick, value, text). Not the game.
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -41,9 +41,7 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         public class OnChangeEvent : UnityEvent<string> { }
-        public class SubmitEvent : UnityEvent<string> { }
         public OnChangeEvent onValueChanged = new OnChangeEvent();
-        public SubmitEvent onEndEdit = new SubmitEvent();
         string _text = "";
         public string text
         {
@@ -78,9 +76,5 @@ namespace UnityEngine.UI
         }
     }
 
-    public class ScrollRect : UIBehaviour
-    {
-        public RectTransform content;
-        public float verticalNormalizedPosition = 1f, horizontalNormalizedPosition;
-    }
+    public class ScrollRect : UIBehaviour { }
 }

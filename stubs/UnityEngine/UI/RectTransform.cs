@@ -20,9 +20,6 @@ namespace UnityEngine
             get { return (Vector2)localPosition - AnchorPoint(); }
             set { Vector2 p = AnchorPoint() + value; localPosition = new Vector3(p.x, p.y, localPosition.z); }
         }
-        public Vector2 anchorMin { get { return _anchorMin; } set { Vector2 a = anchoredPosition; _anchorMin = value; anchoredPosition = a; } }
-        public Vector2 anchorMax { get { return _anchorMax; } set { Vector2 a = anchoredPosition; _anchorMax = value; anchoredPosition = a; } }
-        public Vector2 pivot { get { return _pivot; } set { Vector2 a = anchoredPosition; _pivot = value; anchoredPosition = a; } }
         public Rect rect
         {
             get
@@ -31,11 +28,6 @@ namespace UnityEngine
                 Vector2 size = Mul(ParentRect().size, _anchorMax - _anchorMin) + sizeDelta;
                 return new Rect(-_pivot.x * size.x, -_pivot.y * size.y, size.x, size.y);
             }
-        }
-        public Vector2 offsetMin
-        {
-            get { return anchoredPosition - Mul(sizeDelta, _pivot); }
-            set { Vector2 d = value - offsetMin; Vector2 a = anchoredPosition; sizeDelta -= d; anchoredPosition = a + Mul(d, Vector2.one - _pivot); }
         }
         public Vector2 offsetMax
         {

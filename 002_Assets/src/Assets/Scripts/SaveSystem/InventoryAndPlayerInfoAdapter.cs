@@ -5,4 +5,5 @@ public class InventoryAndPlayerInfoAdapter : AbstractSaveAdapter
     public Vector3 playerPosition;
     public int[] playerHealth;
     public int money;
+    public string[] items;
 }

@@ -184,6 +184,11 @@ public class SaveHandler : AbstractSaveHandler
 
     void WipeInv()
     {
+        foreach (ItemInfo it in inv.itemsInInventory.ToList())
+        {
+            inv.removeItem(it);
+            Destroy(it.gameObject);
+        }
     }
 
 //------------------------------------------------------------------------------------------------------------------------------
@@ -256,6 +261,7 @@ public class SaveHandler : AbstractSaveHandler
         adapterInst.playerPosition = playerTr.position;
         adapterInst.playerHealth = playerHealth.Serialize();
         adapterInst.money = inv.Money;
+        adapterInst.items = inv.itemsInInventory.Select(it => it.itemName).ToArray();
         return go;
     }
 
@@ -264,6 +270,9 @@ public class SaveHandler : AbstractSaveHandler
         playerMovement.deserializePos(adapterInst.playerPosition, 0f);
         playerHealth.Deserialize(adapterInst.playerHealth);
         inv.Money = adapterInst.money;
+        WipeInv();
+        foreach (string itemName in adapterInst.items)
+            inv.pickupItem(Instantiate(FindObjectOfType<MasterItems>().items.First(it => it.itemName == itemName)));
     }
 
 

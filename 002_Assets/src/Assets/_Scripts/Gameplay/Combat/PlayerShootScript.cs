@@ -184,7 +184,7 @@ public class PlayerShootScript : MonoBehaviour
         canShoot = shootBlockers.Count == 0;
     }
 
-    void showFireMode(int firemode)
+    public void showFireMode(int firemode)
     {
         ResetColor resetColor = firemodeContainer.GetComponentInChildren<ResetColor>();
         FireModeImage.sprite = FireModeImages[firemode];
@@ -337,6 +337,7 @@ public class PlayerShootScript : MonoBehaviour
             }
         }
 
+        if (isSwinging && (swingTimer -= Time.deltaTime) <= 0) { isSwinging = false; swingStrength = saveSwing; } //the swing ends after swingTimer
         if (canShoot)
         {
             fire();
@@ -434,6 +435,7 @@ public class PlayerShootScript : MonoBehaviour
         foreach (BurstModeSelect mode in modeSelectorIcons)
         {
             mode.SelectorOpacity = selectorOpacity;
+            mode.burstIconOpacity(selectorOpacity, modeSelectorIcons.IndexOf(mode), modeSelectorIcons.IndexOf(mode) == selectedFiringMode);
         }
     }
 
@@ -457,6 +459,7 @@ public class PlayerShootScript : MonoBehaviour
                 {
                     AttachedGun.shootAnim.SetBool("isShooting", AttachedGun.enableShooting);
                     AttachedGun.fire();
+                    if (akimboOn) AkimboGun.fire();
 
                     SwitchedMode = true;
                 }

@@ -104,6 +104,7 @@ public class Shoot : MonoBehaviour
         ROFmodifier rof = GetComponentInChildren<ROFmodifier>();
         FireState[] modes = rof ? rof.FireModes : (FireState[])System.Enum.GetValues(typeof(FireState));
         fireMode = modes[(System.Array.IndexOf(modes, fireMode) + 1) % modes.Length];
+        if (playerShoot) playerShoot.showFireMode((int)fireMode);
     }
 
     public void disableFireEffect()

@@ -488,8 +488,9 @@ public class PlayerMovement : MonoBehaviour
         possibleDamage = CanTakeFallDamage() ? Mathf.Max(0, -velocity - jumpstrength) * dmgJumpModifier : 0;
         if (possibleDamage >= 1)
         {
-            GetComponent<PlayerHealth>().TakeDMG((int)possibleDamage, 2, false);
-            GetComponent<PlayerHealth>().TakeDMG((int)possibleDamage, 3, false);
+            PlayerHealth ph = GetComponent<PlayerHealth>(); //hitboxes are numbered arms, legs, torso: the first left and right leg boxes
+            ph.TakeDMG((int)possibleDamage, ph.leftArm.Length + ph.rightArm.Length, false);
+            ph.TakeDMG((int)possibleDamage, ph.leftArm.Length + ph.rightArm.Length + ph.leftLeg.Length, false);
         }
     }
 

@@ -1,3 +1,5 @@
+// Stand-in for the third-party SickDev DevConsole's command database: registered commands by name, run by nothing
+// here but the host. Not the game.
 using System.Collections.Generic;
 
 public static class ConsoleCommandsDatabase
