@@ -56,7 +56,6 @@ public class AIController : MonoBehaviour
         }
         suspiciousSounds = new HashSet<AISoundSource>();
         lightcontrol = FindObjectOfType<LightController>();
-        soundController = FindObjectOfType<SoundController>();
         possiblyActiveCoroutine = StartCoroutine(switchDoors());
     }
 
@@ -275,7 +274,7 @@ public class AIController : MonoBehaviour
     {
         get
         {
-            return PlayerController.instance.move;
+            return null;
         }
     }
 

@@ -40,7 +40,6 @@ public class AISoundSource : MonoBehaviour
         if (!started)
             onStart();
         faction = factionToSet;
-        activations++;
         AIcontroller.suspiciousSounds.Add(this);
     }
     public void deactivateSound()

@@ -132,14 +132,14 @@ public class ArenaModeSpawning : MonoBehaviour
     {
         get
         {
-            return GameplaySystem.playerTransform;
+            return null;
         }
     }
     public HealthScript playerh
     {
         get
         {
-            return playertrans.GetComponent<HealthScript>();
+            return null;
         }
     }
 }

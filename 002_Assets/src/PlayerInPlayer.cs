@@ -10,8 +10,7 @@ public static class PlayerInPlayer
     public static bool checkPlayerAndSwingPlayer(GameObject area)
     {
         GameObject player = getPlayerOrSwingPlayerGameObject();
-        if (player == null || area.GetComponent<Collider>() == null || player.GetComponent<Collider>() == null)
-            return false;
-        return area.GetComponent<Collider>().bounds.Intersects(player.GetComponent<Collider>().bounds);
+        Collider zone = area.GetComponent<Collider>(), body = player != null ? player.GetComponent<Collider>() : null;
+        return zone != null && body != null && zone.bounds.Intersects(body.bounds);
     }
 }

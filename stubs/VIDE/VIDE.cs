@@ -16,24 +16,18 @@ namespace VIDE_Data
             public bool isPlayer;
             public string[] comments = new string[0];
             public int[] next = { -1 };
-            public string tag = "";
-            public Dictionary<string, object> extraVars = new Dictionary<string, object>();
             public string action;
             public object actionArg;
         }
         public class Dialogue
         {
-            public int startNode;
             public List<Node> nodes = new List<Node>();
         }
         public class NodeLines { public string[] Location; }
         public class NodeData
         {
-            public bool isPlayer, isEnd;
             public int nodeID = -1, commentIndex;
             public string[] comments = new string[0];
-            public string tag = "";
-            public Dictionary<string, object> extraVars = new Dictionary<string, object>();
             public NodeLines nodes = new NodeLines();   // nodes.Location, when set, replaces the NPC nodes' lines
         }
         public class NPCInfo
@@ -43,9 +37,6 @@ namespace VIDE_Data
         }
         public struct Action { public int nodeID; public Action(int nodeID) { this.nodeID = nodeID; } }
         public struct Comment { public int commentIndex; public Comment(int commentIndex) { this.commentIndex = commentIndex; } }
-        public delegate void NodeChange(NodeData data);
-
-        public static event NodeChange OnNodeChange, OnEnd;
         public static NPCInfo assignedDefaultNPC = new NPCInfo();
         public static NodeData nodeData = new NodeData();
         public static VIDE_Assign assigned;
@@ -53,7 +44,7 @@ namespace VIDE_Data
         public static int CameraOverride;
         static Dialogue dialogue;
         static Node current;
-        static int startNode = -1, startComment, jumpTo = -1;
+        static int startNode, startComment, jumpTo = -1;
 
         public static void Assign(VIDE_Assign a) { assigned = a; }
 
@@ -67,9 +58,8 @@ namespace VIDE_Data
             }
             dialogue = a.dialogues[a.assignedIndex];
             isActive = true;
-            nodeData.isEnd = false;
-            int node = startNode >= 0 ? startNode : dialogue.startNode, comment = startComment;
-            startNode = -1; startComment = 0; jumpTo = -1;
+            int node = startNode, comment = startComment;
+            startNode = 0; startComment = 0; jumpTo = -1;
             Enter(node, comment);
         }
 
@@ -79,7 +69,7 @@ namespace VIDE_Data
             int to;
             if (jumpTo >= 0) to = jumpTo;
             else if (current.isPlayer) to = NextOf(current, nodeData.commentIndex);
-            else if (nodeData.commentIndex < nodeData.comments.Length - 1) { nodeData.commentIndex++; OnNodeChange?.Invoke(nodeData); return; }
+            else if (nodeData.commentIndex < nodeData.comments.Length - 1) { nodeData.commentIndex++; return; }
             else to = NextOf(current, 0);
             jumpTo = -1;
             Enter(to, 0);
@@ -88,7 +78,6 @@ namespace VIDE_Data
         public static void EndDialogue()
         {
             isActive = false;
-            nodeData.isEnd = true;
             dialogue = null; current = null; jumpTo = -1;
         }
 
@@ -115,7 +104,7 @@ namespace VIDE_Data
             for (int hops = 0; isActive; hops++)
             {
                 current = hops < 1000 ? dialogue.nodes.Find(n => n.nodeID == nodeID) : null;
-                if (current == null) { nodeData.isEnd = true; OnEnd?.Invoke(nodeData); if (isActive) EndDialogue(); return; }
+                if (current == null) { EndDialogue(); return; }
                 if (current.action == null) break;
                 Node action = current;
                 jumpTo = -1;
@@ -126,12 +115,8 @@ namespace VIDE_Data
             }
             if (!isActive) return;
             nodeData.nodeID = current.nodeID;
-            nodeData.isPlayer = current.isPlayer;
             nodeData.comments = !current.isPlayer && nodeData.nodes.Location != null ? nodeData.nodes.Location : current.comments;
             nodeData.commentIndex = commentIndex;
-            nodeData.tag = current.tag;
-            nodeData.extraVars = current.extraVars;
-            OnNodeChange?.Invoke(nodeData);
         }
     }
 }

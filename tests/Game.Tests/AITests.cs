@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.AI;
-using UnityEngine.Events;
-using UnityEngine.Rendering.HighDefinition;
 using Xunit;
 using static World;
 using S = EnemyController.AIStatus;
@@ -43,20 +41,6 @@ public class AITests
         return p;
     }
 
-    static UnityEvent Ev(Object target, string method, object arg = null)
-    {
-        UnityEvent e = new UnityEvent();
-        e.AddPersistent(target, method, arg);
-        return e;
-    }
-
-    static GameObject Box(string name, Vector3 pos, Vector3 size, bool trigger = false)
-    {
-        GameObject b = Obj(name, pos);
-        Add<BoxCollider>(b, c => { c.size = size; c.isTrigger = trigger; });
-        return b;
-    }
-
     [Fact]
     public void A1_guard_sees_player_in_front_turns_hostile_and_another_hears_a_sound()
     {
@@ -80,13 +64,7 @@ public class AITests
         Ai();
         EnemyController ec = Npc(Vector3.zero, Vector3.forward);
         Player(V(0, 0, 10), light: true);
-        GameObject lamp = Obj("Lamp", V(0, 3, lampZ)), sun = Obj("Sun", V(0, 50, 0)), ctl = Obj("LC", Vector3.zero);
-        lamp.transform.rotation = Quaternion.LookRotation(Vector3.down);
-        Add<Light>(lamp, l => { l.type = LightType.Spot; l.intensity = 5f; l.spotAngle = 60f; l.range = 10f; });
-        Add<HDAdditionalLightData>(lamp);
-        Add<lightDetector>(lamp, d => d.range = 10f);
-        Add<LightController>(ctl, c => c.directionalLight = Add<Light>(sun, l => l.type = LightType.Directional));
-        Activate(lamp, sun, ctl);
+        Lights(V(0, 3, lampZ));
         Run(10);
         return ec.suspicionLevel;
     }

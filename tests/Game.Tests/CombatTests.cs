@@ -5,21 +5,12 @@ using Xunit;
 
 public class CombatTests
 {
-    static GameObject On(GameObject go) { go.SetActive(true); return go; }
-
-    static GameObject Obj<T>(string name, Vector3 pos, Transform parent = null, System.Action<T> set = null) where T : Component
-    {
-        GameObject go = World.Obj(name, pos, parent);
-        World.Add(go, set);
-        return go;
-    }
-
     // A gun as its prefab holds it: the Shoot, its animator, muzzle flash renderer and light.
     static Shoot Gun(Vector3 pos, Transform parent = null, Shoot.FireState mode = Shoot.FireState.nb, int rounds = 10)
     {
-        GameObject g = World.Obj("Gun", pos, parent), flash = Obj<MeshRenderer>("Flash", pos, g.transform);
+        GameObject g = World.Obj("Gun", pos, parent), flash = World.Child("Flash", g.transform);
+        World.Add<MeshRenderer>(flash);
         World.Add<Light>(flash);
-        flash.SetActive(true);
         return World.Add<Shoot>(g, s =>
         {
             s.fireMode = mode; s.magCount = rounds; s.maxAmmo = 10; s.damage = 10; s.reloadTime = 0.5f;
@@ -32,13 +23,14 @@ public class CombatTests
     // An NPC body: HealthScript and HitBoxes on the root, a torso and a head HitBox above it.
     static (HealthScript hp, HitBoxes boxes) Body(Vector3 pos)
     {
-        GameObject npc = Obj<HealthScript>("NPC", pos, null, h => { h.HP = 100; h.MaxHP = 100; });
+        GameObject npc = World.Obj("NPC", pos);
+        World.Add<HealthScript>(npc, h => { h.HP = 100; h.MaxHP = 100; });
         World.Add<Animator>(npc);
         World.Add<AudioSource>(npc);
         HitBoxes boxes = World.Add<HitBoxes>(npc, b => b.thud = new AudioClip());
         foreach (float y in new[] { 1f, 1.6f })
         {
-            GameObject b = Obj<BoxCollider>("Box", pos + new Vector3(0, y, 0), npc.transform, c => c.size = Vector3.one * 0.5f);
+            GameObject b = World.Box("Box", pos + new Vector3(0, y, 0), Vector3.one * 0.5f, parent: npc.transform);
             World.Add<Rigidbody>(b, r => r.isKinematic = true);
             World.Add<HitBox>(b, h => { h.HP = 50; h.head = y > 1; });
             b.SetActive(true);
@@ -55,9 +47,11 @@ public class CombatTests
         GameObject hud = World.Obj("HUD", Vector3.zero), player = World.Player(Vector3.zero);
         T Hud<T>(string name, System.Action<T> set = null) where T : Component
         {
-            GameObject g = On(Obj(name, Vector3.zero, hud.transform, set));
+            GameObject g = World.Obj(name, hud.transform);
+            T c = World.Add(g, set);
+            World.Activate(g);
             g.tag = name;
-            return g.GetComponent<T>();
+            return c;
         }
         Hud<Camera>("MainCamera", c => c.fieldOfView = 90).transform.position = Vector3.up;
         Hud<CrosshairFade>("Crosshair"); Hud<RectTransform>("realcrosshair"); Hud<Image>("Reload");
@@ -157,9 +151,7 @@ public class CombatTests
         Assert.Equal(9, r.ps.AkimboGun.magCount);
 
         r.gun.weaponName = "Melee";
-        Input.SetKey(KeyCode.Mouse2, true);
-        World.Run(1);
-        Input.SetKey(KeyCode.Mouse2, false);
+        World.Press(KeyCode.Mouse2);
         World.Run(60);
         Pull();
         Assert.True(r.gun.magCount < 9);
@@ -171,7 +163,7 @@ public class CombatTests
         World.Reset();
         var body = Body(new Vector3(0, 0, 10));
         Shoot limbGun = Gun(new Vector3(0, 1f, 0)), headGun = Gun(new Vector3(0, 1.6f, 0));
-        GameObject floor = Obj<BoxCollider>("Floor", new Vector3(0, -0.5f, 10), null, c => c.size = new Vector3(20, 1, 20));
+        GameObject floor = World.Box("Floor", new Vector3(0, -0.5f, 10), new Vector3(20, 1, 20));
         World.Activate(floor, limbGun.gameObject, headGun.gameObject);
         World.Run(1);
 
@@ -195,7 +187,7 @@ public class CombatTests
 
     static EffectPoolManager Pool(GameObject prefab)
     {
-        World.Activate(Obj<EffectPool>("EffectPool", Vector3.zero));
+        World.Activate(World.Add<EffectPool>(World.Obj("EffectPool")).gameObject);
         return EffectPool.Instance.getEffectPoolManager(prefab);
     }
 
@@ -203,7 +195,9 @@ public class CombatTests
     public void C5_pooled_impact_plays_a_pooled_sound_on_particle_hit_and_the_pool_reuses_copies_in_turn()
     {
         World.Reset();
-        GameObject sound = Obj<AudioSource>("Sound", Vector3.zero), sparks = Obj<ParticleSystem>("Sparks", Vector3.zero);
+        GameObject sound = World.Obj("Sound"), sparks = World.Obj("Sparks");
+        World.Add<AudioSource>(sound);
+        World.Add<ParticleSystem>(sparks);
         World.Add<ParticleCollision>(sparks, p => { p.Projector = World.Obj("Decal", Vector3.zero); p.AudioPlayer = sound; });
         EffectPoolManager pool = Pool(sparks);
         GameObject hit = pool.next(new Vector3(0, 0, 5), Quaternion.identity);
@@ -225,7 +219,7 @@ public class CombatTests
         World.Reset();
         Shoot gun = Gun(Vector3.zero, null, Shoot.FireState.b3, 5);
         GameObject belt = World.Obj("Belt", Vector3.zero, gun.transform);
-        Transform[] links = System.Array.ConvertAll(new int[5], i => On(World.Obj("Link", Vector3.zero, belt.transform)).transform);
+        Transform[] links = System.Array.ConvertAll(new int[5], i => World.Child("Link", belt.transform).transform);
         World.Add<BulletBelt>(belt, b => { b.attachedGun = gun; b.links = links; b.singleBoolet = World.Obj("Round", Vector3.zero); });
         Light heat = World.Add<Light>(World.Obj("Heat", Vector3.zero));
         World.Add<overheat>(gun.gameObject, o => { o.shootscript = gun; o.heatlight = heat; o.timeleft = 1; });
@@ -251,8 +245,9 @@ public class CombatTests
         HealthScript hs = World.Add<HealthScript>(player);
         HitBox[] Limb(float x, float y, System.Action<HitBox> set)
         {
-            GameObject b = Obj<BoxCollider>("Limb", new Vector3(x, y, 0), player.transform, c => c.size = Vector3.one * 0.2f);
-            return new[] { World.Add(On(b), set) };
+            GameObject b = World.Box("Limb", new Vector3(x, y, 0), Vector3.one * 0.2f, parent: player.transform);
+            World.Activate(b);
+            return new[] { World.Add(b, set) };
         }
         World.Add<PlayerHealth>(player, p =>
         {

@@ -1,6 +1,5 @@
 using TMPro;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 using Xunit;
 
@@ -10,11 +9,9 @@ public class InventoryTests
     static Inventory3D inv;
     static LootUI loot;
 
-    static GameObject Go(string name, Transform parent) { GameObject g = World.Obj(name, parent.position, parent); g.SetActive(true); return g; }
-    static Text Label(Transform parent) { return World.Add<Text>(Go("Text", parent)); }
+    static Text Label(Transform parent) { return World.Add<Text>(World.Child("Text", parent)); }
     static Color Tint(int x, int y) { return inv.tiles[x, y].tile.properties.GetColor("_EmissiveColor"); }
     static void Start(params GameObject[] gos) { World.Activate(gos); World.Run(1); }
-    static void Press(KeyCode key) { Input.SetKey(key, true); World.Run(1); Input.SetKey(key, false); }
 
     static ItemInfo Item(string name, int value = 1, int w = 1, int h = 1)
     {
@@ -39,23 +36,23 @@ public class InventoryTests
         GameObject tile = World.Obj("Tile", Vector3.zero);
         World.Add<MeshRenderer>(tile);
         World.Add<Inventory3DTile>(tile, t => { t.EmptyColor = Color.grey; t.takenColor = Color.red; t.availableColor = Color.green; t.unavailableColor = Color.black; });
-        World.Add<IconGenerator>(World.Add<Camera>(Go("Icons", ui.transform)).gameObject, g => { g.gridSize = new Vector2Int(2, 2); g.gridResolution = 8; });
-        HotSlots hs = World.Add<HotSlots>(Go("HotSlots", ui.transform), h => h.hotSlots = new HotSlot[3]);
+        World.Add<IconGenerator>(World.Add<Camera>(World.Child("Icons", ui.transform)).gameObject, g => { g.gridSize = new Vector2Int(2, 2); g.gridResolution = 8; });
+        HotSlots hs = World.Add<HotSlots>(World.Child("HotSlots", ui.transform), h => h.hotSlots = new HotSlot[3]);
         for (int i = 0; i < 3; i++)
         {
-            GameObject s = Go("Slot", hs.transform);
+            GameObject s = World.Child("Slot", hs.transform);
             hs.hotSlots[i] = World.Add<HotSlot>(s, h => { h.Count = Label(s.transform); h.txt = Label(s.transform); h.image = World.Add<RawImage>(s); });
         }
-        inv = World.Add<Inventory3D>(Go("Inventory", player.transform), v => { v.InventorySize = new Vector2Int(4, 3); v.singleTile = tile; v.hotSlots = hs; });
+        inv = World.Add<Inventory3D>(World.Child("Inventory", player.transform), v => { v.InventorySize = new Vector2Int(4, 3); v.singleTile = tile; v.hotSlots = hs; });
         hs.inv3D = inv;
-        GameObject lg = Go("Loot", ui.transform), icon = World.Obj("Icon", Vector3.zero);
+        GameObject lg = World.Child("Loot", ui.transform), icon = World.Obj("Icon", Vector3.zero);
         World.Add<RectTransform>(icon);
         World.Add<RawImage>(icon);
         Label(icon.transform);
         loot = World.Add<LootUI>(lg, l =>
         {
-            l.IconDisplay = icon; l.mainBG = World.Add<RectTransform>(Go("BG", lg.transform)); l.containername = Label(lg.transform);
-            l.takeAll = Go("TakeAll", lg.transform); Label(l.takeAll.transform); l.close = Go("Close", lg.transform); Label(l.close.transform);
+            l.IconDisplay = icon; l.mainBG = World.Add<RectTransform>(World.Child("BG", lg.transform)); l.containername = Label(lg.transform);
+            l.takeAll = World.Child("TakeAll", lg.transform); Label(l.takeAll.transform); l.close = World.Child("Close", lg.transform); Label(l.close.transform);
         });
         World.Add<ObjectHighlight>(ui, o => o.enabled = false);
         World.Add<MasterItems>(ui);
@@ -72,7 +69,7 @@ public class InventoryTests
         inv.pickupItem(mag);
         Assert.Equal(Color.red, Tint(1, 0));
         inv.tiles[1, 0].tile.onClick();
-        Press(KeyCode.X);
+        World.Press(KeyCode.X);
         Assert.Equal(new Vector2Int(1, 2), rifle.size);
         inv.tiles[3, 1].tile.onCursorEnter();
         Assert.Equal(Color.green, Tint(3, 2));
@@ -84,7 +81,7 @@ public class InventoryTests
         Assert.Same(box, inv.findMagazine(null, false, gun.ammoboxes));
         inv.Money = 50;
         Assert.True(inv.moneyOperation(30) && !inv.moneyOperation(30));
-        Press(KeyCode.Tab);
+        World.Press(KeyCode.Tab);
         Assert.True(inv.invOn);
 
         inv.tiles[3, 1].tile.onClick();
@@ -196,7 +193,7 @@ public class InventoryTests
         slot.SlotClicked();
         Assert.Same(pistol, slot.attachedItem);
         Assert.Equal(16, slot.image.texture.width);
-        Press(KeyCode.Alpha2);
+        World.Press(KeyCode.Alpha2);
         Assert.True(slot.selected);
         inv.hotSlots.UpdateBulletCounter(gun, 7);
         Assert.Equal("7", slot.Count.text);
@@ -211,7 +208,7 @@ public class InventoryTests
         ItemInfo rounds = Item("rounds");
         ammobox box = World.Add<ammobox>(rounds.gameObject, a => { a.isMagazine = false; a.ammoAmount = 30; });
         GameObject d = World.Obj("Divide", Vector3.zero);
-        Slider slider = World.Add<Slider>(Go("Slider", d.transform));
+        Slider slider = World.Add<Slider>(World.Child("Slider", d.transform));
         DivideItemsUI div = World.Add<DivideItemsUI>(d, u => u.amountDisplay = Label(d.transform));
         slider.onValueChanged.AddPersistent(div, "onChangeAmount");
         Start(d);
@@ -254,7 +251,7 @@ public class InventoryTests
         pc comp = World.Add<pc>(g, c =>
         {
             c.transition = World.Add<Transitioner>(g); c.fade = World.Add<fadeinorout>(g); c.bg = World.Add<Image>(g);
-            c.PC = World.Obj("Screen", Vector3.zero, g.transform); c.dialog = Go("Dialog", g.transform); c.mainWindow = Go("Main", g.transform);
+            c.PC = World.Obj("Screen", Vector3.zero, g.transform); c.dialog = World.Child("Dialog", g.transform); c.mainWindow = World.Child("Main", g.transform);
             c.islocked = true; c.Loot = loot;
             foreach (string s in new[] { "intro", "docks", "tower" }) c.triggerlist.Add(new pc.triggers { levelflavor = s, filepath = s });
         });
@@ -278,13 +275,12 @@ public class InventoryTests
         Scene();
         GameObject g = World.Obj("Augs", Vector3.zero), cloak = World.Obj("Cloak", Vector3.zero);
         AugEffectSwitch fx = World.Add<AugEffectSwitch>(g, f => f.gameObjects = new[] { cloak });
-        AugAssignment slot = World.Add<AugAssignment>(Go("Slot", g.transform), a => a.Fslot = World.Add<TextMeshPro>(a.gameObject));
+        AugAssignment slot = World.Add<AugAssignment>(World.Child("Slot", g.transform), a => a.Fslot = World.Add<TextMeshPro>(a.gameObject));
         AugSelect augs = World.Add<AugSelect>(g, a =>
         {
-            a.Augs = new[] { new AugSelect.Augmentation { augName = "Cloak", energyDrain = 50, eventTriggerred = new UnityEvent() } };
-            a.Augs[0].eventTriggerred.AddPersistent(fx, "augSwitch");
+            a.Augs = new[] { new AugSelect.Augmentation { augName = "Cloak", energyDrain = 50, eventTriggerred = World.Ev(fx, "augSwitch") } };
             a.EnergyAmount = a.MaxEnergyAmount = 100; a.AugSelected = Label(g.transform); a.energyDisplay = World.Add<Image>(g);
-            a.augImage = Go("Wheel", g.transform); a.augAssigns = new[] { slot };
+            a.augImage = World.Child("Wheel", g.transform); a.augAssigns = new[] { slot };
         });
         ItemInfo chip = Item("cloak chip");
         InventoryAug aug = World.Add<InventoryAug>(chip.gameObject);
@@ -293,7 +289,7 @@ public class InventoryTests
         inv.tiles[0, 0].tile.onClick();
         slot.augClick();
         Assert.Equal("F1", slot.Fslot.text);
-        Press(KeyCode.F1);
+        World.Press(KeyCode.F1);
         Assert.True(cloak.activeSelf);
         World.Run(50);
         Assert.InRange(augs.energyDisplay.fillAmount, 0.45f, 0.55f);

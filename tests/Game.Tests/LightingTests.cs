@@ -5,30 +5,14 @@ using Xunit;
 
 public class LightingTests
 {
-    // A spot light looking down with its lightDetector (and bulbs as children); activate it when set.
-    static lightDetector Lamp(Vector3 pos, bool on = true, int bulbs = 0)
-    {
-        GameObject lamp = World.Obj("Lamp", pos);
-        lamp.transform.rotation = Quaternion.LookRotation(Vector3.down);
-        World.Add<Light>(lamp, l => { l.type = LightType.Spot; l.intensity = 5f; l.spotAngle = 60f; l.range = 10f; });
-        World.Add<HDAdditionalLightData>(lamp);
-        for (int i = 0; i < bulbs; i++) World.Add<LightBulb>(World.Obj("Bulb", pos, lamp.transform)).gameObject.SetActive(true);
-        return World.Add<lightDetector>(lamp, d => { d.range = 10f; d.enabled = on; });
-    }
-
-    // A lamp above the player, a sun without a detector, and the scene's LightController (setup runs on it first).
+    // The player with its MaterialController, then World.Lights with the lamp at lightPos.
     static (LightController lc, MaterialController mat, lightDetector det) Scene(Vector3 lightPos, bool lightOn = true, Action<GameObject> setup = null)
     {
         World.Reset();
         GameObject player = World.Player(Vector3.zero);
         MaterialController mat = World.Add<MaterialController>(player);
-        lightDetector det = Lamp(lightPos, lightOn);
-        GameObject sun = World.Obj("Sun", new Vector3(0, 50, 0));
-        Light sunLight = World.Add<Light>(sun, l => l.type = LightType.Directional);
-        GameObject ctl = World.Obj("LightController", Vector3.zero);
-        LightController lc = World.Add<LightController>(ctl, c => c.directionalLight = sunLight);
-        setup?.Invoke(ctl);
-        World.Activate(player, det.gameObject, sun, ctl);
+        World.Activate(player);
+        var (lc, det) = World.Lights(lightPos, lightOn, setup);
         return (lc, mat, det);
     }
 
@@ -69,9 +53,8 @@ public class LightingTests
         Assert.Equal(0f, far.lc.LerpedAttenuation);
 
         var walled = Scene(new Vector3(0, 3, 0));
-        GameObject wall = World.Obj("Ceiling", new Vector3(0, 2, 0));
+        GameObject wall = World.Box("Ceiling", new Vector3(0, 2, 0), new Vector3(4, 0.2f, 4));
         wall.layer = LayerMask.NameToLayer("Walls");
-        World.Add<BoxCollider>(wall, b => b.size = new Vector3(4, 0.2f, 4));
         World.Activate(wall);
         World.Run(60);
         Assert.True(walled.det.attenuation > 0f && walled.det.playerInRange);
@@ -92,7 +75,7 @@ public class LightingTests
         GameObject gun = World.Obj("MuzzleLight", new Vector3(0, 1.5f, 1f));
         World.Add<Light>(gun);
         lightDetector muzzle = World.Add<lightDetector>(gun, d => d.range = 0.3f);
-        lightDetector bulbLamp = Lamp(new Vector3(0, 3, 100), bulbs: 2);
+        lightDetector bulbLamp = World.Lamp(new Vector3(0, 3, 100), bulbs: 2);
         World.Activate(gun, bulbLamp.gameObject);
         World.Run(20);
         Assert.Equal(0f, s.lc.LerpedAttenuation);
@@ -148,8 +131,7 @@ public class LightingTests
         World.Add<LightFlickerEffect>(flare);
         Light glow = World.Add<Light>(flare);
         World.Add<particleFlare>(flare, f => { f.fadeRange = 4f; f.blockingLayers = LayerMask.GetMask("Default"); f.attachedLight = glow; });
-        GameObject wall = World.Obj("Wall", new Vector3(10, 1, -1));
-        World.Add<BoxCollider>(wall, b => b.size = new Vector3(3, 3, 0.2f));
+        GameObject wall = World.Box("Wall", new Vector3(10, 1, -1), new Vector3(3, 3, 0.2f));
 
         GameObject player = World.Player(new Vector3(3, 0, 4));
         World.Add<PlayerController>(player);

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.AI;
-using UnityEngine.Events;
 using UnityEngine.UI;
 using Xunit;
 
@@ -9,9 +8,7 @@ public class PlayerTests
 {
     static GameObject Floor()
     {
-        GameObject floor = World.Obj("Floor", new Vector3(0, -0.5f, 0));
-        World.Add<BoxCollider>(floor, b => b.size = new Vector3(200, 1, 200));
-        return floor;
+        return World.Box("Floor", new Vector3(0, -0.5f, 0), new Vector3(200, 1, 200));
     }
 
     [Fact]
@@ -71,8 +68,7 @@ public class PlayerTests
     public void P2_rules_a_blocked_player_stays_and_no_fall_damage_zones_stop_fall_damage()
     {
         World.Reset();
-        GameObject zone = World.Obj("Soft landing", new Vector3(0, 1, 20));
-        World.Add<BoxCollider>(zone, b => { b.size = new Vector3(4, 4, 4); b.isTrigger = true; });
+        GameObject zone = World.Box("Soft landing", new Vector3(0, 1, 20), new Vector3(4, 4, 4), true);
         World.Add<NoFallDamage>(zone);
         GameObject player = World.ScenePlayer(Vector3.zero);
         PlayerMovement move = player.GetComponent<PlayerMovement>();
@@ -143,12 +139,10 @@ public class PlayerTests
         GameObject player = World.Player(Vector3.zero);
         GameObject spot = World.Obj("Trigger", new Vector3(0, 0, 20));
         int fired = 0;
-        UnityEvent ev = new UnityEvent();
-        ev.AddListener(() => fired++);
         World.Add<PlayerDistanceTrigger>(spot, t =>
         {
             t.distancetoactivate = 5;
-            t.Triggers = new[] { new PlayerDistanceTrigger.Trigger { note = "door", assign = ev } };
+            t.Triggers = new[] { new PlayerDistanceTrigger.Trigger { note = "door", assign = World.Ev(() => fired++) } };
         });
         World.Activate(player, spot);
         World.Run(10);

@@ -12,9 +12,7 @@ using Xunit;
 
 public class QuestTests
 {
-    static GameObject O(string name, Transform parent = null) { return World.Obj(name, Vector3.zero, parent); }
-    static UnityEvent Ev(Action a) { var e = new UnityEvent(); e.AddListener(() => a()); return e; }
-    static RectTransform R(string name, Transform parent = null) { return O(name, parent).AddComponent<RectTransform>(); }
+    static RectTransform R(string name, Transform parent = null) { return World.Obj(name, parent).AddComponent<RectTransform>(); }
     static T Ui<T>(string name, Transform parent) where T : Component { return R(name, parent).gameObject.AddComponent<T>(); }
 
     static dialogLogItem Item()
@@ -37,7 +35,7 @@ public class QuestTests
         var root = new DirectoryInfo(AppContext.BaseDirectory);
         while (!Directory.Exists(Path.Combine(root.FullName, "002_Assets"))) root = root.Parent;
         Resources.folder = Path.Combine(root.FullName, "002_Assets", "Resources");
-        GameObject player = World.Player(Vector3.zero), markov = O("pumpman"), npc = O("NPC");
+        GameObject player = World.Player(Vector3.zero), markov = World.Obj("pumpman"), npc = World.Obj("NPC");
         var assign = Talker(npc, new VD.Node { nodeID = 3, comments = new[] { "hi" }, next = new[] { 4 } },
             new VD.Node { nodeID = 4, action = "VIDE_Override", actionArg = 6, next = new[] { 5 } },
             new VD.Node { nodeID = 6, isPlayer = true, comments = new[] { "bye" } });
@@ -72,7 +70,7 @@ public class QuestTests
             l.LogEntry = entry; l.content = rows; l.DialogItem = Item(); l.ReadableItem = Item();
             l.characterContent = chars; l.convocontent = lines; l.readableContent = reads; l.readContent = page;
         });
-        var npc = O("NPC");
+        var npc = World.Obj("NPC");
         var assign = Talker(npc, new VD.Node { nodeID = 3, comments = new[] { "hi", "pumps are off" } });
         var conv = World.Add<NPCConversation>(npc, c => { c.assign = assign; c.questLogItems = new[] {
             new QuestLog.questLogItem { name = "Find the valve" }, new QuestLog.questLogItem { name = "Turn it" } }; });
@@ -103,14 +101,14 @@ public class QuestTests
     public void D3_full_waterworks_uses_its_quest_action_once_only()
     {
         World.Reset();
-        GameObject door = O("Door"), gate = O("Gate"), qa = O("Action"), npc = O("NPC"), water = O("Water");
-        O("Level0", water.transform); O("Level1", water.transform);
+        GameObject door = World.Obj("Door"), gate = World.Obj("Gate"), qa = World.Obj("Action"), npc = World.Obj("NPC"), water = World.Obj("Water");
+        World.Obj("Level0", water.transform); World.Obj("Level1", water.transform);
         var conv = World.Add<NPCConversation>(npc);
         int fired = 0;
         var act = World.Add<QuestAction>(qa, a =>
         {
             a.activatedGameobjects = new[] { gate }; a.deactivatedGameobjects = new[] { door };
-            a.Triggers = new[] { new QuestAction.Trigger { assign = Ev(() => fired++) } };
+            a.Triggers = new[] { new QuestAction.Trigger { assign = World.Ev(() => fired++) } };
             a.dialogOverrides = new[] { new QuestAction.NPCDialogOverride { NPCconv = conv, NPCoverrideInt = 2 } };
         });
         var works = World.Add<raisewaterwaterworks>(water, w => w.el = act);
@@ -134,7 +132,7 @@ public class QuestTests
 
     static questmanagerTUTORIAL.triggers Group(Action a, characteralivetracker npc = null, int alt = 0)
     {
-        return new questmanagerTUTORIAL.triggers { trigger = new[] { new questmanagerTUTORIAL.Trigger { assign = Ev(a) } }, requirednpc = npc, altifdead = alt };
+        return new questmanagerTUTORIAL.triggers { trigger = new[] { new questmanagerTUTORIAL.Trigger { assign = World.Ev(a) } }, requirednpc = npc, altifdead = alt };
     }
 
     [Fact]
@@ -142,13 +140,12 @@ public class QuestTests
     {
         World.Reset();
         int door = 0, talk = 0, mourn = 0;
-        var barman = World.Add<characteralivetracker>(O("Barman"));
-        GameObject hub = O("Hub"), valve = O("Valve");
+        var barman = World.Add<characteralivetracker>(World.Obj("Barman"));
+        GameObject hub = World.Obj("Hub"), valve = World.Obj("Valve");
         var qm = World.Add<questmanagerTUTORIAL>(hub, q => q.triggerlist = new List<questmanagerTUTORIAL.triggers>
             { Group(() => door++), Group(() => talk++, barman, 2), Group(() => mourn++) });
-        var box = World.Add<HitBox>(O("Box"), h => h.HP = 10);
-        var open = new UnityEvent();
-        open.AddPersistent(qm, "triggerevent", 0);
+        var box = World.Add<HitBox>(World.Obj("Box"), h => h.HP = 10);
+        var open = World.Ev(qm, "triggerevent", 0);
         var pt = World.Add<particletrigger>(valve, p =>
             { p.hp = box; p.ps = valve.AddComponent<ParticleSystem>(); p.Triggers = new[] { new questmanagerTUTORIAL.Trigger { assign = open } }; });
         World.Activate(hub, valve);
@@ -166,7 +163,7 @@ public class QuestTests
         World.Run(10);
         Assert.Equal((0, 1), (talk, mourn));
 
-        GameObject min = O("SpeedMinutes ChangeForRel"), sec = O("SpeedSeconds ChangeForRelay"), timer = O("Timer");
+        GameObject min = World.Obj("SpeedMinutes ChangeForRel"), sec = World.Obj("SpeedSeconds ChangeForRelay"), timer = World.Obj("Timer");
         var minText = World.Add<Text>(min); World.Add<Text>(sec);
         var t = World.Add<realtimetimer>(timer, r => { r.qm = qm; r.triggertocall = 2; });
         World.Activate(min, sec, timer);
@@ -182,10 +179,10 @@ public class QuestTests
         Directory.CreateDirectory(Path.Combine(dir, Environment.UserName));
         File.WriteAllText(Path.Combine(dir, Environment.UserName, "note.txt"), "the password is swordfish");
         int fired = 0;
-        var rf = World.Add<readfile>(O("Terminal"), r =>
+        var rf = World.Add<readfile>(World.Obj("Terminal"), r =>
         {
             r.path = Path.Combine(dir, "username"); r.filename = "note.txt"; r.wordtosearchfor = "marlin";
-            r.Triggers = new[] { new readfile.Trigger { assign = Ev(() => fired++) } };
+            r.Triggers = new[] { new readfile.Trigger { assign = World.Ev(() => fired++) } };
         });
         rf.readafile();
         Assert.Equal(0, fired);
@@ -200,16 +197,16 @@ public class QuestTests
         World.Reset();
         bool credits = false;
         SceneManager.RegisterScene("Credits", () => credits = true);
-        GameObject player = World.Player(Vector3.zero), end = O("End"), exit = O("PressE"), mail = O("Mail"), a = O("A"), b = O("B");
+        GameObject player = World.Player(Vector3.zero), end = World.Obj("End"), exit = World.Obj("PressE"), mail = World.Obj("Mail"), a = World.Obj("A"), b = World.Obj("B");
         var ghost = World.Obj("Ghost", new Vector3(0, 0, 10));
         VolumeProfile[] frames = { ScriptableObject.CreateInstance<VolumeProfile>(), ScriptableObject.CreateInstance<VolumeProfile>() };
         int fired = 0;
         World.Add<endingsequence>(end, e =>
         {
             e.profiles = frames; e.profilecomponent = end.AddComponent<Volume>(); e.oldwaittime = 2; e.showBeforeExit = exit; e.scenetoload = "Credits";
-            e.Triggers = new[] { new endingsequence.Trigger { assign = Ev(() => fired++) } };
+            e.Triggers = new[] { new endingsequence.Trigger { assign = World.Ev(() => fired++) } };
         });
-        World.Add<ExecuteOnStartOnlyOnce>(mail, o => o.events = new List<UnityEvent> { Ev(() => fired++) });
+        World.Add<ExecuteOnStartOnlyOnce>(mail, o => o.events = new List<UnityEvent> { World.Ev(() => fired++) });
         var es = World.Add<emailsystem>(mail, m =>
         {
             m.news = new List<newspaper> { World.Add<newspaper>(a), World.Add<newspaper>(b) }; m.dd = mail.AddComponent<Dropdown>();
@@ -229,8 +226,8 @@ public class QuestTests
         World.Run(10);
         Assert.False(look.enabled);
 
-        Input.SetKey(KeyCode.E, true); World.Run(1);
-        Input.SetKey(KeyCode.E, false); World.Run(1);
+        World.Press(KeyCode.E);
+        World.Run(1);
         Assert.True(credits);
         Assert.Equal(2, fired);
     }

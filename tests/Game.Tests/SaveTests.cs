@@ -11,7 +11,7 @@ public class SaveTests
     // A level as the game's scenes hold it: SaveHandler + message text, player with limbs, inventory, death screen.
     static SaveHandler Level(Vector3 spawn)
     {
-        GameObject handler = O("SaveHandler"), message = O("SaveMessage", handler.transform);
+        GameObject handler = World.Obj("SaveHandler"), message = World.Obj("SaveMessage", handler.transform);
         World.Add<Text>(message);
         SaveHandler sh = World.Add<SaveHandler>(handler);
         GameObject player = World.Player(spawn);
@@ -19,18 +19,15 @@ public class SaveTests
         World.Add<HealthScript>(player);
         HitBox head = World.Add<HitBox>(World.Obj("Head", spawn, player.transform), h => h.HP = 6);
         World.Add<PlayerHealth>(player, p => { p.head = head; p.HealthAmounts = new[] { 8, 8, 8, 8, 8 }; p.maxHealthAmounts = new[] { 8, 8, 8, 8, 8 }; });
-        GameObject inv = O("Inventory"), tile = O("Tile");
+        GameObject inv = World.Obj("Inventory"), tile = World.Obj("Tile");
         World.Add<MeshRenderer>(tile);
         World.Add<Inventory3DTile>(tile);
         World.Add<Inventory3D>(inv, i => { i.Money = 120; i.InventorySize = new Vector2Int(2, 2); i.singleTile = tile; i.hotSlots = World.Add<HotSlots>(inv); });
-        World.Add<DEAD>(O("DEAD"));
-        GameObject floor = World.Obj("Floor", new Vector3(0, -0.5f, 0));
-        World.Add<BoxCollider>(floor, f => f.size = new Vector3(50, 1, 50));
+        World.Add<DEAD>(World.Obj("DEAD"));
+        GameObject floor = World.Box("Floor", new Vector3(0, -0.5f, 0), new Vector3(50, 1, 50));
         World.Activate(handler, player, head.gameObject, message, inv, floor);
         return sh;
     }
-
-    static GameObject O(string name, Transform parent = null) { return World.Obj(name, Vector3.zero, parent); }
 
     static SaveHandler Fresh()
     {
@@ -47,16 +44,16 @@ public class SaveTests
 
     static SaveSelectionMenu Menu(SaveHandler sh)
     {
-        GameObject menu = O("SaveMenu"), content = O("Content", menu.transform), template = O("Template", content.transform);
-        GameObject naming = O("Naming", menu.transform), del = O("Delete", menu.transform);
+        GameObject menu = World.Obj("SaveMenu"), content = World.Obj("Content", menu.transform), template = World.Obj("Template", content.transform);
+        GameObject naming = World.Obj("Naming", menu.transform), del = World.Obj("Delete", menu.transform);
         World.Add<Button>(template);
-        World.Add<Text>(O("Label", template.transform)).gameObject.SetActive(true);
+        World.Add<Text>(World.Child("Label", template.transform));
         World.Add<InputField>(naming);
         SaveSelectionMenu m = World.Add<SaveSelectionMenu>(menu, s =>
         {
             s.content = content; s.buttonForCloning = template; s.saveHandler = sh; s.confirmLoad = true;
             s.toggleDeleteButton = del; World.Add<Image>(del); s.toggleDeleteText = World.Add<TMPro.TextMeshProUGUI>(del);
-            s.confirmationWindow = O("Confirm", menu.transform); s.saveNamingWindow = naming;
+            s.confirmationWindow = World.Obj("Confirm", menu.transform); s.saveNamingWindow = naming;
             s.confirmationWindowText = World.Add<Text>(s.confirmationWindow); s.saveNamingWindowText = World.Add<Text>(naming);
         });
         World.Activate(menu, content, del);
@@ -76,17 +73,17 @@ public class SaveTests
         SceneManager.RegisterScene("Level2", () =>
         {
             Level(new Vector3(1, 0, 2));
-            GameObject magObj = O("Mag"), rend = O("blue", magObj.transform);
+            GameObject magObj = World.Obj("Mag"), rend = World.Obj("blue", magObj.transform);
             rend.layer = 9;
             mag = World.Add<randommag>(magObj, r => { r.objrend = World.Add<MeshRenderer>(rend); r.materials = new[] { new Material((Shader)null), new Material((Shader)null) }; });
             World.Activate(magObj, rend);
-            ItemInfo key = World.Add<ItemInfo>(O("Key"), i => i.itemName = "key");
+            ItemInfo key = World.Add<ItemInfo>(World.Obj("Key"), i => i.itemName = "key");
             World.Add<MasterItems>(magObj, m => m.items = new[] { key });
         });
         SceneManager.RegisterScene("Menu", () =>
         {
-            GameObject menu = O("SaveHandler");
-            World.Add<Text>(O("Msg", menu.transform)).gameObject.SetActive(true);
+            GameObject menu = World.Obj("SaveHandler");
+            World.Add<Text>(World.Child("Msg", menu.transform));
             World.Add<SaveHandler>(menu, h => h.onMainMenuScene = true);
             World.Activate(menu);
         });
@@ -155,7 +152,7 @@ public class SaveTests
     public void S2_save_rooms_allow_saving_inside_only_and_the_icon_and_message_fade()
     {
         SaveHandler sh = Fresh();
-        Image icon = World.Add<Image>(O("Icon"));
+        Image icon = World.Add<Image>(World.Obj("Icon"));
         Sprite open = Sprite.Create(null, default, default);
         World.Add<SaveRoomUI>(icon.gameObject, u => { u.logImage = icon; u.sprites = new[] { Sprite.Create(null, default, default), open }; });
         World.Activate(icon.gameObject);
@@ -164,8 +161,7 @@ public class SaveTests
         Assert.False(File.Exists(SaveFile("room")));
         Assert.Equal("Can't save right now", Message(sh));
 
-        GameObject room = World.Obj("SaveRoom", new Vector3(1, 0, 2));
-        World.Add<BoxCollider>(room, b => { b.isTrigger = true; b.size = new Vector3(6, 6, 6); });
+        GameObject room = World.Box("SaveRoom", new Vector3(1, 0, 2), new Vector3(6, 6, 6), true);
         World.Add<SaveRoom>(room);
         World.Activate(room);
         World.Run(3);
@@ -185,7 +181,7 @@ public class SaveTests
         SaveHandler sh = Fresh();
         foreach (System.Type blocker in new[] { typeof(DEAD), typeof(UIConversationPanel), typeof(MiniGame) })
         {
-            GameObject go = O(blocker.Name);
+            GameObject go = World.Obj(blocker.Name);
             go.AddComponent(blocker);
             go.SetActive(true);
             sh.SaveProcedure(false, "blocked");

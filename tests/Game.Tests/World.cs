@@ -2,6 +2,8 @@
 // activated, so Awake/OnEnable see the values), and runs frames through the stand-in's Host.
 using System;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.Rendering.HighDefinition;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -10,13 +12,24 @@ public static class World
 {
     public static void Reset() { Host.Reset(); }
 
-    /// <summary>An inactive GameObject at pos, under parent if given; call Activate when its fields are set.</summary>
+    // An inactive GameObject at pos, under parent if given; call Activate when its fields are set.
     public static GameObject Obj(string name, Vector3 pos, Transform parent = null)
     {
         GameObject go = new GameObject(name);
         go.SetActive(false);
         if (parent != null) go.transform.SetParent(parent, false);
         go.transform.position = pos;
+        return go;
+    }
+
+    // Obj at its parent's place (the origin without one).
+    public static GameObject Obj(string name, Transform parent = null) { return Obj(name, parent != null ? parent.position : Vector3.zero, parent); }
+
+    // An active child at its parent's place, for parts whose fields need no setting before they wake.
+    public static GameObject Child(string name, Transform parent)
+    {
+        GameObject go = Obj(name, parent);
+        go.SetActive(true);
         return go;
     }
 
@@ -27,7 +40,52 @@ public static class World
         return c;
     }
 
-    /// <summary>The player as the game's scenes hold it: tag "Player", CharacterController, a collider child.</summary>
+    // Obj with a BoxCollider of that size.
+    public static GameObject Box(string name, Vector3 pos, Vector3 size, bool trigger = false, Transform parent = null)
+    {
+        GameObject b = Obj(name, pos, parent);
+        Add<BoxCollider>(b, c => { c.size = size; c.isTrigger = trigger; });
+        return b;
+    }
+
+    public static UnityEvent Ev(Action a)
+    {
+        UnityEvent e = new UnityEvent();
+        e.AddListener(() => a());
+        return e;
+    }
+
+    public static UnityEvent Ev(UnityEngine.Object target, string method, object arg = null)
+    {
+        UnityEvent e = new UnityEvent();
+        e.AddPersistent(target, method, arg);
+        return e;
+    }
+
+    // A spot light looking down with its lightDetector (and bulbs as children); activate it when set.
+    public static lightDetector Lamp(Vector3 pos, bool on = true, int bulbs = 0)
+    {
+        GameObject lamp = Obj("Lamp", pos);
+        lamp.transform.rotation = Quaternion.LookRotation(Vector3.down);
+        Add<Light>(lamp, l => { l.type = LightType.Spot; l.intensity = 5f; l.spotAngle = 60f; l.range = 10f; });
+        Add<HDAdditionalLightData>(lamp);
+        for (int i = 0; i < bulbs; i++) Add<LightBulb>(Child("Bulb", lamp.transform));
+        return Add<lightDetector>(lamp, d => { d.range = 10f; d.enabled = on; });
+    }
+
+    // A Lamp at lampPos, a sun without a detector and the scene's LightController (setup runs on it first), activated.
+    public static (LightController lc, lightDetector lamp) Lights(Vector3 lampPos, bool lampOn = true, Action<GameObject> setup = null)
+    {
+        lightDetector lamp = Lamp(lampPos, lampOn);
+        GameObject sun = Obj("Sun", new Vector3(0, 50, 0)), ctl = Obj("LightController", Vector3.zero);
+        Light sunLight = Add<Light>(sun, l => l.type = LightType.Directional);
+        LightController lc = Add<LightController>(ctl, c => c.directionalLight = sunLight);
+        setup?.Invoke(ctl);
+        Activate(lamp.gameObject, sun, ctl);
+        return (lc, lamp);
+    }
+
+    // The player as the game's scenes hold it: tag "Player", CharacterController, a collider child.
     public static GameObject Player(Vector3 pos)
     {
         GameObject p = Obj("Player", pos);
@@ -41,9 +99,9 @@ public static class World
         return p;
     }
 
-    /// <summary>Player(pos) as the game's scene fills it in: root "playerObjs", the Marie_Default model (Animator,
-    /// the pastel adapter), PlayerShootScript (off), PlayerFX, PlayerController, a CameraPivot (Animator) with the
-    /// main camera at eye height, walking speeds. Inactive.</summary>
+    // Player(pos) as the game's scene fills it in: root "playerObjs", the Marie_Default model (Animator, the pastel
+    // adapter), PlayerShootScript (off), PlayerFX, PlayerController, a CameraPivot (Animator) with the main camera at
+    // eye height, walking speeds. Inactive.
     public static GameObject ScenePlayer(Vector3 pos)
     {
         GameObject p = Player(pos);
@@ -70,4 +128,7 @@ public static class World
     public static void Activate(params GameObject[] gos) { foreach (GameObject go in gos) go.SetActive(true); }
 
     public static void Run(int frames, float dt = 0.02f) { Host.Frames(frames, dt); }
+
+    // Holds the key down for one frame.
+    public static void Press(KeyCode key) { Input.SetKey(key, true); Run(1); Input.SetKey(key, false); }
 }

@@ -1,7 +1,6 @@
 using Kino.PostProcessing;
 using UnityEngine;
 using UnityEngine.Audio;
-using UnityEngine.Events;
 using UnityEngine.ProBuilder;
 using UnityEngine.Rendering;
 using UnityEngine.Rendering.HighDefinition;
@@ -15,9 +14,9 @@ public class WorldTests
 
     static GameObject Box(string name, float y, Vector3 size, bool trigger = false)
     {
-        GameObject go = new GameObject(name) { layer = LayerMask.NameToLayer("Ground") };
-        go.transform.position = new Vector3(0, y, 0);
-        World.Add<BoxCollider>(go, b => { b.size = size; b.isTrigger = trigger; });
+        GameObject go = World.Box(name, new Vector3(0, y, 0), size, trigger);
+        go.layer = LayerMask.NameToLayer("Ground");
+        go.SetActive(true);
         return go;
     }
 
@@ -93,11 +92,8 @@ public class WorldTests
     {
         World.Reset();
         int faded = 0, other = 0;
-        UnityEvent onFaded = new UnityEvent(), onOther = new UnityEvent();
-        onFaded.AddListener(() => faded++);
-        onOther.AddListener(() => other++);
-        LOWDISTANCEHACKSKY low = LowSky(new LOWDISTANCEHACKSKY.Trigger { note = "start", assign = onOther },
-                                        new LOWDISTANCEHACKSKY.Trigger { note = "faded", assign = onFaded });
+        LOWDISTANCEHACKSKY low = LowSky(new LOWDISTANCEHACKSKY.Trigger { note = "start", assign = World.Ev(() => other++) },
+                                        new LOWDISTANCEHACKSKY.Trigger { note = "faded", assign = World.Ev(() => faded++) });
         World.Run(100);
         Assert.Equal((1, 0), (faded, other));
         Assert.Equal(0.7f, low.thismesh.material.GetFloat("_Mask"), 3);

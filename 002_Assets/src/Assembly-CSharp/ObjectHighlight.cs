@@ -201,14 +201,15 @@ public class ObjectHighlight : MonoBehaviour
         //drag in front of the camera, heavier things lag behind; fire throws
         if (isDragging)
         {
+            bool thrown = canThrow && fire1Bind.pressed;
             if (attached)
             {
                 DragItemVector = cam.position + cam.forward * physDistance;
                 attached.velocity = (DragItemVector - attached.position) * 10f / calculateForceNeeded(attached.mass, isDraggingBody);
-                if (canThrow && fire1Bind.pressed)
+                if (thrown)
                     attached.AddForce(cam.forward * shootScript.ThrowStrength, ForceMode.Impulse);
             }
-            if (interactBind.released || (canThrow && fire1Bind.pressed))
+            if (interactBind.released || thrown)
             {
                 isDragging = false;
                 attached = null;

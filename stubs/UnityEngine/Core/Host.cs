@@ -1,6 +1,8 @@
 // NOT Unity's: the stand-in's own entry for the host program (example/, tests). Host.Frame(dt) runs one frame as
-// Unity would: Start, FixedUpdate + physics step (Host.PhysicsStep), Update, coroutines, Invoke, LateUpdate, end of
-// frame, then queued Destroy. Host.Reset() empties the world. Messages (Awake, OnEnable, ...) are sent by reflection.
+// Unity would: Start, FixedUpdate + physics step (Physics.Step), Update, coroutines, Invoke, animators (OnAnimatorIK),
+// LateUpdate, end of frame, then queued Destroy. Host.Reset() empties the world. Messages (Awake, OnEnable, ...) are
+// sent by reflection.
+// Below it, Unity's own yield instructions (Coroutine, WaitForSeconds, ..., AsyncOperation) that the coroutines wait on.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,8 +20,6 @@ namespace UnityEngine
         static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static float fixedAccumulator;
         static bool cloning;
-        /// <summary>Called once per fixed step after FixedUpdate (physics: triggers, rigidbodies).</summary>
-        public static event Action PhysicsStep;
 
         public static void Reset()
         {
@@ -32,7 +32,7 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll();
         }
 
-        /// <summary>Runs frames of dt seconds (scaled by Time.timeScale) for the given count.</summary>
+        // Runs frames of dt seconds (scaled by Time.timeScale) for the given count.
         public static void Frames(int count, float dt = 0.02f) { for (int i = 0; i < count; i++) Frame(dt); }
 
         public static void Frame(float dt)
@@ -45,18 +45,14 @@ namespace UnityEngine
                 fixedAccumulator -= Time.fixedDeltaTime;
                 Time.inFixed = true;
                 foreach (MonoBehaviour b in Behaviours()) if (b.started && b.isActiveAndEnabled) Call(b, "FixedUpdate");
-                PhysicsStep?.Invoke();
+                Physics.Step();
                 RunRoutines(r => r.wait is WaitForFixedUpdate);
                 Time.inFixed = false;
             }
             foreach (MonoBehaviour b in Behaviours()) if (b.started && b.isActiveAndEnabled) Call(b, "Update");
             RunRoutines(Ready);
-            foreach (Invocation inv in invokes.ToList())
-            {
-                if (!invokes.Contains(inv) || inv.at > Time.time || !inv.target) continue;
-                if (inv.repeat >= 0f) inv.at += Mathf.Max(inv.repeat, 0.0001f); else invokes.Remove(inv);
-                if (inv.target.isActiveAndEnabled || inv.repeat < 0f) Call(inv.target, inv.method);
-            }
+            foreach (Invocation inv in invokes.Where(i => i.at <= Time.time).ToList())
+                if (invokes.Remove(inv)) Call(inv.target, inv.method);
             foreach (Animator a in All<Animator>()) a.Update(Time.deltaTime);
             foreach (MonoBehaviour b in Behaviours()) if (b.started && b.isActiveAndEnabled) Call(b, "LateUpdate");
             RunRoutines(r => r.wait is WaitForEndOfFrame);
@@ -83,7 +79,6 @@ namespace UnityEngine
             if (type == typeof(GameObject)) return gos.Cast<Object>();
             return gos.SelectMany(g => g.components).Where(c => type.IsInstanceOfType(c) && !c.destroyed).Cast<Object>().ToList();
         }
-        internal static Transform TransformOf(Object o) { return (o as GameObject)?.transform ?? (o as Component)?.transform; }
 
         // ---- messages ----
         static MethodInfo Method(Type t, string name, Type arg)
@@ -97,28 +92,27 @@ namespace UnityEngine
             methods[key] = m;
             return m;
         }
-        /// <summary>Calls a Unity message on one component, as the engine does (private methods too).</summary>
-        public static object Call(Component c, string name, object arg = null, Type argType = null)
+        // Calls a Unity message on one component, as the engine does (private methods too).
+        public static void Call(Component c, string name, object arg = null, Type argType = null)
         {
             MethodInfo m = Method(c.GetType(), name, arg == null && argType == null ? null : argType ?? arg.GetType());
-            if (m == null) return null;
+            if (m == null) return;
             try
             {
                 object r = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { arg });
-                if (r is IEnumerator e && c is MonoBehaviour mb && name != "GetEnumerator") StartCoroutine(mb, e);
-                return r;
+                if (r is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e);
             }
-            catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); return null; }
+            catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
         }
-        /// <summary>Sends a message to every active, enabled MonoBehaviour of a GameObject.</summary>
+        // Sends a message to every active, enabled MonoBehaviour of a GameObject.
         public static void Send(GameObject go, string name, object arg, bool withArg, Type argType = null)
         {
             foreach (Component c in go.components.ToList())
                 if (c is MonoBehaviour b && b.isActiveAndEnabled) Call(b, name, withArg ? arg : null, withArg ? argType ?? arg?.GetType() ?? typeof(object) : null);
         }
 
-        /// <summary>What Unity's serializer guarantees before Awake: serialized strings, arrays, lists and
-        /// [Serializable] class fields (UnityEvent included) are never null.</summary>
+        // What Unity's serializer guarantees before Awake: serialized strings, arrays, lists and
+        // [Serializable] class fields (UnityEvent included) are never null.
         internal static void InitSerialized(object o, int depth = 0)
         {
             if (depth > 7) return;
@@ -152,6 +146,7 @@ namespace UnityEngine
         }
         internal static void ActiveChanged(GameObject go, bool active)
         {
+            if (cloning) return;
             foreach (Component c in go.components.ToList())
             {
                 if (!(c is MonoBehaviour b) || b.destroyed) continue;
@@ -194,24 +189,26 @@ namespace UnityEngine
         static void Kill(Component c)
         {
             c.destroyed = true;
-            if (c is MonoBehaviour b) { StopCoroutine(b, null, null); CancelInvoke(b, null); }
+            if (c is MonoBehaviour b) { StopCoroutine(b, null, null); invokes.RemoveAll(i => i.target == b); }
         }
 
         // ---- Instantiate ----
-        internal static Object Clone(Object original, Transform parent)
+        // place sets the clone's parent and pose before its scripts wake, as Instantiate's arguments do in Unity.
+        internal static Object Clone(Object original, Action<Transform> place)
         {
             GameObject src = original as GameObject ?? (original as Component)?.gameObject;
             if (src == null) { Object copy = (Object)CloneShallow(original); copy.id = new Object().id; return copy; }
             var map = new Dictionary<object, object>();
             cloning = true;
             GameObject root = CloneTree(src, null, map);
-            cloning = false;
             foreach (var pair in map.ToList())
                 if (pair.Value is Component c && (!(c is Transform) || c is RectTransform)) CopyFields(pair.Key, c, map);
             root.transform.localPosition = src.transform.position;
             root.transform.localRotation = src.transform.rotation;
             root.transform.localScale = src.transform.lossyScale;
             root.name = src.name + "(Clone)";
+            place?.Invoke(root.transform);
+            cloning = false;
             if (root.activeInHierarchy)
                 foreach (Component c in root.GetComponentsInChildren<Component>(true))
                     if (c.gameObject.activeInHierarchy && c is MonoBehaviour b) { b.awoken = true; Call(b, "Awake"); if (b.enabled) Call(b, "OnEnable"); }
@@ -276,6 +273,7 @@ namespace UnityEngine
             public object wait;
             public Coroutine handle;
             public IEnumerator first;
+            public int frame; // the frame it last yielded in: a yield null resumes on a later one, as in Unity
         }
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator e)
         {
@@ -297,12 +295,10 @@ namespace UnityEngine
         {
             switch (r.wait)
             {
-                case null: return true;
+                case null: return r.frame < Time.frameCount;
                 case WaitForSeconds w: return Time.time >= w.until;
-                case WaitForSecondsRealtime w: return Time.realtimeSinceStartup >= w.until;
                 case Coroutine c: return c.done;
                 case AsyncOperation a: return a.isDone;
-                case CustomYieldInstruction y: return !y.keepWaiting;
                 default: return false;
             }
         }
@@ -327,18 +323,18 @@ namespace UnityEngine
                 if (y is IEnumerator nested) { r.stack.Push(nested); continue; }
                 if (y is WaitForSeconds w) w.until = Time.time + w.seconds;
                 r.wait = y;
+                r.frame = Time.frameCount;
                 return;
             }
         }
         static void Finish(Routine r) { routines.Remove(r); r.handle.done = true; }
 
         // ---- Invoke ----
-        class Invocation { public MonoBehaviour target; public string method; public float at, repeat; }
-        internal static void Invoke(MonoBehaviour b, string method, float time, float repeat)
+        class Invocation { public MonoBehaviour target; public string method; public float at; }
+        internal static void Invoke(MonoBehaviour b, string method, float time)
         {
-            invokes.Add(new Invocation { target = b, method = method, at = Time.time + time, repeat = repeat });
+            invokes.Add(new Invocation { target = b, method = method, at = Time.time + time });
         }
-        internal static void CancelInvoke(MonoBehaviour b, string method) { invokes.RemoveAll(i => i.target == b && (method == null || i.method == method)); }
 
         // ---- scenes ----
         internal static void UnloadScene()

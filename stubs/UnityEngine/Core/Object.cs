@@ -42,10 +42,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return Instantiate(original, parent, false); }
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
         {
-            T c = (T)Host.Clone(original, null);
-            Transform t = Host.TransformOf(c);
-            if (t != null) t.SetParent(parent, worldPositionStays);
-            return c;
+            return (T)Host.Clone(original, t => t.SetParent(parent, worldPositionStays));
         }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
@@ -53,15 +50,12 @@ namespace UnityEngine
         }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
-            T c = (T)Host.Clone(original, null);
-            Transform t = Host.TransformOf(c);
-            if (t != null)
+            return (T)Host.Clone(original, t =>
             {
                 if (parent != null) t.SetParent(parent, true);
                 t.position = position;
                 t.rotation = rotation;
-            }
-            return c;
+            });
         }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
@@ -230,7 +224,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
         public void StopCoroutine(Coroutine routine) { Host.StopCoroutine(this, routine, null); }
         public void StopCoroutine(IEnumerator routine) { Host.StopCoroutine(this, null, routine); }
-        public void Invoke(string methodName, float time) { Host.Invoke(this, methodName, time, -1f); }
+        public void Invoke(string methodName, float time) { Host.Invoke(this, methodName, time); }
         public static void print(object message) { Debug.Log(message); }
     }
 }

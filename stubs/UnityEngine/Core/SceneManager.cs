@@ -6,8 +6,6 @@ using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
-
     public struct Scene
     {
         internal int handle;
@@ -31,16 +29,15 @@ namespace UnityEngine.SceneManagement
         static List<string> names = new List<string> { "Main" };
         static Dictionary<string, Action> builders = new Dictionary<string, Action>();
         internal static int activeHandle = 1;
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
-        /// <summary>Host side (not Unity's): the code that builds the named scene, as the editor's scene file would.</summary>
+        // Host side (not Unity's): the code that builds the named scene, as the editor's scene file would.
         public static void RegisterScene(string name, Action builder)
         {
             if (!names.Contains(name)) names.Add(name);
             builders[name] = builder;
         }
         internal static bool HasBuilder(string name) { return builders.ContainsKey(name); }
-        internal static void Reset() { names = new List<string> { "Main" }; builders.Clear(); activeHandle = 1; sceneLoaded = null; }
+        internal static void Reset() { names = new List<string> { "Main" }; builders.Clear(); activeHandle = 1; }
         internal static string NameOf(int handle) { return handle > 0 && handle <= names.Count ? names[handle - 1] : null; }
         internal static bool IsLoaded(int handle) { return handle == activeHandle || Host.Live().Any(g => g.sceneHandle == handle); }
 
@@ -49,22 +46,16 @@ namespace UnityEngine.SceneManagement
         public static Scene GetSceneAt(int index) { return new Scene(names.Select((n, i) => i + 1).Where(IsLoaded).ElementAt(index)); }
 
         public static void LoadScene(int sceneBuildIndex) { LoadScene(NameOf(sceneBuildIndex + 1)); }
-        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        public static void LoadScene(string sceneName)
         {
             if (!names.Contains(sceneName)) { Debug.LogError("Scene '" + sceneName + "' couldn't be loaded"); return; }
-            if (mode == LoadSceneMode.Single) Host.UnloadScene();
-            int previous = activeHandle;
+            Host.UnloadScene();
             activeHandle = names.IndexOf(sceneName) + 1;
             if (builders.TryGetValue(sceneName, out Action build)) build();
-            if (mode == LoadSceneMode.Additive) activeHandle = previous;
-            Time.timeSinceLevelLoad = 0f;
-            sceneLoaded?.Invoke(new Scene(names.IndexOf(sceneName) + 1), mode);
         }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        public static AsyncOperation LoadSceneAsync(string sceneName)
         {
-            LoadScene(sceneName, mode);
+            LoadScene(sceneName);
             return new AsyncOperation { isDone = true, progress = 1f };
         }
     }

@@ -1,5 +1,6 @@
-// Stand-in for Unity's Time, Input, Debug, Application, Screen, Cursor, PlayerPrefs, Resources, LayerMask, Gizmos and
-// KeyCode: plain state that the host (example/, tests) sets and the game reads. Not the game.
+// Stand-in for Unity's Time, Input, KeyCode, Debug, Application, Screen, Cursor, PlayerPrefs, TextAsset, Resources,
+// LayerMask, Gizmos, the inspector attributes and ScriptableObject: plain state that the host (example/, tests) sets
+// and the game reads. UnityEngine.Scripting is here only so that the Cloth file's using resolves. Not the game.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,26 +10,22 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float deltaTime, unscaledDeltaTime, time, unscaledTime, realtimeSinceStartup, timeSinceLevelLoad;
-        public static float fixedDeltaTime = 0.02f, fixedTime;
+        public static float deltaTime, unscaledDeltaTime, time, realtimeSinceStartup;
+        public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1f;
         public static int frameCount;
         internal static bool inFixed;
-        internal static float frameDelta;
         internal static void BeginFrame(float dt)
         {
             unscaledDeltaTime = dt;
-            unscaledTime += dt;
             realtimeSinceStartup += dt;
-            frameDelta = dt * timeScale;
-            deltaTime = frameDelta;
-            time += frameDelta;
-            timeSinceLevelLoad += frameDelta;
+            deltaTime = dt * timeScale;
+            time += deltaTime;
             frameCount++;
         }
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = fixedTime = 0f;
+            deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0f;
             fixedDeltaTime = 0.02f; timeScale = 1f; frameCount = 0;
         }
     }
@@ -40,14 +37,14 @@ namespace UnityEngine
         static Dictionary<string, float> axes = new Dictionary<string, float>();
         public static Vector3 mousePosition;
 
-        /// <summary>Host side (not Unity's): press or release a key; GetKeyDown/Up see it during the next frame only.</summary>
+        // Host side (not Unity's): press or release a key; GetKeyDown/Up see it during the next frame only.
         public static void SetKey(KeyCode key, bool pressed)
         {
             if (pressed == held.Contains(key)) return;
             if (pressed) held.Add(key); else held.Remove(key);
             (pressed ? downAt : upAt)[key] = Time.frameCount + 1;
         }
-        /// <summary>Host side (not Unity's): set an axis value such as "Horizontal" or "Mouse X".</summary>
+        // Host side (not Unity's): set an axis value such as "Horizontal" or "Mouse X".
         public static void SetAxis(string axis, float value) { axes[axis] = value; }
         internal static void Reset() { held.Clear(); downAt.Clear(); upAt.Clear(); axes.Clear(); mousePosition = Vector3.zero; }
 
@@ -72,7 +69,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        /// <summary>Host side (not Unity's): every line logged, for tests.</summary>
+        // Host side (not Unity's): every line logged, for tests.
         public static List<string> lines = new List<string>();
         public static void Log(object message) { lines.Add("" + message); Console.WriteLine(message); }
         public static void LogError(object message) { Log(message); }
@@ -83,7 +80,7 @@ namespace UnityEngine
     {
         public static bool isPlaying = true, isEditor;
         public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "unity-standin");
-        /// <summary>Host side (not Unity's): each address OpenURL was given; nothing is opened.</summary>
+        // Host side (not Unity's): each address OpenURL was given; nothing is opened.
         public static List<string> openedURLs = new List<string>();
         public static void OpenURL(string url) { openedURLs.Add(url); Console.WriteLine("OpenURL " + url); }
         public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
@@ -129,7 +126,7 @@ namespace UnityEngine
 
     public static class Resources
     {
-        /// <summary>Host side (not Unity's): the game's Resources folder on disk.</summary>
+        // Host side (not Unity's): the game's Resources folder on disk.
         public static string folder = "Resources";
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path, Type type)

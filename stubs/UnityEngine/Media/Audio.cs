@@ -4,27 +4,23 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AudioClip : Object
-    {
-        public float length;
-    }
+    public class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f, time;
-        public bool loop;
+        public float volume = 1f;
         public AudioClip lastOneShot; // stand-in's own: the clip last given to PlayOneShot
         bool playing;
         float startedAt;
 
         public bool isPlaying
         {
-            get { return playing && Time.unscaledTime >= startedAt && (loop || clip == null || clip.length <= 0f || Time.unscaledTime - startedAt < clip.length); }
+            get { return playing && Time.realtimeSinceStartup >= startedAt; }
         }
         public void Play() { PlayDelayed(0f); }
-        public void PlayDelayed(float delay) { playing = true; time = 0f; startedAt = Time.unscaledTime + delay; }
-        public void Stop() { playing = false; time = 0f; }
+        public void PlayDelayed(float delay) { playing = true; startedAt = Time.realtimeSinceStartup + delay; }
+        public void Stop() { playing = false; }
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
         public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; }
     }

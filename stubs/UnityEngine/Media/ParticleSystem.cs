@@ -1,8 +1,8 @@
-// Stand-in for Unity's ParticleSystem (Play/Stop/Clear/Emit, particle lists, the modules the game uses),
+// Stand-in for Unity's ParticleSystem (Play, Emit, Get/SetParticles, the modules the game uses),
 // ParticleSystemRenderer, ParticleSystemForceField and ParticleCollisionEvent: they keep
 // the values set on them; nothing is simulated or drawn. Emit adds still particles at the system's position.
 // Modules are small classes that belong to their system (copied when an Instantiate'd system first reads them).
-// Not Unity's: ParticleSystem.queuedCollisionEvents, filled by the host, is what GetCollisionEvents returns. Not the game.
+// Not the game.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -13,14 +13,13 @@ namespace UnityEngine
     {
         public struct MinMaxCurve
         {
-            public float constant, constantMin, constantMax;
-            public MinMaxCurve(float constant) { this.constant = constantMax = constant; constantMin = 0f; }
+            public float constant;
+            public MinMaxCurve(float constant) { this.constant = constant; }
             public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve(constant); }
         }
         public struct Particle
         {
             public Vector3 position;
-            public float startSize, remainingLifetime, startLifetime;
         }
 
         public class Module
@@ -31,7 +30,6 @@ namespace UnityEngine
         public class MainModule : Module
         {
             public int maxParticles = 1000;
-            public MinMaxCurve startLifetime = 5f, startSize = 1f;
             public ParticleSystemScalingMode scalingMode = ParticleSystemScalingMode.Local;
         }
         public class EmissionModule : Module
@@ -76,7 +74,7 @@ namespace UnityEngine
         public void Emit(int count)
         {
             for (int i = 0; i < count && particles.Count < main.maxParticles; i++)
-                particles.Add(new Particle { position = transform.position, startSize = main.startSize.constant, startLifetime = main.startLifetime.constant, remainingLifetime = main.startLifetime.constant });
+                particles.Add(new Particle { position = transform.position });
         }
         public int GetParticles(Particle[] particles)
         {

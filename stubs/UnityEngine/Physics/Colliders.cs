@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public bool isTrigger;
-        public Collider() { Physics.Hook(); }
         public Rigidbody attachedRigidbody { get { return gameObject.GetComponentInParent<Rigidbody>(); } }
         public Bounds bounds { get { return WorldBox(LocalCenter, LocalSize); } }
         public Vector3 ClosestPoint(Vector3 position) { return bounds.ClosestPoint(position); }
@@ -23,11 +22,10 @@ namespace UnityEngine
                 b.Encapsulate(transform.TransformPoint(c + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1))));
             return b;
         }
-        internal static Vector3 CapsuleSize(float radius, float height, int direction)
+        // An upright capsule (Unity's default direction, the Y axis).
+        internal static Vector3 CapsuleSize(float radius, float height)
         {
-            Vector3 s = Vector3.one * radius * 2f;
-            s[direction] = Mathf.Max(height, radius * 2f);
-            return s;
+            return new Vector3(radius * 2f, Mathf.Max(height, radius * 2f), radius * 2f);
         }
     }
 
@@ -50,9 +48,8 @@ namespace UnityEngine
     {
         public Vector3 center;
         public float radius = 0.5f, height = 2f;
-        public int direction = 1;
         internal override Vector3 LocalCenter { get { return center; } }
-        internal override Vector3 LocalSize { get { return CapsuleSize(radius, height, direction); } }
+        internal override Vector3 LocalSize { get { return CapsuleSize(radius, height); } }
     }
 
     public class CharacterController : Collider
@@ -61,9 +58,8 @@ namespace UnityEngine
         public Vector3 center;
         public bool isGrounded { get; private set; }
         public Vector3 velocity { get; private set; }
-        public CollisionFlags collisionFlags { get; private set; }
         internal override Vector3 LocalCenter { get { return center; } }
-        internal override Vector3 LocalSize { get { return CapsuleSize(radius, height, 1); } }
+        internal override Vector3 LocalSize { get { return CapsuleSize(radius, height); } }
 
         // Moves along x, z, then y; each stops before a solid collider it hits. A blocked (or resting) downward move grounds.
         public CollisionFlags Move(Vector3 motion)
@@ -89,17 +85,12 @@ namespace UnityEngine
                 if (!hits.Contains(hit)) hits.Add(hit);
             }
             isGrounded = (flags & CollisionFlags.Below) != 0;
-            collisionFlags = flags;
             float dt = Time.inFixed ? Time.fixedDeltaTime : Time.deltaTime;
             velocity = dt > 0f ? (transform.position - start) / dt : Vector3.zero;
             foreach (Collider c in hits)
             {
                 Vector3 p = c.ClosestPoint(bounds.center);
-                Host.Send(gameObject, "OnControllerColliderHit", new ControllerColliderHit
-                {
-                    controller = this, collider = c, point = p, normal = (bounds.center - p).normalized,
-                    moveDirection = motion.normalized, moveLength = motion.magnitude
-                }, true);
+                Host.Send(gameObject, "OnControllerColliderHit", new ControllerColliderHit { collider = c, normal = (bounds.center - p).normalized }, true);
             }
             return flags;
         }
@@ -108,10 +99,8 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1f, drag;
+        public float mass = 1f;
         public bool useGravity = true, isKinematic;
-        public RigidbodyConstraints constraints;
-        public Rigidbody() { Physics.Hook(); }
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
@@ -121,12 +110,10 @@ namespace UnityEngine
         }
         internal IEnumerable<Collider> Solids { get { return GetComponentsInChildren<Collider>().Where(c => c.Live && !c.isTrigger && c.attachedRigidbody == this); } }
 
-        // One physics step: gravity and drag change the velocity; the body moves until a solid collider stops it.
+        // One physics step: gravity changes the velocity; the body moves until a solid collider stops it.
         internal void Step(float dt)
         {
             if (useGravity) velocity += Physics.gravity * dt;
-            velocity *= 1f / (1f + drag * dt);
-            for (int i = 0; i < 3; i++) if (((int)constraints & (2 << i)) != 0) velocity[i] = 0f;
             List<Collider> own = Solids.ToList();
             hitVelocity = velocity;
             if (own.Count == 0) { transform.position += velocity * dt; return; }
@@ -143,7 +130,6 @@ namespace UnityEngine
     }
 
     public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-    public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
     public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
     [System.Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
@@ -163,24 +149,14 @@ namespace UnityEngine
         public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
     }
 
-    public struct ContactPoint
-    {
-        public Vector3 point, normal;
-        public Collider thisCollider, otherCollider;
-    }
-
     public class Collision
     {
-        public Collider collider;
         public Vector3 relativeVelocity;
-        public ContactPoint[] contacts = new ContactPoint[0];
     }
 
     public class ControllerColliderHit
     {
-        public CharacterController controller;
         public Collider collider;
-        public Vector3 point, normal, moveDirection;
-        public float moveLength;
+        public Vector3 normal;
     }
 }

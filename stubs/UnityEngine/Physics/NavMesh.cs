@@ -1,16 +1,15 @@
 // Stand-in for Unity's UnityEngine.AI (NavMeshAgent, NavMeshObstacle, NavMeshPath, NavMeshHit): the whole
 // world is walkable. An enabled agent with a path moves straight toward its destination at its speed, once per
-// physics step (Host.PhysicsStep, by Time.fixedDeltaTime), and turns to face its way. Not the game.
+// physics step (Physics.Step, by Time.fixedDeltaTime), and turns to face its way. Not the game.
 namespace UnityEngine.AI
 {
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f, stoppingDistance, height = 2f;
-        public bool isStopped, updateRotation = true, updatePosition = true;
+        public bool isStopped;
         public Vector3 velocity;
-        public bool hasPath { get; private set; }
+        bool hasPath;
         Vector3 target;
-        public NavMeshAgent() { Physics.Hook(); }
         public bool SetDestination(Vector3 target) { this.target = target; hasPath = true; return true; }
 
         internal void Step(float dt)
@@ -20,9 +19,9 @@ namespace UnityEngine.AI
             float left = to.magnitude - stoppingDistance;
             if (left <= 0f) { velocity = Vector3.zero; return; }
             velocity = to.normalized * speed;
-            if (updatePosition) transform.position += to.normalized * Mathf.Min(speed * dt, left);
+            transform.position += to.normalized * Mathf.Min(speed * dt, left);
             Vector3 flat = new Vector3(to.x, 0f, to.z);
-            if (updateRotation && flat != Vector3.zero) transform.rotation = Quaternion.LookRotation(flat);
+            if (flat != Vector3.zero) transform.rotation = Quaternion.LookRotation(flat);
         }
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.Physics: ray, line and sphere casts and overlap tests against the world bounds
-// (axis-aligned boxes) of enabled colliders on active objects, and the physics step, run on each Host.PhysicsStep:
+// (axis-aligned boxes) of enabled colliders on active objects, and the physics step, run by Host once per fixed step:
 // rigidbodies and NavMeshAgents move, OnTriggerEnter/Stay/Exit are sent while a trigger's bounds start, keep or stop
 // overlapping another collider's, and OnCollisionEnter when a rigidbody's collider starts touching another. Not the game.
 using System.Collections.Generic;
@@ -12,8 +12,6 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = -5, AllLayers = -1;
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
         static Dictionary<(Collider, Collider), bool> touching = new Dictionary<(Collider, Collider), bool>();
-        static Physics() { Host.PhysicsStep += Step; }
-        internal static void Hook() { }
 
         // ---- queries ----
         static RaycastHit[] Cast(Ray ray, float radius, float maxDistance, int layerMask, QueryTriggerInteraction q)
@@ -119,7 +117,7 @@ namespace UnityEngine
         }
 
         // ---- the physics step ----
-        static void Step()
+        internal static void Step()
         {
             float dt = Time.fixedDeltaTime;
             foreach (Rigidbody rb in Host.All<Rigidbody>()) if (!rb.isKinematic) rb.Step(dt);
@@ -141,12 +139,11 @@ namespace UnityEngine
                     if (trigger) { Notify(a.c, was ? "OnTriggerStay" : "OnTriggerEnter", o.c); Notify(o.c, was ? "OnTriggerStay" : "OnTriggerEnter", a.c); }
                     else if (!was) { Collide(a.c, o.c); Collide(o.c, a.c); }
                 }
-            HashSet<Collider> registered = new HashSet<Collider>(Host.All<Collider>(true));
             foreach (var p in touching)
                 if (p.Value && !now.ContainsKey(p.Key))
                 {
-                    if (registered.Contains(p.Key.Item1)) Notify(p.Key.Item1, "OnTriggerExit", p.Key.Item2);
-                    if (registered.Contains(p.Key.Item2)) Notify(p.Key.Item2, "OnTriggerExit", p.Key.Item1);
+                    if (!p.Key.Item1.destroyed) Notify(p.Key.Item1, "OnTriggerExit", p.Key.Item2);
+                    if (!p.Key.Item2.destroyed) Notify(p.Key.Item2, "OnTriggerExit", p.Key.Item1);
                 }
             touching = now;
         }
@@ -161,14 +158,8 @@ namespace UnityEngine
         static void Collide(Collider self, Collider other)
         {
             Rigidbody rs = self.attachedRigidbody, ro = other.attachedRigidbody;
-            Vector3 center = self.bounds.center, p = other.ClosestPoint(center);
-            Collision c = new Collision
-            {
-                collider = other,
-                relativeVelocity = (rs != null ? rs.hitVelocity : Vector3.zero) - (ro != null ? ro.hitVelocity : Vector3.zero),
-                contacts = new[] { new ContactPoint { point = p, normal = (center - p).normalized, thisCollider = self, otherCollider = other } }
-            };
-            Notify(self, "OnCollisionEnter", c);
+            Vector3 v = (rs != null ? rs.hitVelocity : Vector3.zero) - (ro != null ? ro.hitVelocity : Vector3.zero);
+            Notify(self, "OnCollisionEnter", new Collision { relativeVelocity = v });
         }
     }
 }

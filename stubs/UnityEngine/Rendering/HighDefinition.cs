@@ -1,14 +1,12 @@
 // Stand-in for Unity's HDRP types the game uses (UnityEngine.Rendering.HighDefinition): light data, the cached
 // shadow manager, sky and post-process volume components, decal projector. They keep their values; nothing is
 // rendered. Not the game.
-using System.Collections.Generic;
-
 namespace UnityEngine.Rendering.HighDefinition
 {
     public class HDAdditionalLightData : MonoBehaviour
     {
         public float innerSpotPercent, volumetricDimmer = 1f;
-        /// <summary>Host side (not Unity's): how many times a shadow map render was requested.</summary>
+        // Host side (not Unity's): how many times a shadow map render was requested.
         public int shadowMapRequests;
         public void RequestShadowMapRendering() { shadowMapRequests++; }
     }
@@ -16,9 +14,7 @@ namespace UnityEngine.Rendering.HighDefinition
     public class HDCachedShadowManager
     {
         public static HDCachedShadowManager instance { get; } = new HDCachedShadowManager();
-        /// <summary>Host side (not Unity's): the lights registered for cached shadows.</summary>
-        public List<HDAdditionalLightData> registered = new List<HDAdditionalLightData>();
-        public void ForceRegisterLight(HDAdditionalLightData lightData) { if (!registered.Contains(lightData)) registered.Add(lightData); }
+        public void ForceRegisterLight(HDAdditionalLightData lightData) { }
     }
 
     public sealed class HDRISky : VolumeComponent { }

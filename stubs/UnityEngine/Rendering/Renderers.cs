@@ -13,9 +13,8 @@ namespace UnityEngine
         public Material sharedMaterial
         {
             get { return shared.Length > 0 ? shared[0] : null; }
-            set { if (shared.Length == 0) shared = new Material[1]; else shared = (Material[])shared.Clone(); shared[0] = value; }
+            set { if (shared.Length == 0) shared = new Material[1]; shared[0] = value; }
         }
-        public Material[] sharedMaterials { get { return (Material[])shared.Clone(); } set { shared = (Material[])value.Clone(); } }
 
         // Like Unity: reading .material gives this renderer its own copy of the shared material.
         public Material material
@@ -27,14 +26,12 @@ namespace UnityEngine
         {
             get
             {
-                Material[] s = (Material[])shared.Clone();
-                for (int i = 0; i < s.Length; i++)
-                    if (s[i] != null && s[i].instanceOwner != this)
-                        s[i] = new Material(s[i]) { name = s[i].name + " (Instance)", instanceOwner = this };
-                shared = s;
-                return (Material[])s.Clone();
+                for (int i = 0; i < shared.Length; i++)
+                    if (shared[i] != null && shared[i].instanceOwner != this)
+                        shared[i] = new Material(shared[i]) { name = shared[i].name + " (Instance)", instanceOwner = this };
+                return (Material[])shared.Clone();
             }
-            set { sharedMaterials = value; foreach (Material m in shared) if (m != null) m.instanceOwner = this; }
+            set { shared = (Material[])value.Clone(); foreach (Material m in shared) if (m != null) m.instanceOwner = this; }
         }
 
         public void SetPropertyBlock(MaterialPropertyBlock properties)

@@ -8,8 +8,7 @@ namespace UnityEngine.Rendering
     public class Volume : MonoBehaviour
     {
         public float weight = 1f;
-        public VolumeProfile sharedProfile;
-        public VolumeProfile profile { get { return sharedProfile; } set { sharedProfile = value; } }
+        public VolumeProfile profile;
     }
 
     public sealed class VolumeProfile : ScriptableObject
@@ -32,22 +31,21 @@ namespace UnityEngine.Rendering
 
     public class VolumeParameter<T>
     {
-        public bool overrideState;
         public virtual T value { get; set; }
-        public VolumeParameter(T value, bool overrideState = false) { this.value = value; this.overrideState = overrideState; }
+        public VolumeParameter(T value) { this.value = value; }
     }
-    public class FloatParameter : VolumeParameter<float> { public FloatParameter(float value, bool overrideState = false) : base(value, overrideState) { } }
+    public class FloatParameter : VolumeParameter<float> { public FloatParameter(float value) : base(value) { } }
     public class ClampedFloatParameter : FloatParameter
     {
         public float min, max;
-        public ClampedFloatParameter(float value, float min, float max, bool overrideState = false) : base(value, overrideState) { this.min = min; this.max = max; this.value = value; }
+        public ClampedFloatParameter(float value, float min, float max) : base(value) { this.min = min; this.max = max; this.value = value; }
         public override float value { get { return base.value; } set { base.value = Mathf.Clamp(value, min, max); } }
     }
     public class MinFloatParameter : FloatParameter
     {
         public float min;
-        public MinFloatParameter(float value, float min, bool overrideState = false) : base(value, overrideState) { this.min = min; this.value = value; }
+        public MinFloatParameter(float value, float min) : base(value) { this.min = min; this.value = value; }
         public override float value { get { return base.value; } set { base.value = Mathf.Max(value, min); } }
     }
-    public class ColorParameter : VolumeParameter<Color> { public ColorParameter(Color value, bool overrideState = false) : base(value, overrideState) { } }
+    public class ColorParameter : VolumeParameter<Color> { public ColorParameter(Color value) : base(value) { } }
 }

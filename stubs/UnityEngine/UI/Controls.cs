@@ -6,17 +6,13 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Selectable : UIBehaviour
-    {
-        public bool interactable = true;
-        public bool IsInteractable() { return interactable && isActiveAndEnabled; }
-    }
+    public class Selectable : UIBehaviour { }
 
     public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
-        public void OnPointerClick(PointerEventData eventData) { if (IsInteractable()) onClick.Invoke(); }
+        public void OnPointerClick(PointerEventData eventData) { if (isActiveAndEnabled) onClick.Invoke(); }
     }
 
     public class Slider : Selectable
@@ -58,7 +54,7 @@ namespace UnityEngine.UI
 
     public class Dropdown : Selectable
     {
-        public class OptionData { public string text; public OptionData(string text) { this.text = text; } }
+        public class OptionData { public OptionData(string text) { } }
         public class DropdownEvent : UnityEvent<int> { }
         public List<OptionData> options = new List<OptionData>();
         public DropdownEvent onValueChanged = new DropdownEvent();

@@ -1,13 +1,12 @@
 // Stand-in for Unity's UnityEngine.EventSystems: EventSystem.current, selection, and IsPointerOverGameObject tested
-// against the screen rects of active raycast-target graphics under a root Canvas. No input module. Not the game.
+// against the screen rects of active graphics under a root Canvas. No input module. Not the game.
 using UnityEngine.UI;
 
 namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour { }
 
-    public class BaseEventData { }
-    public class PointerEventData : BaseEventData { }
+    public class PointerEventData { }
 
     public class EventSystem : UIBehaviour
     {
@@ -24,7 +23,7 @@ namespace UnityEngine.EventSystems
             {
                 RectTransform rt = g.rectTransform;
                 Canvas canvas = g.GetComponentInParent<Canvas>();
-                if (!g.raycastTarget || rt == null || canvas == null) continue;
+                if (rt == null || canvas == null) continue;
                 Canvas[] canvases = canvas.GetComponentsInParent<Canvas>();
                 Transform root = canvases[canvases.Length - 1].transform;
                 rt.GetWorldCorners(c);

@@ -1,4 +1,5 @@
-// Stand-in for Unity's UnityEngine.Events: UnityEvent with runtime listeners and persistent calls. Not the game.
+// Stand-in for Unity's UnityEngine.Events: UnityEvent with runtime listeners and persistent calls, UnityEvent<T0>
+// with persistent calls (the game adds no listener to one). Not the game.
 // NOT Unity's: AddPersistent is the host's way to add the calls the inspector would hold (target, method, argument).
 // Instantiate gives a clone its own event: persistent calls copied (targets remapped), runtime listeners not, as Unity.
 using System.Collections.Generic;
@@ -8,7 +9,6 @@ using System.Reflection;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     public abstract class UnityEventBase
     {
@@ -66,11 +66,6 @@ namespace UnityEngine.Events
 
     public class UnityEvent<T0> : UnityEventBase
     {
-        List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
-        public void Invoke(T0 arg0)
-        {
-            InvokePersistent(new object[] { arg0 });
-            foreach (UnityAction<T0> a in calls.ToList()) a(arg0);
-        }
+        public void Invoke(T0 arg0) { InvokePersistent(new object[] { arg0 }); }
     }
 }

@@ -1,18 +1,16 @@
-// Stand-in for Unity's RectTransform and Canvas: anchors, pivot, sizeDelta and anchoredPosition laid out against the
-// parent rect as Unity does (a root Canvas spans the Screen); nothing is drawn. Not the game.
+// Stand-in for Unity's RectTransform and Canvas: anchors and pivot at Unity's default, the centre, so the rect is
+// sizeDelta around the pivot and anchoredPosition is measured from the centre of the parent rect (a root Canvas spans
+// the Screen); nothing is drawn. Not the game.
 namespace UnityEngine
 {
     public class RectTransform : Transform
     {
-        Vector2 _anchorMin = new Vector2(0.5f, 0.5f), _anchorMax = new Vector2(0.5f, 0.5f), _pivot = new Vector2(0.5f, 0.5f);
         public Vector2 sizeDelta = new Vector2(100f, 100f);
 
-        static Vector2 Mul(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
-        Rect ParentRect() { return parent is RectTransform p ? p.rect : new Rect(0f, 0f, 0f, 0f); }
         Vector2 AnchorPoint()
         {
-            Rect pr = ParentRect();
-            return pr.min + Mul(pr.size, _anchorMin + Mul(_anchorMax - _anchorMin, _pivot));
+            Rect pr = parent is RectTransform p ? p.rect : new Rect(0f, 0f, 0f, 0f);
+            return pr.min + pr.size / 2f;
         }
 
         public Vector2 anchoredPosition
@@ -25,14 +23,13 @@ namespace UnityEngine
             get
             {
                 if (!(parent is RectTransform) && GetComponent<Canvas>() != null) return new Rect(-Screen.width / 2f, -Screen.height / 2f, Screen.width, Screen.height);
-                Vector2 size = Mul(ParentRect().size, _anchorMax - _anchorMin) + sizeDelta;
-                return new Rect(-_pivot.x * size.x, -_pivot.y * size.y, size.x, size.y);
+                return new Rect(-sizeDelta.x / 2f, -sizeDelta.y / 2f, sizeDelta.x, sizeDelta.y);
             }
         }
         public Vector2 offsetMax
         {
-            get { return anchoredPosition + Mul(sizeDelta, Vector2.one - _pivot); }
-            set { Vector2 d = value - offsetMax; Vector2 a = anchoredPosition; sizeDelta += d; anchoredPosition = a + Mul(d, _pivot); }
+            get { return anchoredPosition + sizeDelta / 2f; }
+            set { Vector2 d = value - offsetMax; Vector2 a = anchoredPosition; sizeDelta += d; anchoredPosition = a + d / 2f; }
         }
         public void GetWorldCorners(Vector3[] corners)
         {

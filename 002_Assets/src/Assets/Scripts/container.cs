@@ -12,11 +12,6 @@ public class container : MonoBehaviour
     [HideInInspector]
     public int itemsremoved;
 
-    void Start()
-    {
-        onStart();
-    }
-
     public virtual void onStart(bool fromAdapter = false)
     {
     }

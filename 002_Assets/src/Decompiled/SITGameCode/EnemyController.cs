@@ -404,7 +404,7 @@ public class EnemyController : MonoBehaviour
 
 	public bool distanceSpeedOverride;
 
-	private PlayerMovement controllerMovement => PlayerController.instance.move;
+	private PlayerMovement controllerMovement => null;
 
 	private Transform playerTransform => GameplaySystem.playerTransform;
 
@@ -432,7 +432,6 @@ public class EnemyController : MonoBehaviour
 		AIsenses = GetComponent<Senses>();
 		sound = GetComponent<AudioSource>();
 		AIC = FindObjectOfType<AIController>();
-		lightController = FindObjectOfType<LightController>();
 		angleCosine = Mathf.Cos(sightAngle * 0.5f * Mathf.Deg2Rad);
 		Targets = new Dictionary<Transform, float>();
 		bodiesSeen = new HashSet<HealthScript>();
@@ -578,7 +577,6 @@ public class EnemyController : MonoBehaviour
 	public void tookDamage(Transform dealer, Vector3 DmgPoint, int DMGamount, bool nonLethal)
 	{
 		attacked = true;
-		hurtPoint = DmgPoint;
 		LKP = dealer.position;
 		currentTarget = dealer;
 		if (coward || health.HP < health.MaxHP / 4)
@@ -677,7 +675,6 @@ public class EnemyController : MonoBehaviour
 
 	public void raiseSuspicion(float Threat, Transform target)
 	{
-		seePlayer = target == playerTransform;
 		suspicionRising = true;
 		suspicionIncrease = Threat;
 		LKP = target.position;

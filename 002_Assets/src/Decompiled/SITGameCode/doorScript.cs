@@ -71,9 +71,6 @@ public class doorScript : MonoBehaviour
 	{
 		rotZero = transform.localEulerAngles;
 		obstacle = GetComponent<NavMeshObstacle>();
-		attachedRB = GetComponent<Rigidbody>();
-		inte = GetComponent<Interaction>();
-		attachedFrob = GetComponent<frob>();
 		if (AIC == null)
 			AIC = FindObjectOfType<AIController>();
 		if (AIC != null)

@@ -109,7 +109,10 @@ public class elevator : MonoBehaviour
 
 	private void Start()
 	{
-		onStart();
+		if (!started)
+		{
+			onStart();
+		}
 	}
 
 	public void onStart()
@@ -158,10 +161,6 @@ public class elevator : MonoBehaviour
 
 	private void Update()
 	{
-		if (!started)
-		{
-			return;
-		}
 		if (istrain && !inMotion && !trainstop)
 		{
 			currenttrainnode = trainnodes[(trainnodes.IndexOf(currenttrainnode) + 1) % trainnodes.Count];

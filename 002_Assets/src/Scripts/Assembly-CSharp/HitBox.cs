@@ -127,8 +127,7 @@ public class HitBox : UnityEngine.MonoBehaviour
 	public void SetPool(EffectPool _pool)
 	{
 		pool = _pool;
-		BloodManagers = new EffectPoolManager[customBleed.Length];
-		for (int i = 0; i < customBleed.Length; i++) BloodManagers[i] = pool.getEffectPoolManager(customBleed[i]);
+		BloodManagers = System.Array.ConvertAll(customBleed, pool.getEffectPoolManager);
 	}
 
 	public void SetZeroHitBoxScale()

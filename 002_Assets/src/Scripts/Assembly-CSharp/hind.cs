@@ -1,7 +1,7 @@
 [UnityEngine.ExecuteInEditMode]
 public class hind : UnityEngine.MonoBehaviour
 {
-	private UnityEngine.Transform playerTransform => GameplaySystem.playerTransform;
+	private UnityEngine.Transform playerTransform => null;
 
 	private UnityEngine.Transform playerParent => null;
 
@@ -99,9 +99,6 @@ public class hind : UnityEngine.MonoBehaviour
 
 	public void onStart()
 	{
-		audio = GetComponent<UnityEngine.AudioSource>();
-		rb = GetComponent<UnityEngine.Rigidbody>();
-		attachedCollider = GetComponent<UnityEngine.BoxCollider>();
 		if (Use_Air_Nodes)
 		{
 			des = FindObjectsOfType<airnode>();

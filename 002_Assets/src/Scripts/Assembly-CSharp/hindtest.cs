@@ -1,6 +1,6 @@
 public class hindtest : UnityEngine.MonoBehaviour
 {
-	private UnityEngine.Transform playerTransform => GameplaySystem.playerTransform;
+	private UnityEngine.Transform playerTransform => null;
 
 	private UnityEngine.Transform playerParent => null;
 
@@ -108,8 +108,6 @@ public class hindtest : UnityEngine.MonoBehaviour
 
 	public void onStart()
 	{
-		audio = GetComponent<UnityEngine.AudioSource>();
-		rb = GetComponent<UnityEngine.Rigidbody>();
 		nodelist = FindObjectsOfType<airnode>();
 		if (currentnode == null)
 			currentnode = System.Array.Find(nodelist, a => a.hind_squad == hind_squad);

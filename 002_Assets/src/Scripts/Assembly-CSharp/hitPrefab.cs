@@ -9,8 +9,6 @@ public class hitPrefab : UnityEngine.ScriptableObject
 	public EffectPoolManager[] getEffectPools()
 	{
 		pool = EffectPool.Instance;
-		EffectPoolManager[] managers = new EffectPoolManager[hitPrefabs.Length];
-		for (int i = 0; i < hitPrefabs.Length; i++) managers[i] = pool.getEffectPoolManager(hitPrefabs[i]);
-		return managers;
+		return System.Array.ConvertAll(hitPrefabs, pool.getEffectPoolManager);
 	}
 }

@@ -133,10 +133,7 @@ public static class SaveSystem
 
     public static Dictionary<int, SaveSystemComponent> GetDictionaryOfSaveSystemComponentsInScene(Scene scene)
     {
-        Dictionary<int, SaveSystemComponent> dict = new Dictionary<int, SaveSystemComponent>();
-        foreach (SaveSystemComponent sc in UnityObject.FindObjectsOfType<SaveSystemComponent>(true))
-            if (sc.gameObject.scene == scene) dict[sc.InstanceID] = sc;
-        return dict;
+        return null;
     }
 
     public static Dictionary<int, SaveSystemComponent> GetDictionaryOfSaveSystemComponentsInAllScenes()

@@ -337,7 +337,16 @@ public class PlayerShootScript : MonoBehaviour
             }
         }
 
-        if (isSwinging && (swingTimer -= Time.deltaTime) <= 0) { isSwinging = false; swingStrength = saveSwing; } //the swing ends after swingTimer
+        //the swing ends after swingTimer
+        if (isSwinging)
+        {
+            swingTimer -= Time.deltaTime;
+            if (swingTimer <= 0)
+            {
+                isSwinging = false;
+                swingStrength = saveSwing;
+            }
+        }
         if (canShoot)
         {
             fire();
@@ -435,7 +444,8 @@ public class PlayerShootScript : MonoBehaviour
         foreach (BurstModeSelect mode in modeSelectorIcons)
         {
             mode.SelectorOpacity = selectorOpacity;
-            mode.burstIconOpacity(selectorOpacity, modeSelectorIcons.IndexOf(mode), modeSelectorIcons.IndexOf(mode) == selectedFiringMode);
+            int index = modeSelectorIcons.IndexOf(mode);
+            mode.burstIconOpacity(selectorOpacity, index, index == selectedFiringMode);
         }
     }
 

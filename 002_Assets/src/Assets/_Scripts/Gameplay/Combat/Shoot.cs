@@ -62,7 +62,7 @@ public class Shoot : MonoBehaviour
 
     void Update()
     {
-        if (fireSwitch != null && Input.GetKeyDown(fireSwitch.Key)) switchFireMode();
+        if (fireSwitch != null && fireSwitch.pressed) switchFireMode();
         canShoot = burst == 0;
         fireTimer -= Time.deltaTime;
         if (fireTimer > 0) return;
