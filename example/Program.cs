@@ -153,13 +153,15 @@ static class Program
         Host.Frames(2);
         loot.Takeall();
         Inventory3D inv = Object.FindObjectOfType<Inventory3D>();
-        Console.WriteLine("items now in the inventory: " + string.Join(", ", new[] { "medkit", "ammo" }.Where(inv.HasItem)));
+        Console.WriteLine("items now in the inventory: " + string.Join(", ", inv.itemsInInventory.Select(i => i.itemName)));
 
         SaveHandler save = Object.FindObjectOfType<SaveHandler>();
+        Text message = save.GetComponentInChildren<Text>();
+        string saveFile = Path.Combine(Application.persistentDataPath, "example.sav");
+        if (File.Exists(saveFile)) File.Delete(saveFile); // a save left by an earlier run
         save.SaveProcedure(false, "example");
         Host.Frames(2);
-        Console.WriteLine("save file written: " + Path.Combine(Application.persistentDataPath, "example.sav")
-            + (File.Exists(Path.Combine(Application.persistentDataPath, "example.sav")) ? "" : " (missing)"));
+        Console.WriteLine("saving: " + message.text);
 
         Vector3 saved = player.position;
         player.GetComponent<PlayerMovement>().TeleportPlayer(new Vector3(10, 0, 10));
@@ -167,6 +169,6 @@ static class Program
         save.LoadProcedure(false, "example");
         Host.Frames(10);
         player = GameplaySystem.playerTransform;
-        Console.WriteLine("restored from the save: position " + player.position + " (saved at " + saved + ")");
+        Console.WriteLine("loading: " + message.text + ", position " + player.position + " (saved at " + saved + ")");
     }
 }

@@ -100,6 +100,7 @@ public class AITests
         Add<MeshRenderer>(g);
         Add<Light>(g);
         Shoot gun = ec.attachedGun = Add<Shoot>(g, s => { s.magCount = 10; s.range = 1f; s.fireMode = Shoot.FireState.nb; });
+        gun.muzzleflash = g.GetComponent<MeshRenderer>(); gun.muzzleflashlight = g.GetComponent<Light>();
         GameObject player = Player(V(0, 0, -10));
         Activate(node, g);
         Run(20);

@@ -33,8 +33,12 @@ public class LightingTests
         World.Run(60);
         Assert.Equal(0f, off.lc.LerpedAttenuation);
 
-        // findLights gives the sun a detector (setProperties) and lists the switched-off lamp, which updateLights
-        // switches on because the player stands near it.
+        // findLights gives the sun and a bare lamp detectors (setProperties) and lists the switched-off lamp, which
+        // updateLights switches on because the player stands near it; the bare lamp over the player counts at once.
+        GameObject bare = World.Obj("BareLamp", new Vector3(1, 3, 0));
+        World.Add<Light>(bare, l => { l.type = LightType.Spot; l.range = 10f; });
+        World.Add<HDAdditionalLightData>(bare);
+        World.Activate(bare);
         off.lc.findLights();
         World.Run(60);
         Light sun = off.lc.directionalLight;
@@ -42,6 +46,7 @@ public class LightingTests
         Assert.Same(off.lc, sun.GetComponent<lightDetector>().LC);
         Assert.True(off.det.enabled);
         Assert.True(off.lc.LerpedAttenuation > 0f);
+        Assert.True(bare.GetComponent<lightDetector>().attenuation > 0f);
     }
 
     [Fact]
@@ -123,15 +128,15 @@ public class LightingTests
         HDAdditionalLightData data = World.Add<HDAdditionalLightData>(lamp);
         World.Add<lightupdaterlowperformance>(lamp, u => u.framesToSkip = 3);
 
-        GameObject cam = World.Obj("Camera", new Vector3(10, 1, -5));
+        GameObject cam = World.Obj("Camera", new Vector3(1, 1, -5));
         World.Add<CameraPivot>(cam, c => { c.Cam = World.Add<Camera>(cam); c.appearance = CamAppearance.angled; });
-        GameObject flare = World.Obj("Flare", new Vector3(10, 1, 0));
+        GameObject flare = World.Obj("Flare", new Vector3(1, 1, 0));
         World.Add<ParticleSystem>(flare);
         ParticleSystemRenderer psr = World.Add<ParticleSystemRenderer>(flare);
         World.Add<LightFlickerEffect>(flare);
         Light glow = World.Add<Light>(flare);
         World.Add<particleFlare>(flare, f => { f.fadeRange = 4f; f.blockingLayers = LayerMask.GetMask("Default"); f.attachedLight = glow; });
-        GameObject wall = World.Box("Wall", new Vector3(10, 1, -1), new Vector3(3, 3, 0.2f));
+        GameObject wall = World.Box("Wall", new Vector3(1, 1, -1), new Vector3(3, 3, 0.2f));
 
         GameObject player = World.Player(new Vector3(3, 0, 4));
         World.Add<PlayerController>(player);

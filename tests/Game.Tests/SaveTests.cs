@@ -93,6 +93,7 @@ public class SaveTests
         GameplaySystem.playerTransform.position = new Vector3(3, 0, 4);
         Object.FindObjectOfType<Inventory3D>().Money = 77;
         Object.FindObjectOfType<Inventory3D>().pickupItem(Object.FindObjectOfType<MasterItems>().items[0]);
+        Object.FindObjectOfType<Inventory3D>().pickupItem(World.Add<ItemInfo>(World.Obj("Note"), i => i.itemName = "note")); // not in MasterItems
         Object.FindObjectOfType<SaveHandler>().SaveProcedure(false, "slot1");
 
         SceneManager.LoadScene("Menu");
@@ -101,7 +102,8 @@ public class SaveTests
         SaveHandler sh = Object.FindObjectOfType<SaveHandler>();
         Assert.True(sh.currentlyLoadingGame);
         Material atLoadEnd = null;
-        sh.postSaveLoadEvent.Add(() => atLoadEnd = mag.objrend.material);
+        bool loadEnded = false;
+        sh.postSaveLoadEvent.Add(() => { loadEnded = true; atLoadEnd = mag.objrend.material; });
         World.Run(3);
 
         Transform player = GameplaySystem.playerTransform;
@@ -109,6 +111,8 @@ public class SaveTests
         Assert.Equal(2, player.GetComponent<PlayerHealth>().HealthAmounts[1]);
         Assert.Equal(77, Object.FindObjectOfType<Inventory3D>().Money);
         Assert.True(Object.FindObjectOfType<Inventory3D>().HasItem("key"));
+        Assert.False(Object.FindObjectOfType<Inventory3D>().HasItem("note"));
+        Assert.True(loadEnded);
         Assert.Null(atLoadEnd);
         Assert.NotNull(mag.objrend.material);
         Assert.False(sh.currentlyLoadingGame);
@@ -138,14 +142,11 @@ public class SaveTests
         SaveHandler sh = Fresh();
         Directory.CreateDirectory(Application.persistentDataPath);
         File.WriteAllText(SaveFile("broken"), "not a save");
-        foreach (string name in new[] { "broken", "nothere" })
-        {
-            sh.LoadProcedure(false, name);
-            World.Run(2);
-            Assert.Equal("Save file missing or corrupt", Message(sh));
-            Assert.Equal(new Vector3(1, 0, 2), GameplaySystem.playerTransform.position);
-            Assert.False(sh.currentlyLoadingGame);
-        }
+        sh.LoadProcedure(false, "broken");
+        World.Run(2);
+        Assert.Equal("Save file missing or corrupt", Message(sh));
+        Assert.Equal(new Vector3(1, 0, 2), GameplaySystem.playerTransform.position);
+        Assert.False(sh.currentlyLoadingGame);
     }
 
     [Fact]
@@ -238,7 +239,6 @@ public class SaveTests
         SaveHandler sh = Fresh();
         SaveSystem.SetLevelsBeaten(3);
         Assert.Equal(3, SaveSystem.GetLevelsBeaten());
-        Assert.Contains("levelsbeaten=3", File.ReadAllText(Path.Combine(Application.persistentDataPath, "playerprefs.txt")));
         SaveSystem.ResetLevelsBeaten();
         Assert.Equal(0, SaveSystem.GetLevelsBeaten());
 

@@ -289,7 +289,7 @@ public class WorldTests
         World.Run(1);
         Assert.True(field.gameObject.activeSelf);
 
-        foreach (string command in new[] { "teleport Roof Spot", "debug", "blocksaves" })
+        foreach (string command in new[] { "teleport Roof Spot", "debug", "blocksaves", "teleport Nobody" })
         {
             field.text = command;
             d.submitconsolecommand();
@@ -310,6 +310,8 @@ public class WorldTests
         ProBuilderMesh pb = New<ProBuilderMesh>("Stairs");
         ProbuilderManager manager = New<ProbuilderManager>("ProBuilder");
         World.Run(1);
+        manager.enabled = false;
+        manager.enabled = true;
         Assert.True(statue.avatar == avatar && !fix.begin && fix.transforms[0] == statue.transform);
         Assert.Equal(new[] { pb.gameObject }, manager.pgms);
     }

@@ -69,9 +69,9 @@ public class particleFlare : MonoBehaviour
         camDir = mainCam.transform.position - transform.position;
         camRay.direction = camDir.normalized;
         camRay.origin = transform.position;
-        Physics.Raycast(camRay, out hit, fadeRange + 1, usedLM, QueryTriggerInteraction.UseGlobal);
+        bool blocked = Physics.Raycast(camRay, out hit, fadeRange + 1, usedLM, QueryTriggerInteraction.UseGlobal);
         flicker.Source = stopped ? 1f : 0.55f;
-        if (Vector3.Distance(hit.point, transform.position) < fadeRange && (int.Parse(hit.collider.gameObject.layer.ToString()) == 0 || int.Parse(hit.collider.gameObject.layer.ToString()) == 19))
+        if (blocked && Vector3.Distance(hit.point, transform.position) < fadeRange && (int.Parse(hit.collider.gameObject.layer.ToString()) == 0 || int.Parse(hit.collider.gameObject.layer.ToString()) == 19))
         {
             fadeValue = (Vector3.Distance(hit.point, transform.position) / fadeRange);
         }

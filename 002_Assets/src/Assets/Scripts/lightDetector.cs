@@ -67,7 +67,6 @@ public class lightDetector : MonoBehaviour
     public void setProperties()
     {
         range = GetComponent<Light>().range;
-        detectionRange = maxDraw;
     }
     public void setColorIntensity()
     {

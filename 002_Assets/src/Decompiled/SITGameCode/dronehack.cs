@@ -31,7 +31,8 @@ public class dronehack : MonoBehaviour
 
 	public void teleportplayer(GameObject teleportto)
 	{
-		playerMovement.TeleportPlayer(teleportto.transform.position);
+		if (teleportto != null)
+			playerMovement.TeleportPlayer(teleportto.transform.position);
 	}
 
 	public void submitconsolecommand()

@@ -271,7 +271,7 @@ public class SaveHandler : AbstractSaveHandler
         playerHealth.Deserialize(adapterInst.playerHealth);
         inv.Money = adapterInst.money;
         WipeInv();
-        foreach (string itemName in adapterInst.items)
+        foreach (string itemName in adapterInst.items.Where(n => FindObjectOfType<MasterItems>().items.Any(it => it.itemName == n)))
             inv.pickupItem(Instantiate(FindObjectOfType<MasterItems>().items.First(it => it.itemName == itemName)));
     }
 

@@ -13,6 +13,7 @@ public class ProbuilderManager : MonoBehaviour
     void OnEnable()
     {
         pbs = FindObjectsOfType<ProBuilderMesh>();
+        pgms.Clear();
         foreach (ProBuilderMesh pb in pbs)
         {
             pb.ToMesh();
