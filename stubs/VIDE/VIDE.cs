@@ -27,6 +27,7 @@ namespace VIDE_Data
         public class NodeData
         {
             public int nodeID = -1, commentIndex;
+            public bool isPlayer;
             public string[] comments = new string[0];
             public NodeLines nodes = new NodeLines();   // nodes.Location, when set, replaces the NPC nodes' lines
         }
@@ -115,6 +116,7 @@ namespace VIDE_Data
             }
             if (!isActive) return;
             nodeData.nodeID = current.nodeID;
+            nodeData.isPlayer = current.isPlayer;
             nodeData.comments = !current.isPlayer && nodeData.nodes.Location != null ? nodeData.nodes.Location : current.comments;
             nodeData.commentIndex = commentIndex;
         }

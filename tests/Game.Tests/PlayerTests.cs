@@ -167,7 +167,7 @@ public class PlayerTests
         Assert.True(lamp.activeSelf);
     }
 
-    static ObjectHighlight Highlighter(GameObject player)
+    internal static ObjectHighlight Highlighter(GameObject player)
     {
         GameObject ui = World.Obj("UI", Vector3.zero), box = World.Obj("SelectionBox", Vector3.zero, ui.transform);
         World.Add<RectTransform>(box);

@@ -29,28 +29,54 @@ public class QuestTests
     }
 
     [Fact]
-    public void D1_talk_starts_at_node_3_with_markov_lines_and_an_override()
+    public void D1_E_at_an_npc_shows_its_markov_line_takes_choice_2_logs_the_lines_and_ends_the_talk()
     {
         World.Reset();
         var root = new DirectoryInfo(AppContext.BaseDirectory);
         while (!Directory.Exists(Path.Combine(root.FullName, "002_Assets"))) root = root.Parent;
         Resources.folder = Path.Combine(root.FullName, "002_Assets", "Resources");
-        GameObject player = World.Player(Vector3.zero), markov = World.Obj("pumpman"), npc = World.Obj("NPC");
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "questtest");
+        GameObject player = World.ScenePlayer(Vector3.zero), markov = World.Obj("pumpman"), npc = World.Obj("NPC", new Vector3(0, 0, 2));
+        PlayerTests.Highlighter(player);
+        World.Add<HealthScript>(player); World.Add<Inventory3D>(player);
+        World.Add<PlayerHealth>(player, h => { h.HealthAmounts = new int[5]; h.head = World.Add<HitBox>(player); });
         var assign = Talker(npc, new VD.Node { nodeID = 3, comments = new[] { "hi" }, next = new[] { 4 } },
             new VD.Node { nodeID = 4, action = "VIDE_Override", actionArg = 6, next = new[] { 5 } },
-            new VD.Node { nodeID = 6, isPlayer = true, comments = new[] { "bye" } });
+            new VD.Node { nodeID = 6, isPlayer = true, comments = new[] { "who?", "bye" }, next = new[] { 7, 8 } },
+            new VD.Node { nodeID = 7, comments = new[] { "pumps" } }, new VD.Node { nodeID = 8, comments = new[] { "see you" } });
+        World.Add<CapsuleCollider>(npc, c => { c.height = 2.2f; c.center = new Vector3(0, 1.1f, 0); });
+        World.Add<UnityEngine.AI.NavMeshAgent>(npc);
+        var ec = World.Add<EnemyController>(npc, e => { e.PatrolNodes = new[] { World.Obj("Node", new Vector3(0, 0, 30)).transform };
+            e.squadController = World.Add<squadAIController>(npc, s => s.squaddies = new[] { new squadAIController.Squad() }); });
         var conv = World.Add<NPCConversation>(npc, c =>
-            { c.assign = assign; c.NPCName = "Pump man"; c.markovGenerator = World.Add<MarkovTest>(markov); });
-        World.Add<PlayerController>(player);
-        World.Activate(player, markov, npc);
-        World.Run(1);
+            { c.assign = assign; c.NPCName = "Pump man"; c.markovGenerator = World.Add<MarkovTest>(markov); c.EC = ec; });
+        World.Add<Interaction>(npc, i => i.convo = conv);
+        GameObject ui = R("UI").gameObject, save = World.Obj("SaveHandler", ui.transform);
+        var log = World.Add<QuestLog>(ui, l => { l.DialogItem = Item(); l.characterContent = R("Chars", ui.transform); });
+        var panel = World.Add<UIConversationPanel>(ui, p => p.text = World.Add<Text>(ui));
+        Text message = World.Add<Text>(World.Child("Message", save.transform));
+        var sh = World.Add<SaveHandler>(save);
+        World.Activate(player, markov, npc, ui, save);
+        World.Run(2);
 
-        conv.StartConversation();
-        Assert.Equal(3, VD.nodeData.nodeID);
-        Assert.StartsWith("The water is rising", VD.nodeData.comments[0]);
-        VD.Next();
-        Assert.Equal(6, VD.nodeData.nodeID);
-        VD.EndDialogue(); VD.nodeData.nodes.Location = null; VD.assignedDefaultNPC = new VD.NPCInfo();
+        World.Press(KeyCode.E);
+        Assert.StartsWith("The water is rising", panel.text.text);
+        Assert.Equal(EnemyController.AIStatus.talking, ec.status);
+        sh.SaveProcedure(false, "talk");
+        Assert.Equal("Can't save right now", message.text);
+        World.Press(KeyCode.E);
+        Assert.Equal("1. who?\n2. bye\n", panel.text.text);
+        World.Press(KeyCode.Alpha2);
+        Assert.Equal(8, VD.nodeData.nodeID);
+        World.Press(KeyCode.E);
+        float z = npc.transform.position.z;
+        World.Run(5);
+        Assert.True(panel.text.text == "" && !VD.isActive && npc.transform.position.z > z);
+        Assert.Equal(EnemyController.AIStatus.patrolling, ec.status);
+        Assert.Equal(new[] { new Vector2Int(3, 0), new Vector2Int(8, 0) }, log.conversations[0].convolist);
+        sh.SaveProcedure(false, "talk");
+        Assert.Equal("Game saved", message.text);
+        VD.nodeData.nodes.Location = null; VD.assignedDefaultNPC = new VD.NPCInfo();
     }
 
     [Fact]

@@ -176,10 +176,10 @@ public class SaveTests
     }
 
     [Fact]
-    public void Rule_no_save_while_dead_talking_hacking_or_in_a_blocked_scene()
+    public void Rule_no_save_while_dead_hacking_or_in_a_blocked_scene()
     {
         SaveHandler sh = Fresh();
-        foreach (System.Type blocker in new[] { typeof(DEAD), typeof(UIConversationPanel), typeof(MiniGame) })
+        foreach (System.Type blocker in new[] { typeof(DEAD), typeof(MiniGame) })
         {
             GameObject go = World.Obj(blocker.Name);
             go.AddComponent(blocker);

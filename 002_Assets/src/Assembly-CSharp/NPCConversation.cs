@@ -125,6 +125,7 @@ public class NPCConversation : MonoBehaviour {
             ECconvo();
         }
         VD.BeginDialogue(assign);
+        panel.startConversation(this);
     }
 
 	private void ECconvo(bool bark = false) {

@@ -180,7 +180,7 @@ public class ObjectHighlight : MonoBehaviour
             getOnScreenBounds();
             drawSelectionBox(boundingBox, camera);
 
-            if (interactBind.pressed && !isDragging)
+            if (interactBind.pressed && !isDragging && !VD.isActive)
             {
                 if (interaction)
                     interaction.Interact();
