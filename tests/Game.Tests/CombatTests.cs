@@ -56,7 +56,7 @@ public class CombatTests
         Hud<Camera>("MainCamera", c => c.fieldOfView = 90).transform.position = Vector3.up;
         Hud<CrosshairFade>("Crosshair"); Hud<RectTransform>("realcrosshair"); Hud<Image>("Reload");
         Hud<Text>("Ammo"); Hud<Text>("Nades"); Hud<Text>("Hacking");
-        Hud<CameraPivot>("CameraPivot"); Hud<shotEffectBatch>("persistentEffectParent");
+        Hud<CameraPivot>("CameraPivot").transform.position = Vector3.up; Hud<shotEffectBatch>("persistentEffectParent");
         Light sun = Hud<Light>("Sun", l => l.type = LightType.Directional);
         Hud<shotEffectBatch>("LightController", b => b.effectHolder = sun.transform).gameObject.AddComponent<LightController>().directionalLight = sun;
         Image img = World.Add<Image>(Hud<RectTransform>("Selector").gameObject);
@@ -64,6 +64,10 @@ public class CombatTests
         player.GetComponent<PlayerMovement>().enabled = false;
         World.Add<AudioSource>(player);
         World.Add<MaterialController>(player);
+        GameObject tile = World.Obj("Tile", Vector3.zero);
+        World.Add<MeshRenderer>(tile);
+        World.Add<Inventory3DTile>(tile);
+        World.Add<Inventory3D>(World.Child("Inventory", player.transform), i => { i.InventorySize = new Vector2Int(2, 1); i.singleTile = tile; i.hotSlots = Hud<HotSlots>("HotSlots"); });
         Shoot gun = Gun(new Vector3(0.3f, 1.2f, 0.5f), player.transform, mode, rounds), akimbo = Gun(Vector3.up, player.transform);
         World.Add<lightDetector>(gun.muzzleflashlight.gameObject, d => d.range = 10);
         PlayerShootScript ps = World.Add<PlayerShootScript>(player, s =>
@@ -86,19 +90,27 @@ public class CombatTests
     }
 
     [Fact]
-    public void C1_empty_gun_dry_fires_without_damage_reload_refills_single_and_burst_spend_one_and_three()
+    public void C1_empty_gun_dry_fires_without_damage_reload_takes_a_magazine_single_and_burst_spend_one_and_three()
     {
         var r = Range(Shoot.FireState.nb, 0);
         Pull();
         Assert.Same(r.ps.dryFire, r.ps.GetComponent<AudioSource>().lastOneShot);
         Assert.Equal(100, r.target.HP);
 
+        World.Press(KeyCode.R);
+        World.Run(40);
+        Assert.Equal(0, r.gun.magCount);
+        Inventory3D inv = Object.FindObjectOfType<Inventory3D>();
+        ItemInfo mag = World.Add<ItemInfo>(World.Obj("Mag", Vector3.zero));
+        r.gun.ammoboxes = new[] { World.Add<ammobox>(mag.gameObject, a => a.ammoAmount = 10) };
+        inv.pickupItem(mag);
         Input.SetKey(KeyCode.R, true);
         World.Run(2);
         Assert.True(r.ps.reloading);
         Input.SetKey(KeyCode.R, false);
         World.Run(40);
         Assert.Equal(10, r.gun.magCount);
+        Assert.Equal(0, inv.countMags(r.gun));
 
         Pull(10);
         Assert.Equal(9, r.gun.magCount);
@@ -138,6 +150,12 @@ public class CombatTests
         World.Run(5);
         Assert.Equal(9.75f, r.ps.cameraLookPoint.z, 2);
         Assert.Equal(0f, r.ps.modeSelector.SelectorOpacity, 1);
+        World.Activate(World.Box("Floor", new Vector3(0, -0.6f, 0), new Vector3(40, 1, 40)));
+        World.Press(KeyCode.Tab);
+        World.Press(KeyCode.Tab);
+        World.Run(1);
+        Pull();
+        Assert.Equal(90, r.target.HP);
 
         Input.mousePosition = new Vector3(Screen.width, Screen.height / 2);
         World.Run(60);

@@ -35,7 +35,7 @@ public class ParticleCollision : MonoBehaviour {
 
 	private void Start()
 	{
-		if (started)
+		if (!started)
 			onStart();
     }
 
@@ -54,8 +54,7 @@ public class ParticleCollision : MonoBehaviour {
 
 		this.audioPlayerManager.basePrefab = this.AudioPlayer;
 		this.audioPlayerManager.defaultExpirationTime = 10;
-		if (!isParticle)
-			pool.fillPool(this.audioPlayerManager, this.AudioPlayer, 24, false);
+		pool.fillPool(this.audioPlayerManager, this.AudioPlayer, 24, false);
 
 		particles = GetComponent<ParticleSystem>();
 		particleCollision = particles.collision;

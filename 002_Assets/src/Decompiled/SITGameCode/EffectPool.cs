@@ -49,6 +49,7 @@ public class EffectPool : MonoBehaviour
 	//the manager handing out the copies of that prefab, made on first ask
 	public EffectPoolManager getEffectPoolManager(GameObject prefab)
 	{
+		if (prefab == null) return new EffectPoolDummy(dummyObject);
 		if (!_objects.ContainsKey(prefab)) _objects[prefab] = generateObjectCopies(prefab);
 		return _objects[prefab];
 	}

@@ -62,7 +62,7 @@ public class Shoot : MonoBehaviour
 
     void Update()
     {
-        if (fireSwitch != null && fireSwitch.pressed) switchFireMode();
+        if (fireSwitch != null && fireSwitch.pressed && (playerShoot.AttachedGun == this || playerShoot.akimboOn)) switchFireMode();
         canShoot = burst == 0;
         fireTimer -= Time.deltaTime;
         if (fireTimer > 0) return;
@@ -104,7 +104,10 @@ public class Shoot : MonoBehaviour
         ROFmodifier rof = GetComponentInChildren<ROFmodifier>();
         FireState[] modes = rof ? rof.FireModes : (FireState[])System.Enum.GetValues(typeof(FireState));
         fireMode = modes[(System.Array.IndexOf(modes, fireMode) + 1) % modes.Length];
-        if (playerShoot) playerShoot.showFireMode((int)fireMode);
+        //the HUD and the selector highlight show the held gun
+        if (playerShoot.AttachedGun != this) return;
+        playerShoot.selectedFiringMode = (int)fireMode;
+        playerShoot.showFireMode((int)fireMode);
     }
 
     public void disableFireEffect()
@@ -113,23 +116,35 @@ public class Shoot : MonoBehaviour
         muzzleflashlight.enabled = false;
     }
 
+    //the held gun swaps its magazine for a loaded one from the player's inventory (none left: dry), other guns refill
     public void reload()
     {
         if (reloading) return;
+        Inventory3D inv = inventory;
+        ammobox old = GetComponentInChildren<ammobox>(true), mag = inv ? inv.findMagazine(old, false, ammoboxes) : null;
+        if (inv && !mag) return;
         reloading = true;
         Invoke("reloaded", reloadTime);
+        if (!mag) return;
+        ResetAmmoToInventory();
+        if (old) { old.transform.SetParent(null); inv.pickupItem(old.GetComponent<ItemInfo>()); }
+        inv.removeItem(mag.GetComponent<ItemInfo>());
+        mag.transform.SetParent(transform);
+        magCount = mag.ammoAmount;
     }
 
     void reloaded()
     {
-        magCount = maxAmmo;
+        if (!inventory) magCount = maxAmmo;
         reloading = false;
     }
+
+    Inventory3D inventory => playerShoot && playerShoot.AttachedGun == this ? playerShoot.GetComponentInChildren<Inventory3D>() : null;
 
     //the loaded magazine keeps the rounds left, for the inventory
     public void ResetAmmoToInventory()
     {
-        ammobox mag = GetComponentInChildren<ammobox>();
+        ammobox mag = GetComponentInChildren<ammobox>(true);
         if (mag) mag.ammoAmount = magCount;
     }
 }

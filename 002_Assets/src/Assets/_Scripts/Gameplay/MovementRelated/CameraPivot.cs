@@ -32,6 +32,9 @@ public class CameraPivot : MonoBehaviour
     {
         if (basecontroll)
             transform.eulerAngles += new Vector3(-Input.GetAxis("Mouse Y"), Input.GetAxis("Mouse X"), 0);
+        //the look hit: what the main camera's centre ray meets while the cursor is locked
+        if (CursorLocked)
+            Physics.Raycast(Camera.main.ViewportPointToRay(new Vector3(0.5f, 0.5f)), out lHit);
     }
 
     public void unTrans(TransStyle style)
