@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Rendering;
 using UnityEngine.Rendering.HighDefinition;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -85,7 +86,7 @@ static class Program
         Add<PlayerShootScript>(p, s => { s.AttachedGun = pistol; s.AkimboGun = akimbo; s.canShoot = true; });
         Add<HealthScript>(p, h => { h.HP = 40; h.MaxHP = 40; });
         HitBox head = Add<HitBox>(Obj("Head", new Vector3(0, 1.7f, 0), p.transform), h => h.HP = 8);
-        Add<PlayerHealth>(p, h => { h.head = head; h.HealthAmounts = new[] { 8, 8, 8, 8, 8 }; h.maxHealthAmounts = new[] { 8, 8, 8, 8, 8 }; });
+        Add<PlayerHealth>(p, h => { h.head = head; h.HealthAmounts = new[] { 8, 8, 8, 8, 8 }; h.maxHealthAmounts = new[] { 8, 8, 8, 8, 8 }; h.migraineVolume = Add<Volume>(p); });
         GameObject tile = Obj("Tile", Vector3.zero);
         Add<MeshRenderer>(tile);
         Add<Inventory3DTile>(tile);

@@ -242,6 +242,7 @@ public class CombatTests
         World.Reset();
         GameObject player = World.Player(Vector3.zero);
         player.GetComponent<PlayerMovement>().enabled = false;
+        World.Add<PlayerShootScript>(player).enabled = false;
         HealthScript hs = World.Add<HealthScript>(player);
         HitBox[] Limb(float x, float y, System.Action<HitBox> set)
         {
@@ -271,6 +272,7 @@ public class CombatTests
     public void P3_a_shot_on_a_limb_hitbox_lowers_that_limb_and_a_head_hit_brings_the_migraine()
     {
         var p = Limbs();
+        Assert.Equal(("10", "20", 60, 0f), (p.ph.HPvalues[0].text, p.ph.HPvalues[4].text, p.hs.HP, p.ph.migraineVolume.weight));
         Shoot npcGun = Gun(new Vector3(3, 0.4f, 10));
         npcGun.transform.rotation = Quaternion.LookRotation(Vector3.back);
         World.Activate(npcGun.gameObject);

@@ -54,7 +54,7 @@ public class InventoryTests
             l.IconDisplay = icon; l.mainBG = World.Add<RectTransform>(World.Child("BG", lg.transform)); l.containername = Label(lg.transform);
             l.takeAll = World.Child("TakeAll", lg.transform); Label(l.takeAll.transform); l.close = World.Child("Close", lg.transform); Label(l.close.transform);
         });
-        World.Add<ObjectHighlight>(ui, o => o.enabled = false);
+        PlayerTests.Highlighter(player);
         World.Add<MasterItems>(ui);
         Start(player, ui);
     }
@@ -87,6 +87,7 @@ public class InventoryTests
         inv.tiles[3, 1].tile.onClick();
         inv.dropItemToGround();
         Assert.True(rifle.gameObject.activeSelf);
+        Assert.Equal(player.transform.position + new Vector3(0, 0.5f, 0.5f), rifle.transform.position);
         Assert.False(inv.HasItem("rifle"));
     }
 

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.AI;
+using UnityEngine.Rendering;
 using UnityEngine.UI;
 using Xunit;
 
@@ -25,7 +26,7 @@ public class PlayerTests
         World.Run(50);
         float walked = player.transform.position.x;
         Assert.True(walked > 2f && Mathf.Abs(player.transform.position.z) < 0.01f);
-        Assert.True(anim.GetFloat("CharacterSpeed") < 1f);
+        Assert.True(anim.GetFloat("CharacterSpeed") < 1f && Mathf.Abs(anim.GetFloat("StrafeSpeed")) < 0.1f);
         Input.SetKey(KeyCode.LeftShift, true);
         World.Run(50);
         Assert.True(player.transform.position.x - walked > 1.8f * walked);
@@ -72,7 +73,13 @@ public class PlayerTests
         World.Add<NoFallDamage>(zone);
         GameObject player = World.ScenePlayer(Vector3.zero);
         PlayerMovement move = player.GetComponent<PlayerMovement>();
-        move.dmgJumpModifier = 1;
+        World.Add<HealthScript>(player);
+        HitBox Limb(Action<HitBox> set) => World.Add(World.Child("Limb", player.transform), set);
+        PlayerHealth ph = World.Add<PlayerHealth>(player, p =>
+        {
+            p.leftLeg = new[] { Limb(h => h.leftLeg = true) }; p.rightLeg = new[] { Limb(h => h.rightLeg = true) }; p.head = Limb(h => h.HP = 8);
+            p.HealthAmounts = new[] { 8, 8, 20, 20, 8 }; p.maxHealthAmounts = new int[5]; p.migraineVolume = World.Add<Volume>(player);
+        });
         World.Activate(Floor(), zone, player);
         GameObject menu = new GameObject("Menu");
         move.UnallowMovement(menu);
@@ -84,9 +91,12 @@ public class PlayerTests
         Assert.True(player.transform.position.z > 0.5f);
         Input.SetKey(KeyCode.W, false);
 
-        move.TeleportPlayer(new Vector3(0, 30, 0));
-        World.Run(150);
-        Assert.True(move.possibleDamage > 5f);
+        for (int legs = 40, fall = 0; fall < 2; fall++, legs = ph.HealthAmounts[2] + ph.HealthAmounts[3])
+        {
+            move.TeleportPlayer(new Vector3(0, 20, 0));
+            World.Run(100);
+            Assert.True(ph.HealthAmounts[2] + ph.HealthAmounts[3] < legs);
+        }
         move.TeleportPlayer(new Vector3(0, 30, 20));
         World.Run(150);
         Assert.False(move.CanTakeFallDamage());
@@ -167,7 +177,7 @@ public class PlayerTests
         Assert.True(lamp.activeSelf);
     }
 
-    static ObjectHighlight Highlighter(GameObject player)
+    internal static ObjectHighlight Highlighter(GameObject player)
     {
         GameObject ui = World.Obj("UI", Vector3.zero), box = World.Obj("SelectionBox", Vector3.zero, ui.transform);
         World.Add<RectTransform>(box);
@@ -228,8 +238,19 @@ public class PlayerTests
         World.Add<HitBoxes>(boxes);
         World.Add<NPCForceAnims>(player, f => { f.controller = ec; f.hp = hp; f.forcedanim = anim; });
         ObjectHighlight hl = Highlighter(player);
-        World.Activate(Floor(), chest, boxes, body, npc, player);
+        GameObject fx = World.Obj("PossessVolume");
+        Volume vol = World.Add<Volume>(fx);
+        World.Add<possessVolume>(fx);
+        World.Activate(Floor(), chest, boxes, body, npc, player, fx);
+        Renderer coat = World.Add<MeshRenderer>(World.Child("Coat", player.transform));
+        CameraPivot.instance.characterparts = new[] { coat };
         World.Run(2);
+        hl.canHighlight = false;
+        World.Run(1);
+        hl.LoadInNewPlayer(ik);
+        Assert.False(PlayerController.instance.frozen || ik.possessedPrefab != null);
+        hl.canHighlight = true;
+        World.Run(1);
 
         hl.LoadInNewPlayer(ik);
         Assert.True(PlayerController.instance.frozen && player.GetComponent<HealthScript>().isPossessed);
@@ -238,6 +259,7 @@ public class PlayerTests
         Assert.Equal(new Vector2(0, 2), new Vector2(player.transform.position.x, player.transform.position.z));
         Assert.Equal(2.2f, player.GetComponent<CharacterController>().height);
         Assert.Equal(CamAppearance.firstPerson, CameraPivot.instance.appearance);
+        Assert.True(vol.weight > 0.5f && !coat.enabled);
     }
 
     [Fact]
@@ -266,6 +288,7 @@ public class PlayerTests
         World.Run(1);
         Assert.Null(body.GetComponent<FixedJoint>());
         ik.RecreateJoints();
-        Assert.Same(gunRb, body.GetComponent<FixedJoint>().connectedBody);
+        ik.RecreateJoints();
+        Assert.Same(gunRb, Assert.Single(body.GetComponents<FixedJoint>()).connectedBody);
     }
 }

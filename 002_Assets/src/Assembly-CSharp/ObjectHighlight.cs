@@ -169,10 +169,10 @@ public class ObjectHighlight : MonoBehaviour
         bool looking = canHighlight && highlightBlockers.Count == 0 && Physics.Raycast(pointAtRay, out hit, 3f, layersused, QueryTriggerInteraction.Ignore);
         objectSelected = looking ? hit.transform : null;
         selectionBox.gameObject.SetActive(looking && !isDragging);
+        hBox = looking ? hit.collider.GetComponent<HitBox>() : null;
+        selectionScript.mainObject = hBox;
         if (looking)
         {
-            hBox = hit.collider.GetComponent<HitBox>();
-            selectionScript.mainObject = hBox;
             Interaction interaction = hit.collider.GetComponentInParent<Interaction>();
             cachedPickupText = interaction ? interaction.Display() : "";
             selectionDescription.text = hit.collider.name;
@@ -313,6 +313,8 @@ public class ObjectHighlight : MonoBehaviour
 
 
     public void LoadInNewPlayer(IKControl ikc) {
+        if (selectionScript.mainObject == null)
+            return;
         IK = ikc;
         isDragging = true;
         Possess();

@@ -45,7 +45,10 @@ public class PlayerController : MonoBehaviour
             move.enabled = !freeze;
     }
 
+    //the first-person view must not show the third-person-only body parts
     public void HideUnseenPlayer()
     {
+        foreach (Renderer r in CameraPivot.instance.characterparts)
+            r.enabled = false;
     }
 }

@@ -163,6 +163,12 @@ public class IKControl : UnityEngine.MonoBehaviour
 	public void OnAnimatorIK()
 	{
 		float weight = ikActive ? IKWeight : 0f;
+		//a hand without a target lets go; the hands with one are set below
+		foreach (UnityEngine.AvatarIKGoal hand in new[] { UnityEngine.AvatarIKGoal.RightHand, UnityEngine.AvatarIKGoal.LeftHand })
+		{
+			animator.SetIKPositionWeight(hand, 0f);
+			animator.SetIKRotationWeight(hand, 0f);
+		}
 		animator.SetLookAtWeight(lookObj != null ? weight : 0f);
 		if (lookObj != null)
 			animator.SetLookAtPosition(lookObj.position);
@@ -217,12 +223,12 @@ public class IKControl : UnityEngine.MonoBehaviour
 
 	public void RecreateJoints()
 	{
-		if (weaponJointGO)
+		if (weaponJointGO && !weaponJoint)
 		{
 			weaponJoint = weaponJointGO.AddComponent<UnityEngine.FixedJoint>();
 			weaponJoint.connectedBody = weaponJointConnected;
 		}
-		if (fixedHandJointGO)
+		if (fixedHandJointGO && !fixedHandJoint)
 		{
 			fixedHandJoint = fixedHandJointGO.AddComponent<UnityEngine.FixedJoint>();
 			fixedHandJoint.connectedBody = fixedHandJointConnected;

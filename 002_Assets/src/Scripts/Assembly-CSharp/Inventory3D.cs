@@ -236,6 +236,7 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 		camPivot = FindObjectOfType<CameraPivot>();
 		shootScript = FindObjectOfType<PlayerShootScript>();
 		loot = FindObjectOfType<LootUI>();
+		highlightScript = FindObjectOfType<ObjectHighlight>();
 		itemsInInventory = new System.Collections.Generic.HashSet<ItemInfo>();
 		inventoryToggleBind = KeybindManager.instance.loadNamedBind("Inventory");
 		rotateCW = KeybindManager.instance.loadNamedBind("Rotate Right");
@@ -467,7 +468,8 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 		if (clearSlotNum)
 			hotSlots.clearSlots(item);
 		item.transform.SetParent(null);
-		item.transform.position = player.position + player.forward + UnityEngine.Vector3.up;
+		highlightScript.PrimeTheItemDropPoint();
+		item.transform.position = highlightScript.itemDropPoint;
 		item.gameObject.SetActive(true);
 	}
 

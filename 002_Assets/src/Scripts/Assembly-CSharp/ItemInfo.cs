@@ -22,5 +22,7 @@ public class ItemInfo : MonoBehaviour
 
     public void RunRenderers(bool on, bool firstPerson, bool fromDeath = false)
     {
+        foreach (Renderer r in GetComponentsInChildren<Renderer>(true))
+            r.enabled = on;
     }
 }

@@ -9,7 +9,9 @@ public class StateManagerV2 : MonoBehaviour
         instance = this;
     }
 
+    //saves the scene's state under its name, before the level changes when exitingScene
     public void RequestStateSave(bool exitingScene)
     {
+        FindObjectOfType<SaveHandler>().SaveProcedure(exitingScene, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 }

@@ -165,7 +165,7 @@ public class PlayerMovement : MonoBehaviour
     public Transform hipSlot;
     [HideInInspector]
     public bool canSprint;
-    public float dmgJumpModifier;
+    public float dmgJumpModifier = 1;
     [HideInInspector]
     public bool WasOnOnADeadPlayer;
     private Quaternion rot;
@@ -347,7 +347,7 @@ public class PlayerMovement : MonoBehaviour
         }
         if (canJump && jumpBind.pressed)
         {
-            vSpeed.y = jumpstrength;
+            vSpeed.y = jumpstrength * dmgJumpModifier;
             IsJumping = true;
         }
         vSpeedVal = vSpeed.y;
@@ -449,7 +449,7 @@ public class PlayerMovement : MonoBehaviour
 
     public void UpdateAnimator(float delta)
     {
-        Vector3 local = transform.InverseTransformDirection(attachedCC.velocity);
+        Vector3 local = Quaternion.Inverse(Quaternion.Euler(0, cameraTransform.eulerAngles.y, 0)) * attachedCC.velocity;
         AnimatorDirection = Vector2.Lerp(AnimatorDirection, new Vector2(local.x, local.z), Mathf.Min(1, delta * 10));
         AnimatorDirectionNormalized = AnimatorDirection.normalized;
         animatorMagnitude = AnimatorDirection.magnitude;
@@ -485,7 +485,7 @@ public class PlayerMovement : MonoBehaviour
     //landing: falls faster than a jump's take-off hurt the legs
     void playerCollision(float velocity, Vector3 normal, Vector3 point, Collider collider)
     {
-        possibleDamage = CanTakeFallDamage() ? Mathf.Max(0, -velocity - jumpstrength) * dmgJumpModifier : 0;
+        possibleDamage = CanTakeFallDamage() ? Mathf.Max(0, -velocity - jumpstrength) : 0;
         if (possibleDamage >= 1)
         {
             PlayerHealth ph = GetComponent<PlayerHealth>(); //hitboxes are numbered arms, legs, torso: the first left and right leg boxes

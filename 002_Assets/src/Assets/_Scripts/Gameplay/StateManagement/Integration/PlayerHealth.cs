@@ -76,6 +76,10 @@ public class PlayerHealth : MonoBehaviour
 
         playerHealth.MaxHP = maxHP;
         hpColors = Resources.Load<Texture2D>("Textures/hp_values");
+        healthEffectUpdate();
+        drawLimbs();
+        legsEffect();
+        aimEffect();
     }
 
     public void healLimb(int limb, int healAmount)
