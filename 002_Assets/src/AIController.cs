@@ -122,7 +122,7 @@ public class AIController : MonoBehaviour
             checkBodies(memberLists[a]);
             foreach (factionMemberData m1 in memberLists[a])
             {
-                if (m1.con == null || !m1.con.isActiveAndEnabled || m1.con.blind)
+                if (m1.con == null || !m1.con.isActiveAndEnabled || m1.con.blind || m1.HP.HP <= 0)
                     continue;
                 for (int b = 0; b < factionCount; b++)
                 {
@@ -323,9 +323,9 @@ public class AIController : MonoBehaviour
     void checkBodies(factionMemberData[] list)
     {
         foreach (factionMemberData looking in list)
-            if (looking.con != null && !looking.con.blind)
+            if (looking.con != null && !looking.con.blind && looking.HP.HP > 0)
                 foreach (factionMemberData seen in list)
-                    if (seen.con != null && seen.HP != null && seen.HP.HP <= 0)
+                    if (seen.con != null && seen.con != looking.con && seen.HP != null && seen.HP.HP <= 0)
                         checkBody(looking, seen, Vector3.Distance(looking.trans.position, seen.trans.position));
     }
     void checkBody(factionMemberData looking, factionMemberData seen, float distance)
@@ -339,7 +339,7 @@ public class AIController : MonoBehaviour
     {
         foreach (AISoundSource s in suspiciousSounds)
             foreach (factionMemberData m in list)
-                if (m.con != null && Vector3.Distance(m.trans.position, s.transform.position) <= s.range * s.volumeModifier)
+                if (m.con != null && m.HP.HP > 0 && Vector3.Distance(m.trans.position, s.transform.position) <= s.range * s.volumeModifier)
                     m.con.heardSound(s.transform, s.ThreatMultiplier, factions[faction].standings[s.faction].standing >= 0f);
     }
 
@@ -367,7 +367,7 @@ public class AIController : MonoBehaviour
     void checkSniperArea(factionMemberData source, factionMemberData target, bool isplayer, Vector3 lookDirection, float distance, float standing)
     {
         SniperZone zone = source.con.SniperOverwatchZone;
-        if (zone != null && zone.GetComponent<Collider>().bounds.Contains(target.trans.position) && !Physics.Linecast(source.head.position, target.centerOfMass.position, raycastLayers))
+        if (zone != null && zone.GetComponent<Collider>().bounds.Contains(target.trans.position) && (!Physics.Linecast(source.head.position, target.centerOfMass.position, out visiHit, raycastLayers) || visiHit.transform.IsChildOf(target.trans)))
             source.con.raiseSuspicion(Time.deltaTime / source.con.sniperReactionTime, target.trans);
     }
 

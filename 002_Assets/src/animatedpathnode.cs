@@ -55,6 +55,8 @@ public class animatedpathnode : MonoBehaviour
         else
             switchnr();
         transform.position = moveto;
+        if (usingenemy)
+            enemydistanceobject.forceMoveTo(moveto, false);
     }
 
     void switchnr()

@@ -6,6 +6,20 @@ public class arenadeathtrigger : MonoBehaviour
 {
     public ArenaModeSpawning arena;
     private float timetilldespawn;
+    private HealthScript health;
+
+    void Start()
+    {
+        health = GetComponentInParent<HealthScript>();
+    }
+
+    void Update()
+    {
+        if (health.HP > 0)
+            return;
+        deadfucker();
+        enabled = false;
+    }
 
     public void deadfucker()
     {

@@ -97,11 +97,13 @@ public class AITests
         EnemyController ec = Npc(Vector3.zero, Vector3.forward);
         ec.PatrolNodes = new[] { node.transform };
         g.transform.SetParent(ec.transform);
-        Add<MeshRenderer>(g);
-        Add<Light>(g);
-        Shoot gun = ec.attachedGun = Add<Shoot>(g, s => { s.magCount = 10; s.range = 1f; s.fireMode = Shoot.FireState.nb; });
-        GameObject player = Player(V(0, 0, -10));
-        Activate(node, g);
+        Shoot gun = ec.attachedGun = Add<Shoot>(g, s => { s.magCount = 10; s.fireMode = Shoot.FireState.nb; s.muzzleflash = Add<MeshRenderer>(g); s.muzzleflashlight = Add<Light>(g); });
+        GameObject player = Player(V(0, 0, -10)), torso = Box("Torso", V(0, 1, -10), V(0.3f, 0.6f, 0.3f), parent: player.transform);
+        player.transform.GetChild(0).gameObject.layer = player.layer;
+        HealthScript playerHp = Add<HealthScript>(player, h => h.HP = 50);
+        Add<HitBox>(torso);
+        HitBox guardBox = Add<HitBox>(ec.gameObject);
+        Activate(node, g, torso);
         Run(20);
         Assert.Equal(S.patrolling, ec.status);
         Assert.True(ec.transform.position.x > 0.5f);
@@ -109,7 +111,14 @@ public class AITests
         ec.tookDamage(player.transform, ec.transform.position, 10, false);
         Run(100);
         Assert.Equal(S.attacking, ec.status);
-        Assert.True(gun.magCount < 10);
+        Assert.True(gun.magCount < 10 && playerHp.HP < 50);
+
+        guardBox.dodmg(200, player.transform, false, false);
+        Run(1);
+        Vector3 at = ec.transform.position;
+        int rounds = gun.magCount;
+        Run(50);
+        Assert.True(ec.agent.isStopped && ec.transform.position == at && gun.magCount == rounds);
 
         EnemyController coward = Npc(V(20, 0, 0), Vector3.forward);
         coward.coward = true;
@@ -165,17 +174,21 @@ public class AITests
         Add<npcsleep>(model, n => n.transformafterwaking = Vector3.right);
         Animator posed = Add<Animator>(pose);
         NPCForceAnims force = Add<NPCForceAnims>(pose, f => { f.hp = sitter.GetComponent<HealthScript>(); f.forcedanim = posed; f.controller = sitter; f.agent = sitter.GetComponent<NavMeshAgent>(); f.sitting = true; });
-        enemydeathtrigger death = Add<enemydeathtrigger>(body, d => d.Triggers = new[] { new enemydeathtrigger.Trigger { assign = Ev(body, "SetActive", false) } });
+        Add<enemydeathtrigger>(body, d => { d.health = sitter.GetComponent<HealthScript>(); d.Triggers = new[] { new enemydeathtrigger.Trigger { assign = Ev(body, "SetActive", false) } }; });
+        HitBox sitterBox = Add<HitBox>(sitter.gameObject);
         Activate(model, pose, body);
         Player(V(10, 0, -10));
         Run(2);
-        Assert.True(!sleeper.agent.enabled && hp.doDestroy && !hp.seeded.sleeping);
+        Assert.True(!sleeper.agent.enabled && hp.doDestroy && !hp.seeded.sleeping && !sleeper.enemyAnimEvents.enabled);
         Assert.Equal(1f, model.transform.position.x, 3);
         Assert.True(posed.GetBool("sitting") && sitter.forceAnim);
 
         force.startpissed();
-        Assert.Equal(S.attacking, sitter.status);
-        death.deadfucker();
+        Assert.True(sitter.status == S.attacking && !sitter.forceAnim && sitter.agent.speed > 0f);
+        Run(1);
+        Assert.True(body.activeSelf);
+        sitterBox.dodmg(200, sitter.transform, false, false);
+        Run(1);
         Assert.False(body.activeSelf);
     }
 
@@ -213,6 +226,8 @@ public class AITests
     {
         Ai();
         GameObject prefab = Obj("ArenaEnemy", V(0, -100, 0)), spawn = Obj("Spawn", V(5, 0, 5)), a = Obj("Arena", Vector3.zero);
+        Add<HealthScript>(prefab, h => h.HP = 10);
+        Add<HitBox>(prefab);
         Add<arenadeathtrigger>(prefab);
         ArenaModeSpawning arena = Add<ArenaModeSpawning>(a, s =>
         {
@@ -226,7 +241,7 @@ public class AITests
         Run(30);
         arenadeathtrigger[] spawned = System.Array.FindAll(Object.FindObjectsOfType<arenadeathtrigger>(), d => d.gameObject != prefab);
         Assert.Equal(2, spawned.Length);
-        foreach (arenadeathtrigger d in spawned) d.deadfucker();
+        foreach (arenadeathtrigger d in spawned) d.GetComponent<HitBox>().dodmg(10, d.transform, false, false);
         Run(2);
         Assert.True(arena.round == 1 && spawned[0] == null);
         Run(80);

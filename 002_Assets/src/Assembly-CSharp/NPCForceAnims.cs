@@ -49,6 +49,8 @@ public class NPCForceAnims : MonoBehaviour {
 
 	public void startpissed()
     {
+		controller.setForceAnim(false);
+		agent.speed = oldspeed;
 		hp.NPCpissedoff();
     }
 

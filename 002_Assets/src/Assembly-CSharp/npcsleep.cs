@@ -42,7 +42,7 @@ public class npcsleep : MonoBehaviour
     {
         if (hp.seeded != null)
         {
-            if (hp.seeded.hp == 0) {
+            if (hp.HP <= 0) {
                 controller.enemyAnimEvents.enabled = true;
             }
            

@@ -471,6 +471,11 @@ public class EnemyController : MonoBehaviour
 
 	private void Update()
 	{
+		if (health.HP <= 0)
+		{
+			agent.isStopped = true;
+			return;
+		}
 		if (forceAnim || status == AIStatus.possessed)
 			return;
 		calculateSuspicionLevel();
@@ -763,7 +768,7 @@ public class EnemyController : MonoBehaviour
 		if (hasGun && AttackTimer > 0.5f)
 		{
 			AttackTimer = 0f;
-			attachedGun.transform.LookAt(currentTarget);
+			attachedGun.transform.LookAt(currentTarget.position + Vector3.up);
 			if (attachedGun.magCount <= 0)
 				attachedGun.reload();
 			else
@@ -780,10 +785,14 @@ public class EnemyController : MonoBehaviour
 
 	private void OnDisable()
 	{
+		if (started && AIC != null)
+			AIC.RemoveNPC(this);
 	}
 
 	private void OnEnable()
 	{
+		if (started && AIC != null)
+			AIC.AddNPC(this);
 	}
 
 	public void removeBestGun()

@@ -26,6 +26,14 @@ public class enemydeathtrigger : MonoBehaviour
 	{
 	}
 
+	private void Update()
+	{
+		if (health.HP > 0)
+			return;
+		deadfucker();
+		enabled = false;
+	}
+
 	public void deadfucker()
 	{
 		if (questlocked)

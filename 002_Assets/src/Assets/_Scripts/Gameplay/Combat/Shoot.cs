@@ -91,7 +91,7 @@ public class Shoot : MonoBehaviour
 
         Vector3 dir = playerShoot && playerShoot.cameraLookPoint != Vector3.zero ? playerShoot.cameraLookPoint - transform.position : transform.forward;
         RaycastHit hit;
-        if (Physics.Raycast(transform.position, dir, out hit, range))
+        if (Physics.Raycast(transform.position, dir, out hit, range, ~LayerMask.GetMask("Ignore Raycast", "Player")))
         {
             HitBox hb = hit.collider.GetComponent<HitBox>();
             if (hb) hb.dodmg(damage, transform, false, false, hit.point);
