@@ -45,7 +45,7 @@ public class QuestTests
             new VD.Node { nodeID = 6, isPlayer = true, comments = new[] { "who?", "bye" }, next = new[] { 7, 8 } },
             new VD.Node { nodeID = 7, comments = new[] { "pumps" } }, new VD.Node { nodeID = 8, comments = new[] { "see you" } });
         World.Add<CapsuleCollider>(npc, c => { c.height = 2.2f; c.center = new Vector3(0, 1.1f, 0); });
-        World.Add<UnityEngine.AI.NavMeshAgent>(npc);
+        World.Add<UnityEngine.AI.NavMeshAgent>(npc); World.Add<HealthScript>(npc, h => h.HP = 10);
         var ec = World.Add<EnemyController>(npc, e => { e.PatrolNodes = new[] { World.Obj("Node", new Vector3(0, 0, 30)).transform };
             e.squadController = World.Add<squadAIController>(npc, s => s.squaddies = new[] { new squadAIController.Squad() }); });
         var conv = World.Add<NPCConversation>(npc, c =>
