@@ -110,6 +110,8 @@ static class Program
         GameObject loot = Obj("Loot", Vector3.zero, hud.transform), icon = Obj("Icon", Vector3.zero);
         Add<RectTransform>(icon);
         Add<RawImage>(icon);
+        Add<Button>(icon);
+        Add<IconGenerator>(Add<Camera>(Obj("Icons", Vector3.zero, hud.transform)).gameObject, g => { g.gridSize = new Vector2Int(2, 2); g.gridResolution = 8; });
         Add<Text>(Obj("Label", Vector3.zero, icon.transform));
         Add<LootUI>(loot, l =>
         {

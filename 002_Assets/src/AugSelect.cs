@@ -121,7 +121,11 @@ public class AugSelect : MonoBehaviour
         augHotwheelBind = KeybindManager.instance.loadNamedBind("Aug Wheel");
         augSlotBinds = new Keybind[augAssigns.Length];
         for (int i = 0; i < augSlotBinds.Length; i++)
+        {
             augSlotBinds[i] = KeybindManager.instance.loadNamedBind("Aug Slot " + (i + 1));
+            augAssigns[i].onStart();
+            augAssigns[i].assignNumber(i);
+        }
         augImage.SetActive(false);
         forceUIUpdate();
         started = true;
@@ -183,7 +187,7 @@ public class AugSelect : MonoBehaviour
 
     public void activateAug(InventoryAug aug)
     {
-        if (EnergyAmount <= 0 || augsActive.Contains(aug))
+        if (EnergyAmount <= 0 || augsActive.Contains(aug) || !augsAvailable.Contains(aug))
             return;
         augsActive.Add(aug);
         augActivated = aug.aug;

@@ -8,6 +8,8 @@ public class InventoryTests
     static GameObject player, ui;
     static Inventory3D inv;
     static LootUI loot;
+    static InventoryDropdown drop;
+    static DivideItemsUI div;
 
     static Text Label(Transform parent) { return World.Add<Text>(World.Child("Text", parent)); }
     static Color Tint(int x, int y) { return inv.tiles[x, y].tile.properties.GetColor("_EmissiveColor"); }
@@ -48,7 +50,13 @@ public class InventoryTests
         GameObject lg = World.Child("Loot", ui.transform), icon = World.Obj("Icon", Vector3.zero);
         World.Add<RectTransform>(icon);
         World.Add<RawImage>(icon);
+        World.Add<Button>(icon);
         Label(icon.transform);
+        drop = World.Add<InventoryDropdown>(World.Obj("Dropdown", ui.transform), m => { m.buy = Btn(m, "buyRightClick"); m.sell = Btn(m, "sellRightClick"); m.split = Btn(m, "splitRightClick"); });
+        GameObject d = World.Child("Divide", ui.transform);
+        Slider slider = World.Add<Slider>(World.Child("Slider", d.transform));
+        div = World.Add<DivideItemsUI>(d, u => u.amountDisplay = Label(d.transform));
+        slider.onValueChanged.AddPersistent(div, "onChangeAmount");
         loot = World.Add<LootUI>(lg, l =>
         {
             l.IconDisplay = icon; l.mainBG = World.Add<RectTransform>(World.Child("BG", lg.transform)); l.containername = Label(lg.transform);
@@ -58,6 +66,18 @@ public class InventoryTests
         World.Add<MasterItems>(ui);
         Start(player, ui);
     }
+
+    static Button Btn(InventoryDropdown m, string call)
+    {
+        Button b = World.Add<Button>(World.Child(call, m.transform));
+        b.onClick.AddPersistent(inv, call);
+        return b;
+    }
+
+    // A right click (Fire2 held) on a grid tile or a loot icon opens the dropdown.
+    static void RightClick(System.Action click) { Input.SetKey(KeyCode.Mouse1, true); click(); Input.SetKey(KeyCode.Mouse1, false); }
+    static void Buy() { RightClick(() => loot.GetComponentInChildren<Button>().OnPointerClick(null)); drop.buy.OnPointerClick(null); }
+    static void Sell(int x) { RightClick(inv.tiles[x, 0].tile.onClick); drop.sell.OnPointerClick(null); }
 
     [Fact]
     public void I1_grid_places_rotates_removes_drops_and_counts_items()
@@ -116,7 +136,11 @@ public class InventoryTests
         World.Run(3);
         Assert.Equal("Locker", loot.containername.text);
         Assert.Equal(2, loot.GetComponentsInChildren<RawImage>().Length);
+        Texture icon = loot.GetComponentInChildren<RawImage>().texture;
+        Assert.Equal(16, icon.width);
         loot.ClickedItem(a);
+        World.Run(1);
+        Assert.True(icon == null);
         Assert.True(inv.HasItem("a"));
         loot.Takeall();
         Assert.Empty(locker.containedItems);
@@ -145,10 +169,12 @@ public class InventoryTests
     static (container, ItemInfo) Shop()
     {
         Scene();
-        container shop = Box("Shop", loot.currentBuyItem = Item("gun", 40));
+        ItemInfo gun = Item("gun", 40);
+        container shop = Box("Shop", gun);
         loot.isShop = true;
         loot.BeginLoot(shop, shop.transform, false);
-        return (shop, loot.currentBuyItem);
+        World.Run(2);
+        return (shop, gun);
     }
 
     [Fact]
@@ -156,10 +182,11 @@ public class InventoryTests
     {
         var (shop, gun) = Shop();
         inv.Money = 100;
-        loot.buyItem();
+        Buy();
         Assert.Equal(60, inv.Money);
         Assert.True(inv.HasItem("gun"));
-        loot.sellItem(gun);
+        Assert.False(drop.gameObject.activeSelf);
+        Sell(0);
         Assert.Equal(100, inv.Money);
         Assert.False(inv.HasItem("gun"));
     }
@@ -169,16 +196,23 @@ public class InventoryTests
     {
         var (shop, gun) = Shop();
         inv.Money = 10;
-        loot.buyItem();
+        loot.GetComponentInChildren<Button>().OnPointerClick(null); // a left click
+        Assert.False(drop.gameObject.activeSelf);
+        Buy();
         Assert.Equal(10, inv.Money);
         Assert.Contains(gun, shop.containedItems);
         inv.Money = 100;
-        loot.buyItem();
+        Buy();
         ItemInfo watch = Item("watch", 50);
         inv.pickupItem(watch);
-        loot.sellItem(watch);
+        Sell(1);
         Assert.Equal(60, inv.Money);
         Assert.True(inv.HasItem("watch"));
+        RightClick(inv.tiles[1, 0].tile.onClick);
+        Assert.True(drop.sell.gameObject.activeSelf && !drop.buy.gameObject.activeSelf && !drop.split.gameObject.activeSelf);
+        World.Press(KeyCode.Mouse0);
+        World.Run(1);
+        Assert.False(drop.gameObject.activeSelf);
     }
 
     [Fact]
@@ -207,19 +241,15 @@ public class InventoryTests
         Scene();
         ItemInfo rounds = Item("rounds");
         ammobox box = World.Add<ammobox>(rounds.gameObject, a => { a.isMagazine = false; a.ammoAmount = 30; });
-        GameObject d = World.Obj("Divide", Vector3.zero);
-        Slider slider = World.Add<Slider>(World.Child("Slider", d.transform));
-        DivideItemsUI div = World.Add<DivideItemsUI>(d, u => u.amountDisplay = Label(d.transform));
-        slider.onValueChanged.AddPersistent(div, "onChangeAmount");
-        Start(d);
         inv.pickupItem(rounds);
-        div.setDividedItem(box);
+        RightClick(inv.tiles[0, 0].tile.onClick);
+        drop.split.OnPointerClick(null);
         Assert.Equal("15", div.amountDisplay.text);
-        slider.value = 10;
+        div.GetComponentInChildren<Slider>().value = 10;
         div.confirm();
         Assert.Equal(20, box.ammoAmount);
         Assert.Equal(10, inv.ammoBoxes[1].ammoAmount);
-        Assert.False(d.activeSelf);
+        Assert.False(div.gameObject.activeSelf);
     }
 
     [Fact]
@@ -259,8 +289,11 @@ public class InventoryTests
         comp.OpenComputer();
         World.Run(2);
         Assert.False(shoot.canShoot);
+        container locker = Box("Locker", Item("x"));
+        loot.BeginLoot(locker, locker.transform, true);
         comp.startLoot();
         Assert.Contains(intro, loot.DisplayedItems);
+        Assert.DoesNotContain(intro, locker.containedItems);
         comp.StartLevel();
         World.Run(3);
         Assert.True(inv.HasItem("docks"));
@@ -275,16 +308,18 @@ public class InventoryTests
         Scene();
         GameObject g = World.Obj("Augs", Vector3.zero), cloak = World.Obj("Cloak", Vector3.zero);
         AugEffectSwitch fx = World.Add<AugEffectSwitch>(g, f => f.gameObjects = new[] { cloak });
-        AugAssignment slot = World.Add<AugAssignment>(World.Child("Slot", g.transform), a => a.Fslot = World.Add<TextMeshPro>(a.gameObject));
+        System.Func<AugAssignment> Slot = () => World.Add<AugAssignment>(World.Child("Slot", g.transform), a => a.Fslot = World.Add<TextMeshPro>(a.gameObject));
+        AugAssignment slot = Slot(), slot2 = Slot();
         AugSelect augs = World.Add<AugSelect>(g, a =>
         {
             a.Augs = new[] { new AugSelect.Augmentation { augName = "Cloak", energyDrain = 50, eventTriggerred = World.Ev(fx, "augSwitch") } };
             a.EnergyAmount = a.MaxEnergyAmount = 100; a.AugSelected = Label(g.transform); a.energyDisplay = World.Add<Image>(g);
-            a.augImage = World.Child("Wheel", g.transform); a.augAssigns = new[] { slot };
+            a.augImage = World.Child("Wheel", g.transform); a.augAssigns = new[] { slot, slot2 };
         });
         ItemInfo chip = Item("cloak chip");
         InventoryAug aug = World.Add<InventoryAug>(chip.gameObject);
         Start(g, cloak);
+        Assert.Equal("F2", slot2.Fslot.text);
         inv.pickupItem(chip);
         inv.tiles[0, 0].tile.onClick();
         slot.augClick();
@@ -303,5 +338,11 @@ public class InventoryTests
         Input.SetKey(KeyCode.Q, false);
         World.Run(1);
         Assert.True(cloak.activeSelf);
+
+        inv.tiles[0, 0].tile.onClick();
+        inv.dropItemToGround();
+        Assert.False(cloak.activeSelf);
+        World.Press(KeyCode.F1);
+        Assert.False(cloak.activeSelf);
     }
 }

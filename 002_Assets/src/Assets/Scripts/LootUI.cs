@@ -31,6 +31,7 @@ public class LootUI : MonoBehaviour
     public GameObject takeAll;
     public GameObject close;
     private HotSlots slots;
+    Keybind rmbBind;
     [HideInInspector]
     public ItemInfo currentBuyItem;
     Transform playerTransform => PlayerMovement.INSTANCE.transform;
@@ -42,6 +43,7 @@ public class LootUI : MonoBehaviour
         highlightScript = FindObjectOfType<ObjectHighlight>();
         canvas = GetComponent<Canvas>();
         inventory = FindObjectOfType<Inventory3D>();
+        rmbBind = KeybindManager.instance.loadNamedBind("Fire2");
     }
 
     // Update is called once per frame
@@ -160,7 +162,7 @@ public class LootUI : MonoBehaviour
         {
             containing.containedItems.Add(FindObjectOfType<MasterItems>().np182);
         }
-        DisplayedItems = containing.containedItems;
+        DisplayedItems = new List<ItemInfo>(containing.containedItems);
         lootTimer = 0;
         lootOn = true;
         containername.text = containing.containername;
@@ -300,6 +302,7 @@ public class LootUI : MonoBehaviour
 
 
             displayIcon = new ItemIcon(item.GetComponent<item>().capturePosition, rawImage, this);
+            gameObject.GetComponent<Button>().onClick.AddListener(() => { if (rmbBind.held) inventory.dropdown(Input.mousePosition, item); });
 
             rectTransform = gameObject.GetComponent<RectTransform>();
 

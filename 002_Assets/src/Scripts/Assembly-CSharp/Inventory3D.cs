@@ -125,6 +125,8 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 
 	private InventoryDropdown dropdownMenu;
 
+	private ItemInfo dropdownItem;
+
 	public UnityEngine.UI.Text ItemDescription;
 
 	private UnityEngine.UI.Text ItemExtraDesc;
@@ -238,6 +240,9 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 		loot = FindObjectOfType<LootUI>();
 		itemsInInventory = new System.Collections.Generic.HashSet<ItemInfo>();
 		inventoryToggleBind = KeybindManager.instance.loadNamedBind("Inventory");
+		rmbBind = KeybindManager.instance.loadNamedBind("Fire2");
+		dropdownMenu = FindObjectOfType<InventoryDropdown>(true);
+		divideUI = FindObjectOfType<DivideItemsUI>(true);
 		rotateCW = KeybindManager.instance.loadNamedBind("Rotate Right");
 		rotateCCW = KeybindManager.instance.loadNamedBind("Rotate Left");
 		weaponSlotBinds = new Keybind[hotSlots.hotSlots.Length];
@@ -336,7 +341,10 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 
 	public void clickedGrid(UnityEngine.Vector2Int grid)
 	{
-		clickedGrid(grid, false);
+		if (rmbBind.held)
+			rightClickGrid(UnityEngine.Input.mousePosition, grid);
+		else
+			clickedGrid(grid, false);
 	}
 
 	public void manipulateGun(Shoot manipulatedGun, ItemInfo itemHovered = null)
@@ -345,23 +353,50 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 
 	public void rightClickGrid(UnityEngine.Vector3 position, UnityEngine.Vector2Int grid)
 	{
+		if (tiles[grid.x, grid.y].item != null)
+			dropdown(position, tiles[grid.x, grid.y].item);
 	}
 
 	public void dropdown(UnityEngine.Vector3 position, ItemInfo dropdownitem)
 	{
+		dropdownItem = dropdownitem;
+		bool held = itemsInInventory.Contains(dropdownitem);
+		ammobox box = dropdownitem.GetComponent<ammobox>();
+		dropdownMenu.buy.gameObject.SetActive(loot.isShop && !held);
+		dropdownMenu.sell.gameObject.SetActive(loot.lootOn && held);
+		dropdownMenu.split.gameObject.SetActive(held && box && !box.isMagazine);
+		showDropdown(position);
 	}
 
 	private void showDropdown(UnityEngine.Vector3 position)
 	{
+		dropdownMenu.transform.position = position;
+		dropdownMenu.gameObject.SetActive(true);
 	}
 
 	public void buyRightClick()
 	{
+		loot.currentBuyItem = dropdownItem;
 		loot.buyItem();
+		hideDropdown();
+	}
+
+	public void sellRightClick()
+	{
+		loot.sellItem(dropdownItem);
+		hideDropdown();
+	}
+
+	public void splitRightClick()
+	{
+		divideUI.setDividedItem(dropdownItem.GetComponent<ammobox>());
+		hideDropdown();
 	}
 
 	public void hideDropdown()
 	{
+		dropdownItem = null;
+		dropdownMenu.gameObject.SetActive(false);
 	}
 
 	public void placeOnGrid(UnityEngine.Vector2Int grid, ItemInfo item, bool playsound)
@@ -435,6 +470,8 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 				SelectHotSlot(i);
 		foreach (InventoryTileData t in tiles)
 			t.tile.changeColor(true);
+		if (dropdownItem != null && UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Mouse0))
+			hideDropdown();
 	}
 
 	public void InventoryOff()
@@ -560,6 +597,8 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 	public void RemoveItemFromItemList(ItemInfo it)
 	{
 		itemsInInventory.Remove(it);
+		if (it.GetComponent<InventoryAug>())
+			FindObjectOfType<AugSelect>().removeAug(it.GetComponent<InventoryAug>());
 		ammobox box = it.GetComponent<ammobox>();
 		if (box)
 			(box.isMagazine ? magazines : ammoBoxes).Remove(box);
