@@ -102,13 +102,16 @@ public class AITests
         player.transform.GetChild(0).gameObject.layer = player.layer;
         HealthScript playerHp = Add<HealthScript>(player, h => h.HP = 50);
         Add<HitBox>(torso);
-        HitBox guardBox = Add<HitBox>(ec.gameObject);
-        Activate(node, g, torso);
+        GameObject pg = Obj("PlayerGun", V(0, 1, -9), player.transform), body = Box("Body", V(0, 1, 0), V(0.5f, 2, 0.5f), parent: ec.transform);
+        Shoot pgun = Add<Shoot>(pg, s => { s.magCount = 1; s.muzzleflash = Add<MeshRenderer>(pg); s.muzzleflashlight = Add<Light>(pg); });
+        HitBox guardBox = Add<HitBox>(body);
+        Activate(node, g, torso, pg, body);
         Run(20);
         Assert.Equal(S.patrolling, ec.status);
         Assert.True(ec.transform.position.x > 0.5f);
 
-        ec.tookDamage(player.transform, ec.transform.position, 10, false);
+        pg.transform.LookAt(ec.transform.position + Vector3.up);
+        pgun.fire(); //the player shoots first: the guard's target is the player, not the gun
         Run(100);
         Assert.Equal(S.attacking, ec.status);
         Assert.True(gun.magCount < 10 && playerHp.HP < 50);

@@ -108,8 +108,9 @@ public class CombatTests
         World.Run(2);
         Assert.True(r.ps.reloading);
         Input.SetKey(KeyCode.R, false);
-        World.Run(40);
+        Pull(10); //a pull during the reload does nothing and does not lock the trigger
         Assert.Equal(10, r.gun.magCount);
+        Assert.Equal(100, r.target.HP);
         Assert.Equal(0, inv.countMags(r.gun));
 
         Pull(10);

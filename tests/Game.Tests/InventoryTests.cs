@@ -139,7 +139,7 @@ public class InventoryTests
         Assert.Equal(2, loot.GetComponentsInChildren<RawImage>().Length);
         Texture icon = loot.GetComponentInChildren<RawImage>().texture;
         Assert.Equal(16, icon.width);
-        loot.ClickedItem(a);
+        loot.GetComponentInChildren<Button>().OnPointerClick(null); //a left click takes that item
         World.Run(1);
         Assert.True(icon == null);
         Assert.True(inv.HasItem("a"));
@@ -190,6 +190,10 @@ public class InventoryTests
         Sell(0);
         Assert.Equal(100, inv.Money);
         Assert.False(inv.HasItem("gun"));
+        RightClick(() => loot.GetComponentInChildren<Button>().OnPointerClick(null));
+        player.transform.position = new Vector3(0, 0, -8); //walking off closes the shop and its dropdown
+        World.Run(30);
+        Assert.False(loot.lootOn || drop.gameObject.activeSelf);
     }
 
     [Fact]

@@ -44,6 +44,7 @@ public class LootUI : MonoBehaviour
         canvas = GetComponent<Canvas>();
         inventory = FindObjectOfType<Inventory3D>();
         rmbBind = KeybindManager.instance.loadNamedBind("Fire2");
+        dropdownMenu = FindObjectOfType<InventoryDropdown>(true);
     }
 
     // Update is called once per frame
@@ -230,6 +231,7 @@ public class LootUI : MonoBehaviour
         highlightScript.containerHighlight = null;
         currentContainer = null;
         currentContainerTransform = null;
+        if (dropdownMenu) inventory.hideDropdown();
 
         Invoke("boolOff", 0.1f);
     }
@@ -302,7 +304,7 @@ public class LootUI : MonoBehaviour
 
 
             displayIcon = new ItemIcon(item.GetComponent<item>().capturePosition, rawImage, this);
-            gameObject.GetComponent<Button>().onClick.AddListener(() => { if (rmbBind.held) inventory.dropdown(Input.mousePosition, item); });
+            gameObject.GetComponent<Button>().onClick.AddListener(() => { if (rmbBind.held) inventory.dropdown(Input.mousePosition, item); else if (!isShop) ClickedItem(item); });
 
             rectTransform = gameObject.GetComponent<RectTransform>();
 

@@ -54,8 +54,9 @@ public class Shoot : MonoBehaviour
     //pulls the trigger: one round, three in burst, or rounds while the automatic trigger is held
     public void fire()
     {
-        if (!enableShooting || reloading || magCount <= 0) return;
+        if (!enableShooting || magCount <= 0) return;
         enableShooting = false;
+        if (reloading) return; //a pull while reloading is spent: PlayerShootScript lets go of its trigger
         burst = fireMode == FireState.b3 ? 3 : fireMode == FireState.a && playerShoot ? -1 : 1;
         fireTimer = 0;
     }
@@ -94,7 +95,7 @@ public class Shoot : MonoBehaviour
         if (Physics.Raycast(transform.position, dir, out hit, range, ~LayerMask.GetMask("Ignore Raycast", "Player")))
         {
             HitBox hb = hit.collider.GetComponent<HitBox>();
-            if (hb) hb.dodmg(damage, transform, false, false, hit.point);
+            if (hb) hb.dodmg(damage, transform.root, false, false, hit.point);
             else if (impact) EffectPool.Instance.getEffectPoolManager(impact).next(hit.point, Quaternion.LookRotation(hit.normal));
         }
     }
