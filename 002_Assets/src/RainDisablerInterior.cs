@@ -9,12 +9,14 @@ public class RainDisablerInterior : MonoBehaviour
     public int secondsToFade;
     public float customvolume;
     private AudioSource musicsource;
+    private float givenvolume;
     List<Collider> collisions = new List<Collider>();
     bool started = false;
 
     void Start()
     {
         musicsource = music.GetComponent<AudioSource>();
+        givenvolume = customvolume;
         SaveHandler sh = FindObjectOfType<SaveHandler>();
         if(sh.currentlyLoadingGame){
             sh.postSaveLoadEvent.Add(onStart);
@@ -25,7 +27,7 @@ public class RainDisablerInterior : MonoBehaviour
 
     void onStart() {
         started = true;
-        if (PlayerInPlayer.checkPlayerAndSwingPlayer(gameObject))
+        if (PlayerInPlayer.checkPlayerAndSwingPlayer(gameObject) && !collisions.Contains(PlayerInPlayer.getPlayerOrSwingPlayerGameObject().GetComponent<Collider>()))
         {
             collisions.Add(PlayerInPlayer.getPlayerOrSwingPlayerGameObject().GetComponent<Collider>());
             triggerEnterMethod();
@@ -35,7 +37,7 @@ public class RainDisablerInterior : MonoBehaviour
     private void OnTriggerEnter(Collider collision)
     {
 
-        if ((collision.gameObject.layer == LayerMask.NameToLayer("Player")) || (collision.gameObject.layer == LayerMask.NameToLayer("Ignore Raycast")))
+        if (!collisions.Contains(collision) && ((collision.gameObject.layer == LayerMask.NameToLayer("Player")) || (collision.gameObject.layer == LayerMask.NameToLayer("Ignore Raycast"))))
         {
             collisions.Add(collision);
             triggerEnterMethod();
@@ -44,8 +46,8 @@ public class RainDisablerInterior : MonoBehaviour
 
     void triggerEnterMethod()
     {   
-        if(customvolume != 0){
-            customvolume = customvolume/musicsource.volume;
+        if(givenvolume != 0 && musicsource.volume != 0){
+            customvolume = givenvolume/musicsource.volume;
         } else {
             customvolume = 0.01f;
         }
@@ -60,7 +62,7 @@ public class RainDisablerInterior : MonoBehaviour
             {
                 collisions.Remove(collision);
                 if(collisions.Count == 0){
-                    StartCoroutine(FadeOut());
+                    StartCoroutine(smooth.AudioFadeIn(rain));
                 }
             }
     }

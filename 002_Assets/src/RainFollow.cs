@@ -176,7 +176,7 @@ public class RainFollow : MonoBehaviour
         if (Physics.Raycast(player.position + new Vector3(0,.1f,0) - (movement.rideMode? new Vector3(0,movement.ridingHeight,0):Vector3.zero), -transform.up, out RaycastHit wetHit, 10 - ((movement.rideMode)? movement.ridingHeight:0), layersDetected))
         {
             float dist = Vector3.Distance(player.position, wetHit.point)/10;
-            wetness = 1-(dist/(1-wetness));
+            wetness = 1-(dist*(1-wetness));
             
         }
 

@@ -26,7 +26,7 @@ public class realtimetimer : MonoBehaviour
             minutetimer++;
         }
         minutes.text = (minutetimer <= 9) ? "0" + ((minutetimer >= 0) ? minutetimer : 0) : ((minutetimer >= 0) ? minutetimer : 0).ToString();
-        seconds.text = ((secondtimer <= 9) ? "0" + ((secondtimer >= 0) ? (int)secondtimer : 0) : ((secondtimer >= 0) ? ((int)secondtimer).ToString() : "0"));
+        seconds.text = ((secondtimer < 10) ? "0" + ((secondtimer >= 0) ? (int)secondtimer : 0) : ((secondtimer >= 0) ? ((int)secondtimer).ToString() : "0"));
 
     }
     private void OnEnable()

@@ -50,6 +50,34 @@ public class LightingTests
     }
 
     [Fact]
+    public void L1_lights_update_again_after_the_player_is_briefly_gone_and_each_detector_counts_once()
+    {
+        var s = Scene(new Vector3(0, 3, 0));
+        World.Run(5);
+        Assert.True(s.det.playerInRange);
+        Assert.True(s.det.positionOnPlane(new Vector3(2, 0, 1)) == new Vector3(0, 3, 0));
+        s.mat.gameObject.SetActive(false);
+        World.Run(5);
+        s.mat.gameObject.SetActive(true);
+        s.mat.transform.position = new Vector3(0, 0, 100);
+        World.Run(5);
+        Assert.False(s.det.playerInRange);
+
+        // a lamp put out and lit by a muzzle flash is counted once when it comes on again; a removed lamp stays out
+        var off = Scene(new Vector3(0, 3, 0), setup: ctl => World.Add<shotEffectBatch>(ctl));
+        lightDetector removed = World.Lamp(new Vector3(1, 3, 0));
+        World.Activate(removed.gameObject);
+        World.Run(2);
+        foreach (lightDetector d in new[] { off.det, removed }) { d.enabled = false; off.lc.removeDetector(d); }
+        off.lc.muzzleFlash(off.det, false);
+        UnityEngine.Object.Destroy(removed.gameObject);
+        off.lc.removeLight(removed);
+        World.Run(5);
+        Assert.Single(off.lc.activeDetectors, off.det);
+        Assert.DoesNotContain(removed, off.lc.activeDetectors);
+    }
+
+    [Fact]
     public void Rules_a_spot_light_counts_only_in_range_and_not_through_a_wall()
     {
         var far = Scene(new Vector3(0, 3, 40));
@@ -89,8 +117,12 @@ public class LightingTests
         World.Run(20);
         Assert.True(s.lc.LerpedAttenuation > 0f);
         Assert.True(tracer.isPlaying);
+        World.Run(200);
+        Assert.True(s.lc.LerpedAttenuation < 1f);
 
         LightBulb[] bulbs = bulbLamp.GetComponentsInChildren<LightBulb>();
+        bulbLamp.destroyLightBulb(bulbs[0]);
+        Assert.True(bulbLamp.enabled);
         foreach (LightBulb b in bulbs) bulbLamp.destroyLightBulb(b);
         Assert.False(bulbLamp.enabled);
         s.lc.findLights();
@@ -98,6 +130,8 @@ public class LightingTests
         Assert.Equal(LightShadows.None, bulbLamp.GetComponent<Light>().shadows);
         s.lc.setQualitySetting(3);
         Assert.Equal(LightShadows.Hard, bulbLamp.GetComponent<Light>().shadows);
+        bulbLamp.remakeLightBulb(bulbs[0]);
+        Assert.True(bulbLamp.enabled);
         foreach (LightBulb b in bulbs) bulbLamp.remakeLightBulb(b);
         Assert.True(bulbLamp.enabled);
 

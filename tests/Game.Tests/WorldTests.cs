@@ -45,6 +45,11 @@ public class WorldTests
         RainFollow rf = Rain(roof: false);
         World.Run(50);
         Assert.True(rf.wetness > 0f && rf.wetness == Shader.GetGlobalFloat("wetness") && rf.insideSource.volume == 0f);
+        GameplaySystem.playerTransform.position = new Vector3(0, 2, 0);
+        World.Run(1);
+        float wet = rf.wetness;
+        World.Run(1);
+        Assert.True(wet > 0.5f && rf.wetness > 0.5f);
 
         AudioSource rain = New<AudioSource>("RainAudio");
         rain.Play();
@@ -56,6 +61,17 @@ public class WorldTests
         GameplaySystem.playerTransform.position = new Vector3(0, 19, 0);
         World.Run(60);
         Assert.False(rain.isPlaying);
+
+        // leaving fades the rain back in, also from an interior that the player stood in when it started
+        GameplaySystem.playerTransform.position = Vector3.zero;
+        World.Run(60);
+        Assert.True(rain.isPlaying);
+        World.Add<RainDisablerInterior>(Box("Porch", 0, new Vector3(4, 4, 4), trigger: true), d => d.music = d.rain = rain.gameObject);
+        World.Run(60);
+        Assert.False(rain.isPlaying);
+        GameplaySystem.playerTransform.position = new Vector3(0, 0, 10);
+        World.Run(60);
+        Assert.True(rain.isPlaying && rain.volume == 1f);
     }
 
     [Fact]

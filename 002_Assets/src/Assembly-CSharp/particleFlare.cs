@@ -85,7 +85,7 @@ public class particleFlare : MonoBehaviour
         attachedPS.GetComponent<ParticleSystemRenderer>().GetPropertyBlock(properties);
 
         properties.SetFloat("Opacity", fadeValue);
-        properties.SetFloat("FadeMult", Mathf.Lerp(0, 2, (fadMult + 35f / 55f)));
+        properties.SetFloat("FadeMult", Mathf.Lerp(0, 2, (fadMult + 35f) / 55f));
 
         attachedRender.SetPropertyBlock(properties);
 

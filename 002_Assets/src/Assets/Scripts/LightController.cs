@@ -29,7 +29,7 @@ public class LightController : MonoBehaviour
         get
         {
 
-            return GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerMovement>().PlayerMesh.transform;
+            return GameObject.FindGameObjectWithTag("Player")?.GetComponent<PlayerMovement>().PlayerMesh.transform;
         }
     }
 
@@ -41,7 +41,7 @@ public class LightController : MonoBehaviour
     {
         get
         {
-            return GameObject.FindGameObjectWithTag("Player").transform;
+            return GameObject.FindGameObjectWithTag("Player")?.transform;
         }
     }
     private float directionalLightIntensity;
@@ -168,7 +168,7 @@ public class LightController : MonoBehaviour
                 }
 
             }
-            for (int i = 0; i < InactiveDetectors.Count; i++)
+            for (int i = 0; i < InactiveDetectors.Count && player != null; i++)
             {
                 l = InactiveDetectors[i];
                 float dist = Vector3.Distance(l.transform.position, player.position);
@@ -181,8 +181,8 @@ public class LightController : MonoBehaviour
                 yield return null;
             }
 
-            lightsUpdating = false;
         }
+        lightsUpdating = false;
         yield return null;
     }
     public void findLights()
@@ -220,7 +220,8 @@ public class LightController : MonoBehaviour
     }
     public void addDetector(lightDetector det)
     {
-        activeDetectors.Add(det);
+        if (activeDetectors.Contains(det) == false)
+            activeDetectors.Add(det);
         inactiveDetectors.Remove(det);
     }
     public void removeDetector(lightDetector det)
@@ -234,6 +235,7 @@ public class LightController : MonoBehaviour
         if (directionalLight != null)
             directionalLight.intensity = directionalLightIntensity;
         activeDetectors.Remove(det);
+        inactiveDetectors.Remove(det);
     }
     public void addLight(lightDetector det)
     {

@@ -86,6 +86,7 @@ public class LoadingScreen : MonoBehaviour
             if (alpha < 0.1f)
             {
                 alpha = 0.1f;
+                forceFade = false;
                 SceneManager.LoadScene(levelToLoad);
             }
         }

@@ -180,6 +180,9 @@ public class lightDetector : MonoBehaviour
     public void LightUpdate(float dist)
     {
         targetLight.intensity = calculateAttenuation(dist) + 0.0075f * 3.142f;
+        float flashFade = intensityMultiplier * Mathf.Clamp01(Time.deltaTime * 20);
+        intensity -= flashFade;
+        intensityMultiplier -= flashFade;
 
         this.detectionRange = maxDraw;
 
@@ -327,7 +330,7 @@ public class lightDetector : MonoBehaviour
     public Vector3 positionOnPlane(Vector3 objectPosition)
     {
         objectPosition = new Vector3(objectPosition.x, objectPosition.y - 3, objectPosition.z);
-        Plane plane = new Plane(transform.position - transform.forward * -10, transform.position, transform.forward * 100);
+        Plane plane = new Plane(transform.position - transform.forward * -10, transform.position, transform.position + transform.up * 100);
         Ray ray = new Ray(objectPosition, transform.position - objectPosition);
 
         if (plane.Raycast(ray, out float enter))
@@ -357,10 +360,12 @@ public class lightDetector : MonoBehaviour
             if (targetLight.type == LightType.Directional)
             {
                 intensity += 10000f;
+                intensityMultiplier += 10000f;
             }
             if (targetLight.type == LightType.Point || targetLight.type == LightType.Spot)
             {
                 intensity += setintensity * 100f;
+                intensityMultiplier += setintensity * 100f;
 
             }
         }
@@ -382,7 +387,7 @@ public class lightDetector : MonoBehaviour
             bulbCount -= 1;
         }
         bulbPercentage = (float)bulbCount / maxBulb;
-        if (bulbCount <= 1)
+        if (bulbCount <= 0)
         {
             bulbCount = 0;
             targetLight.intensity = 0;
@@ -398,7 +403,7 @@ public class lightDetector : MonoBehaviour
             bulbCount += 1;
         }
         bulbPercentage = (float)bulbCount / maxBulb;
-        if (bulbCount > 1)
+        if (bulbCount > 0)
         {
             enabled = true;
         }
