@@ -20,7 +20,7 @@ public class CombatTests
         });
     }
 
-    // An NPC body: HealthScript and HitBoxes on the root, a torso and a head HitBox above it.
+    // An NPC body: HealthScript and HitBoxes on the root, a torso and a head HitBox above it on the Enemy layer.
     static (HealthScript hp, HitBoxes boxes) Body(Vector3 pos)
     {
         GameObject npc = World.Obj("NPC", pos);
@@ -31,6 +31,7 @@ public class CombatTests
         foreach (float y in new[] { 1f, 1.6f })
         {
             GameObject b = World.Box("Box", pos + new Vector3(0, y, 0), Vector3.one * 0.5f, parent: npc.transform);
+            b.layer = LayerMask.NameToLayer("Enemy");
             World.Add<Rigidbody>(b, r => r.isKinematic = true);
             World.Add<HitBox>(b, h => { h.HP = 50; h.head = y > 1; });
             b.SetActive(true);
@@ -96,6 +97,16 @@ public class CombatTests
         Pull();
         Assert.Same(r.ps.dryFire, r.ps.GetComponent<AudioSource>().lastOneShot);
         Assert.Equal(100, r.target.HP);
+        r.gun.akimboTarget = r.ps.AkimboGun.transform;
+        r.ps.akimboSwitch(); //akimbo: an empty gun held clicks once, not every frame
+        Input.SetKey(KeyCode.Mouse0, true);
+        World.Run(2);
+        AudioSource audio = r.ps.GetComponent<AudioSource>();
+        audio.lastOneShot = null;
+        World.Run(3);
+        Assert.Null(audio.lastOneShot);
+        Input.SetKey(KeyCode.Mouse0, false);
+        r.ps.akimboSwitch();
 
         World.Press(KeyCode.R);
         World.Run(40);
@@ -122,6 +133,17 @@ public class CombatTests
         Pull();
         Assert.Equal(6, r.gun.magCount);
         Assert.Equal(60, r.target.HP);
+
+        r.gun.fireMode = Shoot.FireState.a; //a reload started with the automatic trigger held ends the firing
+        inv.pickupItem(World.Add<ammobox>(World.Add<ItemInfo>(World.Obj("Mag", Vector3.zero)).gameObject, a => a.ammoAmount = 10).GetComponent<ItemInfo>());
+        Input.SetKey(KeyCode.Mouse0, true);
+        World.Run(8);
+        Assert.True(r.gun.magCount < 6);
+        World.Press(KeyCode.R);
+        World.Run(15);
+        Input.SetKey(KeyCode.Mouse0, false);
+        World.Run(30);
+        Assert.Equal(10, r.gun.magCount);
     }
 
     [Fact]
@@ -150,6 +172,18 @@ public class CombatTests
         var r = Range(Shoot.FireState.nb, 10);
         World.Run(5);
         Assert.Equal(9.75f, r.ps.cameraLookPoint.z, 2);
+        //the look point is on the Enemy layer: past two crates, cursor free or locked
+        GameObject[] crates = { World.Box("Crate", new Vector3(0, 1, 3), Vector3.one), World.Box("Crate", new Vector3(0, 1, 6), Vector3.one) };
+        World.Activate(crates);
+        CameraPivot pivot = Object.FindObjectOfType<CameraPivot>();
+        foreach (bool locked in new[] { false, true })
+        {
+            pivot.CursorLocked = locked;
+            World.Run(2);
+            Assert.Equal(9.75f, r.ps.cameraLookPoint.z, 2);
+        }
+        pivot.CursorLocked = false;
+        foreach (GameObject c in crates) c.SetActive(false);
         Assert.Equal(0f, r.ps.modeSelector.SelectorOpacity, 1);
         World.Activate(World.Box("Floor", new Vector3(0, -0.6f, 0), new Vector3(40, 1, 40)));
         World.Press(KeyCode.Tab);
@@ -204,9 +238,11 @@ public class CombatTests
         Assert.False(body.boxes.isRagdoll);
     }
 
-    static EffectPoolManager Pool(GameObject prefab)
+    // An EffectPool of that size, set as the inspector sets its private serialized field.
+    static EffectPoolManager Pool(GameObject prefab, int size = 10)
     {
-        World.Activate(World.Add<EffectPool>(World.Obj("EffectPool")).gameObject);
+        System.Reflection.FieldInfo limit = typeof(EffectPool).GetField("_objectLimit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        World.Activate(World.Add<EffectPool>(World.Obj("EffectPool"), p => limit.SetValue(p, size)).gameObject);
         return EffectPool.Instance.getEffectPoolManager(prefab);
     }
 
@@ -218,7 +254,8 @@ public class CombatTests
         World.Add<AudioSource>(sound);
         World.Add<ParticleSystem>(sparks);
         World.Add<ParticleCollision>(sparks, p => { p.Projector = World.Obj("Decal", Vector3.zero); p.AudioPlayer = sound; });
-        EffectPoolManager pool = Pool(sparks);
+        EffectPoolManager pool = Pool(sparks, 12);
+        Assert.Equal(12, pool.objlim);
         GameObject hit = pool.next(new Vector3(0, 0, 5), Quaternion.identity);
         Assert.True(hit.GetComponent<ParticleSystem>().isPlaying);
 
@@ -253,6 +290,22 @@ public class CombatTests
         World.Run(20);
         Assert.Equal(2, shown());
         Assert.Equal(0, heat.intensity);
+
+        GameObject spike = World.Obj("Spike"); //a spike handed out again by the pool flies anew from its start
+        World.Add<PenetratorTravel>(spike);
+        Pool(spike);
+        penetrator pen = World.Add<penetrator>(World.Obj("Launcher", Vector3.zero), p => p.SpikePrefab = spike);
+        World.Activate(pen.gameObject);
+        World.Run(1);
+        Transform wall = World.Child("Wall", null).transform;
+        Vector3 hit = new Vector3(0, 0, 100);
+        pen.spawnSpike(wall, hit, Quaternion.identity);
+        Transform first = wall.GetChild(0);
+        World.Run(20);
+        Assert.Equal(100, first.position.z, 1);
+        for (int i = 0; i < 10; i++) pen.spawnSpike(wall, hit, Quaternion.identity);
+        World.Run(1);
+        Assert.True(first.position.z < 50);
     }
 
     // The player's per-limb health: five limb HitBoxes and a head, the HealthScript the sum goes to, the HUD numbers.

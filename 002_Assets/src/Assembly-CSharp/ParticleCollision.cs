@@ -83,6 +83,7 @@ public class ParticleCollision : MonoBehaviour {
             clip = AudioPlayer.GetComponent<AudioSource>().clip;
 
         GameObject currentClip = audioPlayerManager.next(transform.position, Quaternion.identity);
+        currentClip.GetComponent<AudioSource>().volume = AudioPlayer.GetComponent<AudioSource>().volume;
         currentClip.GetComponent<AudioSource>().Play();
 
     }

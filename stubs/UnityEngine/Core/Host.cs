@@ -335,6 +335,7 @@ namespace UnityEngine
         {
             invokes.Add(new Invocation { target = b, method = method, at = Time.time + time });
         }
+        internal static void CancelInvoke(MonoBehaviour b, string method) { invokes.RemoveAll(i => i.target == b && i.method == method); }
 
         // ---- scenes ----
         internal static void UnloadScene()

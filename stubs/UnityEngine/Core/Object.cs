@@ -225,6 +225,7 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) { Host.StopCoroutine(this, routine, null); }
         public void StopCoroutine(IEnumerator routine) { Host.StopCoroutine(this, null, routine); }
         public void Invoke(string methodName, float time) { Host.Invoke(this, methodName, time); }
+        public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
         public static void print(object message) { Debug.Log(message); }
     }
 }

@@ -6,7 +6,7 @@ public class EffectPool : MonoBehaviour
 {
 	[SerializeField]
 	[Range(10f, 300f)]
-	private static int _objectLimit;
+	private int _objectLimit;
 
 	[SerializeField]
 	private GameObject[] _prefabObjects;

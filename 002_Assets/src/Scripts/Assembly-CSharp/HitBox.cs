@@ -106,7 +106,7 @@ public class HitBox : UnityEngine.MonoBehaviour
 	{
 		if (head && !ignoreHeadshot) DMG *= 3;
 		if (extraDmg) DMG *= 2;
-		if (fire) { burning = true; Invoke("resetBurnInvoked", 5f); }
+		if (fire) { burning = true; CancelInvoke("resetBurnInvoked"); Invoke("resetBurnInvoked", 5f); }
 		if (BloodManagers != null)
 			foreach (EffectPoolManager blood in BloodManagers) blood.next(point, UnityEngine.Quaternion.LookRotation(point - dealer.position));
 		if (playerHitbox)

@@ -67,6 +67,7 @@ public class PlayerShootScript : MonoBehaviour
     public AudioClip switchSound;
     public AudioClip dryFire;
     GameObject firemodeContainer;
+    Coroutine enableShootingRoutine;
 
     AugSelect augs;
 
@@ -191,8 +192,8 @@ public class PlayerShootScript : MonoBehaviour
 
         resetColor.reset = true;
         resetColor.ResetColors();
-        StopCoroutine(enableShooting());
-        StartCoroutine(enableShooting());
+        if (enableShootingRoutine != null) StopCoroutine(enableShootingRoutine);
+        enableShootingRoutine = StartCoroutine(enableShooting());
         AttachedGun.enableShooting = false;
         Reload.enabled = false;
     }
@@ -282,14 +283,14 @@ public class PlayerShootScript : MonoBehaviour
         cameraLookPoint = cameraScript.lookPoint;
 
         RaycastHit cameraHit;
-        if (cameraScript.CursorLocked && Physics.Raycast(cameraScript.lHit.point, cameraScript.lHit.point - cameraScript.transform.position, out cameraHit, 1 << 10))
+        if (cameraScript.CursorLocked && Physics.Raycast(cameraScript.lHit.point, cameraScript.lHit.point - cameraScript.transform.position, out cameraHit, Mathf.Infinity, 1 << 10))
         {
             cameraLookPoint = cameraHit.point;
         }
         else
         {
             var cameraRay = attachedCam.ScreenPointToRay(Input.mousePosition);
-            if (Physics.Raycast(cameraRay, out cameraHit, 1 << 10))
+            if (Physics.Raycast(cameraRay, out cameraHit, Mathf.Infinity, 1 << 10))
             {
                 cameraLookPoint = cameraHit.point;
                 if (cameraLookPoint != null && !cameraScript.CursorLocked)
@@ -302,7 +303,7 @@ public class PlayerShootScript : MonoBehaviour
         Vector2 pixelPosition = cameraLookPoint == null ? new Vector2() : (Vector2)attachedCam.WorldToScreenPoint(cameraLookPoint);
         Crosshair.transform.position = Vector3.LerpUnclamped(Crosshair.transform.position, pixelPosition, Time.deltaTime * 4);
 
-        if (cameraScript.CursorLocked && (Vector3.Distance(cameraLookPoint, new Vector3(Screen.width / 2, Screen.height / 2)) > 2f || Input.GetKey(rmbBind.Key)))
+        if (cameraScript.CursorLocked && (Vector3.Distance(pixelPosition, new Vector3(Screen.width / 2, Screen.height / 2)) > 2f || Input.GetKey(rmbBind.Key)))
         {
             ScreenPosition = Vector3.LerpUnclamped(ScreenPosition, new Vector3(Screen.width / 2, Screen.height / 2), Time.deltaTime * 4);
         }
@@ -396,7 +397,7 @@ public class PlayerShootScript : MonoBehaviour
             {
                 if (akimboOn)
                 {
-                    if (AttachedGun.magCount >= 9 && AkimboGun.magCount > 9)
+                    if (AttachedGun.magCount > 9 && AkimboGun.magCount > 9)
                     {
                         hotSlots.UpdateBulletCounter(AttachedGun, 10);
                         RMBScript.instance.akimboCounter(18, 0);
@@ -480,7 +481,7 @@ public class PlayerShootScript : MonoBehaviour
                 }
             }
             else {
-                if (!dryFired && AttachedGun.magCount <= 0)
+                if (!dryFired && !dryFiredAkimbo && AttachedGun.magCount <= 0)
                 {
                     dryFiredAkimbo = akimboOn;
                     dryFired = !akimboOn;

@@ -125,6 +125,7 @@ public class Shoot : MonoBehaviour
         ammobox old = GetComponentInChildren<ammobox>(true), mag = inv ? inv.findMagazine(old, false, ammoboxes) : null;
         if (inv && !mag) return;
         reloading = true;
+        burst = 0; //a reload ends the trigger pull: no rounds go during it
         Invoke("reloaded", reloadTime);
         if (!mag) return;
         ResetAmmoToInventory();
