@@ -185,6 +185,9 @@ public class AITests
         Assert.True(!sleeper.agent.enabled && hp.doDestroy && !hp.seeded.sleeping && !sleeper.enemyAnimEvents.enabled);
         Assert.Equal(1f, model.transform.position.x, 3);
         Assert.True(posed.GetBool("sitting") && sitter.forceAnim);
+        GameObject held = Obj("Held", Vector3.zero);
+        enemydeathtrigger locked = Add<enemydeathtrigger>(held, d => { d.health = sitter.GetComponent<HealthScript>(); d.questlocked = true; d.Triggers = new[] { new enemydeathtrigger.Trigger { assign = Ev(held, "SetActive", false) } }; });
+        Activate(held);
 
         force.startpissed();
         Assert.True(sitter.status == S.attacking && !sitter.forceAnim && sitter.agent.speed > 0f);
@@ -192,7 +195,29 @@ public class AITests
         Assert.True(body.activeSelf);
         sitterBox.dodmg(200, sitter.transform, false, false);
         Run(1);
-        Assert.False(body.activeSelf);
+        Assert.True(!body.activeSelf && held.activeSelf);
+        locked.unlock(); //a death while quest-locked fires on the unlock
+        Run(50);
+        Assert.True(!held.activeSelf && model == null);
+    }
+
+    [Fact]
+    public void A2_guard_made_hostile_by_a_sound_shoots_the_player_it_then_sees()
+    {
+        Ai();
+        EnemyController ec = Npc(Vector3.zero, Vector3.forward);
+        GameObject g = Obj("Gun", V(0, 1, 0), ec.transform), bottle = Obj("Bottle", V(0, 0, 5));
+        Shoot gun = ec.attachedGun = Add<Shoot>(g, s => { s.magCount = 10; s.fireMode = Shoot.FireState.nb; s.muzzleflash = Add<MeshRenderer>(g); s.muzzleflashlight = Add<Light>(g); });
+        AISoundSource snd = Add<AISoundSource>(bottle, s => { s.range = 10f; s.ThreatMultiplier = 1f; });
+        Activate(g, bottle);
+        GameObject player = Player(V(0, 0, -10));
+        Run(1);
+        snd.activateSound(1);
+        Run(1);
+        Assert.True(ec.status == S.attacking && ec.currentTarget == null);
+        player.transform.position = V(0, 0, 10);
+        Run(60);
+        Assert.True(gun.magCount < 10);
     }
 
     static doorScript Door(Vector3 pos, bool locked)
@@ -267,5 +292,13 @@ public class AITests
         Run(100);
         Assert.True(h.transform.position.x > 1f);
         Assert.Equal(V(5, 0, 0), p.transform.position);
+
+        GameObject pn = Obj("Pathed", V(3, 0.05f, 30));
+        pathedtriggerablenode one = Add<pathedtriggerablenode>(pn, x => { x.destinations = new[] { V(3, 0, 30) }; x.moveto = V(3, 0, 30); x.pathed = true; });
+        Activate(Box("Floor", V(3, -0.5f, 30), V(2, 1, 2)), pn);
+        Run(2);
+        Assert.False(one.pathed);
+        one.teleporttofloor(0);
+        Assert.Equal(V(3, 0, 30), pn.transform.position);
     }
 }

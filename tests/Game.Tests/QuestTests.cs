@@ -111,6 +111,8 @@ public class QuestTests
 
         log.addConversationLog(conv, new Vector2Int(3, 1), "Pump man");
         log.endConvo();
+        assign.dialogues.Add(new VD.Dialogue());
+        assign.assignedIndex = 1; //as a quest action gives the NPC its next dialogue
         chars.GetChild(0).GetComponent<Button>().onClick.Invoke();
         Assert.Equal("Pump man: pumps are off", lines.GetComponentInChildren<TextMeshProUGUI>(true).text);
         log.addReadable(World.Add<newspaper>(npc, n => { n.title = "Daily"; n.text = "Flood!"; }), World.Add<frob>(npc));
@@ -121,6 +123,9 @@ public class QuestTests
         World.Run(1);
         Assert.Empty(log.displayedQuests);
         Assert.Equal(0, rows.childCount + chars.childCount);
+        conv.SetQuestLog(1);
+        log.addReadable(npc.GetComponent<newspaper>(), npc.GetComponent<frob>());
+        Assert.True(log.savedQuestLogs.Count == 1 && reads.childCount == 1);
     }
 
     [Fact]

@@ -72,9 +72,9 @@ public class NPCBadAreaDetect : MonoBehaviour {
                     }
                     angered = true;
                 }
+                angered = true;
             }
         }
-        angered = true;
     }
 
     public void die() {

@@ -34,6 +34,7 @@ public class npcsleep : MonoBehaviour
         agent = GetComponentInParent<NavMeshAgent>();
         hp = GetComponentInParent<HealthScript>();
         controller = GetComponentInParent<EnemyController>();
+        ikController = GetComponent<IKControl>();
     }
 
     bool started = false;
@@ -55,6 +56,7 @@ public class npcsleep : MonoBehaviour
                 {
                     Debug.Log("sleeping: " + hp.seeded.sleeping + ", sitting: " + hp.seeded.sitting);
                     HealthScript.HealthSeed seed = hp.seeded;
+                    bool wasSleeping = seed.sleeping;
                     seed.sleeping = false;
                     hp.seeded = seed;
                     hp.sleeping = false;
@@ -65,12 +67,12 @@ public class npcsleep : MonoBehaviour
                     controller.enemyAnimEvents.enabled = false;
                     transform.position = transform.position + transformafterwaking;
                     //only apply when the NPC is asleep, otherwise it'll cock up normal bedrag handling
-                    if (ikController != null && hp.seeded.sleeping)
+                    if (ikController != null && wasSleeping)
                     {
                         ikController.enabled = false;
                         hp.tryToBendNPC();
                     }
-                    if (hp.seeded.sleeping)
+                    if (wasSleeping)
                     {
                         gameObject.layer = 0;
                         Destroy(gameObject, 1f);

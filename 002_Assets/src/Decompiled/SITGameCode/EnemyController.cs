@@ -683,9 +683,9 @@ public class EnemyController : MonoBehaviour
 		suspicionRising = true;
 		suspicionIncrease = Threat;
 		LKP = target.position;
+		currentTarget = target;
 		if (status == AIStatus.attacking || status == AIStatus.fleeing || status == AIStatus.talking)
 			return;
-		currentTarget = target;
 		suspicionLevel = Mathf.Min(1f, suspicionLevel + Threat);
 		if (suspicionLevel >= 1f)
 			becomeHostile();

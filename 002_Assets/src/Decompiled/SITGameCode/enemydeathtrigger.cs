@@ -28,7 +28,7 @@ public class enemydeathtrigger : MonoBehaviour
 
 	private void Update()
 	{
-		if (health.HP > 0)
+		if (health.HP > 0 || questlocked)
 			return;
 		deadfucker();
 		enabled = false;

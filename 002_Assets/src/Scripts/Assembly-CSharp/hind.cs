@@ -99,6 +99,7 @@ public class hind : UnityEngine.MonoBehaviour
 
 	public void onStart()
 	{
+		node.Clear();
 		if (Use_Air_Nodes)
 		{
 			des = FindObjectsOfType<airnode>();

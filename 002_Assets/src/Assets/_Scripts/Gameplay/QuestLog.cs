@@ -15,10 +15,11 @@ public class QuestLog : MonoBehaviour
 
     bool started;
 
-    [SerializeField]
+    [Serializable]
     public struct conversation
     {
         public NPCConversation convo;
+        public int dialogueIndex; //the NPC's dialogue when the talk was logged
         public List<Vector2Int> convolist;
         public List<string> NPCNames;
     }
@@ -31,7 +32,7 @@ public class QuestLog : MonoBehaviour
         public bool AppearOnStart;
     }
     public List<conversation> conversations;
-    [SerializeField]
+    [Serializable]
     public struct readable
     {
         public newspaper Readable;
@@ -115,7 +116,7 @@ public class QuestLog : MonoBehaviour
         if (convo != currentconvo)
         {
             currentconvo = convo;
-            conversations.Add(new conversation { convo = convo, convolist = new List<Vector2Int>(), NPCNames = new List<string>() });
+            conversations.Add(new conversation { convo = convo, dialogueIndex = convo.assign.assignedIndex, convolist = new List<Vector2Int>(), NPCNames = new List<string>() });
             int convoNumber = conversations.Count - 1;
             dialogLogItem item = Instantiate(DialogItem, characterContent);
             item.text.text = npcName;
@@ -132,7 +133,7 @@ public class QuestLog : MonoBehaviour
         foreach (Transform t in convocontent)
             Destroy(t.gameObject);
         conversation c = conversations[convoNumber];
-        VIDE_Data.VD.Dialogue d = c.convo.assign.dialogues[c.convo.assign.assignedIndex];
+        VIDE_Data.VD.Dialogue d = c.convo.assign.dialogues[c.dialogueIndex];
         for (int i = 0; i < c.convolist.Count; i++)
         {
             dialogLogItem line = Instantiate(DialogItem, convocontent);
@@ -176,5 +177,8 @@ public class QuestLog : MonoBehaviour
             Destroy(q.gameObject);
         }
         displayedQuests.Clear();
+        savedQuestLogs.Clear();
+        readables.Clear();
+        readableLogGameObjects.Clear();
     }
 }

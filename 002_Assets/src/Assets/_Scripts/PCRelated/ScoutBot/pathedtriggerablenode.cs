@@ -19,12 +19,12 @@ public class pathedtriggerablenode : MonoBehaviour
 
     public void teleporttofloor(int floorNo)
     {
-        this.transform.position += destinations[floorNo];
+        this.transform.position = destinations[floorNo];
     }
 
     private void FixedUpdate()
     {
-        if (pathed)
+        if (pathed && destinations.Length > 0)
         {
             var ray = new Ray(transform.position, transform.TransformDirection(Vector3.down));
             RaycastHit hit;
@@ -32,7 +32,7 @@ public class pathedtriggerablenode : MonoBehaviour
             {
                 if (Vector3.Distance(hit.point, transform.position) < 0.1f)
                 {
-                    moveto = (moveto == destinations[0] && destinations.Length > 0) ? destinations[1] : destinations[0];
+                    moveto = (destinations.Length > 1 && moveto == destinations[0]) ? destinations[1] : destinations[0];
                     if (random) { switchr(); } else { switchnr(); }
                     transform.position = moveto;
                     pathed = false;
