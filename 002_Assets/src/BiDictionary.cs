@@ -23,6 +23,7 @@ public struct BiDictionary<TKey, TValue>
 
 	public void Add(TKey key, TValue value)
 	{
+		if (ContainsValue(value)) throw new System.ArgumentException("An item with the same value has already been added.");
 		ForwardDictionary.Add(key, value);
 		ReverseDictionary.Add(value, key);
     }

@@ -190,6 +190,7 @@ public class InventoryTests
         Sell(0);
         Assert.Equal(100, inv.Money);
         Assert.False(inv.HasItem("gun"));
+        Assert.Contains(gun, shop.containedItems);
         RightClick(() => loot.GetComponentInChildren<Button>().OnPointerClick(null));
         player.transform.position = new Vector3(0, 0, -8); //walking off closes the shop and its dropdown
         World.Run(30);
@@ -290,6 +291,10 @@ public class InventoryTests
             c.islocked = true; c.Loot = loot;
             foreach (string s in new[] { "intro", "docks", "tower" }) c.triggerlist.Add(new pc.triggers { levelflavor = s, filepath = s });
         });
+        World.Add<Image>(World.Child("Picture", comp.mainWindow.transform));
+        Transform link = World.Child("Link", comp.mainWindow.transform).transform;
+        World.Child("Button", link);
+        Text url = Label(link);
         Start(g);
         comp.OpenComputer();
         World.Run(2);
@@ -303,6 +308,10 @@ public class InventoryTests
         World.Run(3);
         Assert.True(inv.HasItem("docks"));
         Assert.Equal(1, comp.unlocked);
+        comp.nextinlist();
+        Assert.False(comp.dialog.activeSelf);
+        comp.previnlist();
+        Assert.Equal("http://EsorSim.sys/intro", url.text);
         comp.CloseComputer();
         Assert.True(shoot.canShoot);
     }

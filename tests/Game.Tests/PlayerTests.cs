@@ -94,9 +94,20 @@ public class PlayerTests
         for (int legs = 40, fall = 0; fall < 2; fall++, legs = ph.HealthAmounts[2] + ph.HealthAmounts[3])
         {
             move.TeleportPlayer(new Vector3(0, 20, 0));
-            World.Run(100);
+            World.Run(120);
             Assert.True(ph.HealthAmounts[2] + ph.HealthAmounts[3] < legs);
         }
+        int hurt = ph.HealthAmounts[2] + ph.HealthAmounts[3];
+        move.TeleportPlayer(new Vector3(0, 30, 0));
+        World.Run(100);
+        move.TeleportPlayer(Vector3.zero); //mid-fall back to the floor: the fall's speed goes
+        World.Run(5);
+        move.TeleportPlayer(new Vector3(0, 20, 0), true);
+        World.Run(120);
+        Assert.Equal(hurt, ph.HealthAmounts[2] + ph.HealthAmounts[3]);
+        ph.heal(6);
+        Assert.Equal(hurt + 6, ph.HealthAmounts[2] + ph.HealthAmounts[3]);
+        Assert.Equal((hurt + 6) / 40f, move.dmgJumpModifier, 3);
         move.TeleportPlayer(new Vector3(0, 30, 20));
         World.Run(150);
         Assert.False(move.CanTakeFallDamage());

@@ -18,7 +18,8 @@ public class SaveTests
         World.Add<PlayerController>(player);
         World.Add<HealthScript>(player);
         HitBox head = World.Add<HitBox>(World.Obj("Head", spawn, player.transform), h => h.HP = 6);
-        World.Add<PlayerHealth>(player, p => { p.head = head; p.HealthAmounts = new[] { 8, 8, 8, 8, 8 }; p.maxHealthAmounts = new[] { 8, 8, 8, 8, 8 }; });
+        World.Add<PlayerShootScript>(player).enabled = false;
+        World.Add<PlayerHealth>(player, p => { p.head = head; p.HealthAmounts = new[] { 8, 8, 8, 8, 8 }; p.maxHealthAmounts = new[] { 8, 8, 8, 8, 8 }; p.migraineVolume = World.Add<UnityEngine.Rendering.Volume>(player); });
         GameObject inv = World.Obj("Inventory"), tile = World.Obj("Tile");
         World.Add<MeshRenderer>(tile);
         World.Add<Inventory3DTile>(tile);
@@ -123,17 +124,22 @@ public class SaveTests
     {
         SaveHandler sh = Fresh();
         GameObject box = World.Obj("Crate", new Vector3(5, 0, 5));
-        HealthScript crate = World.Add<HealthScript>(box, h => { h.HP = 30; h.MaxHP = 50; h.bodyType = HealthScript.BodyTypes.Honey; });
+        HealthScript crate = World.Add<HealthScript>(box, h => { h.HP = 30; h.MaxHP = 50; h.bodyType = HealthScript.BodyTypes.Honey; }), twin = World.Add<HealthScript>(box, h => h.HP = 20);
         SaveSystemComponent sc = World.Add<SaveSystemComponent>(box, s => s.InstanceID = 42);
         sc.ToggleByTypeAndName(typeof(HealthScript), new List<string> { "HP", "bodyType" });
         sc.ToggleByTypeAndName(typeof(Transform), "position");
         World.Activate(box);
         sh.SaveProcedure(false, "slot");
 
-        crate.HP = 1; crate.MaxHP = 7; crate.bodyType = HealthScript.BodyTypes.Human; box.transform.position = Vector3.one;
+        crate.HP = 1; crate.MaxHP = 7; crate.bodyType = HealthScript.BodyTypes.Human; box.transform.position = Vector3.one; twin.HP = 2;
         sh.LoadProcedure(false, "slot");
-        Assert.Equal((30, HealthScript.BodyTypes.Honey, 7), (crate.HP, crate.bodyType, crate.MaxHP));
+        Assert.Equal((30, HealthScript.BodyTypes.Honey, 7, 20), (crate.HP, crate.bodyType, crate.MaxHP, twin.HP));
         Assert.Equal(new Vector3(5, 0, 5), box.transform.position);
+
+        File.WriteAllText(SaveFile("slot"), File.ReadAllText(SaveFile("slot")).Replace("Honey", "Gone").Replace("5¬0¬5", "5")); //an enum name or vector parts gone
+        crate.HP = 1;
+        sh.LoadProcedure(false, "slot");
+        Assert.Equal((30, HealthScript.BodyTypes.Honey), (crate.HP, crate.bodyType));
     }
 
     [Fact]

@@ -122,7 +122,9 @@ public class LootUI : MonoBehaviour
         if (currentContainer.buyback >= sellItem.value)
         {
             inventory.Money += sellItem.value;
-            removeItem(sellItem);
+            currentContainer.containedItems.Add(sellItem);
+            addItem(sellItem);
+            DisplayItems();
             inventory.removeItem(sellItem);
             currentContainer.buyback -= sellItem.value;
         }

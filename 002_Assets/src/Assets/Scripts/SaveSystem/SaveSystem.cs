@@ -226,7 +226,7 @@ public static class SaveSystem
             deserializedobj = deser == null ? null : deser(str);
             return deser != null;
         }
-        catch (FormatException)
+        catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is OverflowException)
         {
             failedDeserialize = ty.Name + ": " + str;
             return false;

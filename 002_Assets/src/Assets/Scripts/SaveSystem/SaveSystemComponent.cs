@@ -66,7 +66,7 @@ public class SaveSystemComponent : MonoBehaviour
 
     // LEGACY
     public int InstanceID { get => instanceID; set => instanceID = value; }
-    public int PrefabID { get; set; }
+    public int PrefabID { get => prefabID; set => prefabID = value; }
 //to guarantee uniqueness if we assign random ids
 
 
@@ -105,7 +105,7 @@ public class SaveSystemComponent : MonoBehaviour
     public void ScanComponents ()
     {
         foreach (Component c in GetComponents<Component>())
-            if (c != this && !TryGetComponentReflection(c.GetType(), out ComponentReflection cr))
+            if (c != this && !attachedComponents.Any(a => a.component == c))
                 attachedComponents.Add(new ComponentReflection(c));
     }
 
@@ -183,10 +183,12 @@ public class SaveSystemComponent : MonoBehaviour
     {
         string[] comps = str.Split(SaveSystem.newCompDelim);
         bool ok = true;
+        List<ComponentReflection> done = new List<ComponentReflection>(); //components of one type are saved in order
         for (int i = 1; i < comps.Length; i++)
         {
             string[] props = comps[i].Split(SaveSystem.interfieldDelim);
-            ComponentReflection cr = attachedComponents.FirstOrDefault(c => c.component != null && c.component.GetType().Name == props[0]);
+            ComponentReflection cr = attachedComponents.FirstOrDefault(c => c.component != null && c.component.GetType().Name == props[0] && c.HasAnythingToggled() && !done.Contains(c));
+            done.Add(cr);
             ok &= cr != null && cr.Deserialize(props, this);
         }
         if (comps[0] != "") gameObject.SetActive(comps[0] == true.ToString());
@@ -230,7 +232,7 @@ public class SaveSystemComponent : MonoBehaviour
     public void ToggleByTypeAndName(Type ty, List<string> names, bool tog = true)
     {
         ScanComponents();
-        if (TryGetComponentReflection(ty, out ComponentReflection cr))
+        foreach (ComponentReflection cr in attachedComponents.Where(c => c.component != null && c.component.GetType() == ty))
             foreach (string n in names) cr.ToggleByName(n, tog);
     }
 
@@ -246,7 +248,7 @@ public class SaveSystemComponent : MonoBehaviour
     public void ToggleAll(Type t, bool setTo = true)
     {
         ScanComponents();
-        if (TryGetComponentReflection(t, out ComponentReflection cr)) cr.ToggleAll(setTo);
+        foreach (ComponentReflection cr in attachedComponents.Where(c => c.component != null && c.component.GetType() == t)) cr.ToggleAll(setTo);
     }
 
     public string ToString()

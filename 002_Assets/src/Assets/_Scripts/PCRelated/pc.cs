@@ -161,6 +161,7 @@ public class pc : MonoBehaviour {
         {
             currententry = currententry + 1;
         }
+        UpdateSelection();
     }
     public void previnlist()
     {
@@ -168,6 +169,7 @@ public class pc : MonoBehaviour {
         {
             currententry = currententry - 1;
         }
+        UpdateSelection();
     }
 
     private void UpdateSelection()

@@ -151,6 +151,7 @@ public class PlayerMovement : MonoBehaviour
     private int skipBecauseOfSave;
     private bool skipBecauseOfLoad;
     public float possibleDamage;
+    private bool ignoreLandingDamage; //the teleport asked that its fall does not hurt
     private Vector3 SlideDirection;
     public Collider holdingTo;
     private float savedVerticalVelocity;
@@ -276,7 +277,12 @@ public class PlayerMovement : MonoBehaviour
 
     public void TeleportPlayer(Vector3 position, bool ignoreFallDamage = false)
     {
+        bool ccOn = attachedCC.enabled;
+        attachedCC.enabled = false; //an enabled controller would move back from where it last was
         transform.position = position;
+        attachedCC.enabled = ccOn;
+        ResetMomentum();
+        ignoreLandingDamage = ignoreFallDamage;
         startfallYPosition = position.y;
         verticalDistanceTraveled = 0;
     }
@@ -338,6 +344,7 @@ public class PlayerMovement : MonoBehaviour
                 IsInAir = false;
                 playerCollision(savedVerticalVelocity, Vector3.up, transform.position, standingOn);
             }
+            ignoreLandingDamage = false;
         }
         else
         {
@@ -381,7 +388,7 @@ public class PlayerMovement : MonoBehaviour
             if (touchingCeiling)
             {
                 Debug.Log("ceiling hit!");
-                movementValues.y *= 0.2f;
+                movementValues *= 0.2f;
                 vSpeed.y *= 0.2f;
             }
             movenentDirection = new Vector3(movementValues.y, 0, -movementValues.x);
@@ -485,7 +492,7 @@ public class PlayerMovement : MonoBehaviour
     //landing: falls faster than a jump's take-off hurt the legs
     void playerCollision(float velocity, Vector3 normal, Vector3 point, Collider collider)
     {
-        possibleDamage = CanTakeFallDamage() ? Mathf.Max(0, -velocity - jumpstrength) : 0;
+        possibleDamage = CanTakeFallDamage() && !ignoreLandingDamage ? Mathf.Max(0, -velocity - jumpstrength) : 0;
         if (possibleDamage >= 1)
         {
             PlayerHealth ph = GetComponent<PlayerHealth>(); //hitboxes are numbered arms, legs, torso: the first left and right leg boxes

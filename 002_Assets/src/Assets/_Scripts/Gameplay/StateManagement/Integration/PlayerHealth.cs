@@ -183,13 +183,15 @@ public class PlayerHealth : MonoBehaviour
     {
         //All limbs are added HP in equal amounts
         int[] healvals = { 0,0,0,0,0 };
-        for(int i = 0; i<5; i++)
+        for(int i = 0, idle = 0; healamount > 0 && idle < 5; i = (i + 1) % 5)
         {
-            if(HealthAmounts[i] < maxHealthAmounts[i])
+            if(HealthAmounts[i] + healvals[i] < maxHealthAmounts[i])
             {
                 healvals[i]+= 1;
                 healamount -= 1;
+                idle = 0;
             }
+            else idle++;
         }
 
         for (int i = 0; i < 5; i++)
@@ -198,6 +200,8 @@ public class PlayerHealth : MonoBehaviour
         }
         drawLimbs();
         healthEffectUpdate();
+        legsEffect();
+        aimEffect();
     }
 
     public int[] Serialize()
@@ -227,6 +231,9 @@ public class PlayerHealth : MonoBehaviour
         }
         //draw time
         drawLimbs();
+        healthEffectUpdate();
+        legsEffect();
+        aimEffect();
     }
 
     public void LoadInNewPlayer(PlayerHealth oldPH)
@@ -243,5 +250,8 @@ public class PlayerHealth : MonoBehaviour
         }
         //draw time
         drawLimbs();
+        healthEffectUpdate();
+        legsEffect();
+        aimEffect();
     }
 }
