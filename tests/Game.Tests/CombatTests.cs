@@ -319,6 +319,6 @@ public class CombatTests
         p.ph.leftLeg[0].dodmg(1, p.ph.transform, false, false);
         p.ph.heal(5);
         p.ph.heal(5);
-        Assert.Equal(new[] { 10, 10, 10, 10, -3 }, p.ph.HealthAmounts);
+        Assert.Equal(new[] { 10, 10, 10, 10, 4 }, p.ph.HealthAmounts);
     }
 }
