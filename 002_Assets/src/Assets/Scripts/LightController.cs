@@ -420,8 +420,7 @@ public class LightController : MonoBehaviour
         int number = -1;
         for (int i = 0; i < cookies.Count; i++)
         {
-            Texture2D cooky = cookies[i];
-            if (cooky == cookie)
+            if (cookies[i] == cookie)
             {
                 number = i;
                 break;
@@ -429,8 +428,7 @@ public class LightController : MonoBehaviour
         }
         if (number == -1)
         {
-            Texture2D newCookie = (Texture2D)cookie;
-            cookies.Add(newCookie);
+            cookies.Add((Texture2D)cookie);
             number = cookies.Count - 1;
         }
         return number;

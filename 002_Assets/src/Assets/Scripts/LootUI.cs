@@ -105,7 +105,7 @@ public class LootUI : MonoBehaviour
         {
             inventory.Money -= currentBuyItem.value;
             currentContainer.buyback += currentBuyItem.value;
-            ItemInfo[] localArray = currentContainer.containedItems.ToArray().Clone() as ItemInfo[];
+            ItemInfo[] localArray = currentContainer.containedItems.ToArray();
             foreach (ItemInfo item in localArray)
             {
                 if (item == currentBuyItem)
@@ -206,7 +206,7 @@ public class LootUI : MonoBehaviour
 
     public void Takeall()
     {
-        ItemInfo[] localArray = currentContainer.containedItems.ToArray().Clone() as ItemInfo[];
+        ItemInfo[] localArray = currentContainer.containedItems.ToArray();
         foreach (ItemInfo item in localArray)
         {
             ClickedItem(item);
@@ -257,10 +257,10 @@ public class LootUI : MonoBehaviour
 
     }
     public int lootwidth = 4;
-    public void setSize(int setSize)
+    public void setSize(int width)
     {
-        lootwidth = setSize;
-        mainBG.offsetMax = new Vector2(40f * setSize, -20);
+        lootwidth = width;
+        mainBG.offsetMax = new Vector2(40f * width, -20);
     }
     Coroutine runningCoroutine;
     RectTransform uicontent;
@@ -285,19 +285,19 @@ public class LootUI : MonoBehaviour
         for (int i = 0; i < count; i++)
         {
             Color iconcolor = Color.white;
-            GameObject gameObject;
+            GameObject iconObject;
             RawImage rawImage;
             RectTransform rectTransform;
             UIIcon uiicon;
             Text txt;
 
             ItemInfo item = DisplayedItems[i];
-            gameObject = Instantiate(IconDisplay, transform);
-            gameObject.SetActive(true);
+            iconObject = Instantiate(IconDisplay, transform);
+            iconObject.SetActive(true);
 
-            rawImage = gameObject.GetComponent<RawImage>();
+            rawImage = iconObject.GetComponent<RawImage>();
 
-            txt = gameObject.GetComponentInChildren<Text>();
+            txt = iconObject.GetComponentInChildren<Text>();
             if (isShop == true)
             {
                 txt.gameObject.SetActive(true);
@@ -306,9 +306,9 @@ public class LootUI : MonoBehaviour
 
 
             displayIcon = new ItemIcon(item.GetComponent<item>().capturePosition, rawImage, this);
-            gameObject.GetComponent<Button>().onClick.AddListener(() => { if (rmbBind.held) inventory.dropdown(Input.mousePosition, item); else if (!isShop) ClickedItem(item); });
+            iconObject.GetComponent<Button>().onClick.AddListener(() => { if (rmbBind.held) inventory.dropdown(Input.mousePosition, item); else if (!isShop) ClickedItem(item); });
 
-            rectTransform = gameObject.GetComponent<RectTransform>();
+            rectTransform = iconObject.GetComponent<RectTransform>();
 
             takenPosition = true;
 
@@ -331,8 +331,7 @@ public class LootUI : MonoBehaviour
 
             }
             taken[xn, yn] = true;
-            Vector2 savedPosition = new Vector2(xn, yn);
-            item.positioncoordinate = savedPosition;
+            item.positioncoordinate = new Vector2(xn, yn);
 
             txt.text = item.itemName;
 
@@ -340,7 +339,7 @@ public class LootUI : MonoBehaviour
 
             uiicon = new UIIcon
             {
-                gameObject = gameObject,
+                gameObject = iconObject,
                 itemicon = displayIcon,
                 rawImage = rawImage,
                 rectTransform = rectTransform,

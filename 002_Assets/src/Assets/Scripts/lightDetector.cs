@@ -298,26 +298,22 @@ public class lightDetector : MonoBehaviour
         return attenuation;
     }
 
-    public float getAttenuationOfSpotlight(float distance)
+    public float getAttenuationOfSpotlight(float distanceAttenuation)
     {
-        float value = distance;
         float distancetofalloff = 50f / (Mathf.Pow(targetLight.spotAngle, 0.4f));
         distancetofalloff = Mathf.Max(distancetofalloff, 1f);
-        float spotfraction = distance / distancetofalloff;
+        float spotfraction = distanceAttenuation / distancetofalloff;
         float Imax = lightIntensity() * 3.142f ;
         float Imin = (Imax / 20) * (1 / (1 + targetLight.spotAngle / 90));
 
-        value = (Imax * (distancetofalloff + 1)) + (Imin * spotfraction + 1);
-
-        return value;
+        return (Imax * (distancetofalloff + 1)) + (Imin * spotfraction + 1);
     }
     public float radiusAttenuationRange()
     {
         spotangle = targetLight.spotAngle;
         float radius = spotlightRadius;
         float radiusoffset = ((radius * spotangle / 20f) - 1);
-        float offsetlerp = Mathf.Lerp(radius, radiusoffset, Mathf.Clamp((spotangle - 30) / 30f, 0, 1f));
-        return offsetlerp;
+        return Mathf.Lerp(radius, radiusoffset, Mathf.Clamp((spotangle - 30) / 30f, 0, 1f));
     }
     public bool checkAngle(Vector3 objectPosition, Vector3 detectorPosition)
     {
@@ -335,8 +331,7 @@ public class lightDetector : MonoBehaviour
 
         if (plane.Raycast(ray, out float enter))
         {
-            Vector3 hitpoint = ray.GetPoint(enter);
-            return hitpoint;
+            return ray.GetPoint(enter);
         }
 
         return new Vector3(0, 0, 0);
@@ -377,7 +372,7 @@ public class lightDetector : MonoBehaviour
             lightbulbs.Add(bulb);
             bulbCount += 1;
         }
-        bulbPercentage = (float)bulbCount / maxBulb;
+        bulbPercentage = bulbCount / maxBulb;
     }
     public void destroyLightBulb(LightBulb bulb)
     {
@@ -386,7 +381,7 @@ public class lightDetector : MonoBehaviour
             lightbulbs.Remove(bulb);
             bulbCount -= 1;
         }
-        bulbPercentage = (float)bulbCount / maxBulb;
+        bulbPercentage = bulbCount / maxBulb;
         if (bulbCount <= 0)
         {
             bulbCount = 0;
@@ -402,7 +397,7 @@ public class lightDetector : MonoBehaviour
             lightbulbs.Add(bulb);
             bulbCount += 1;
         }
-        bulbPercentage = (float)bulbCount / maxBulb;
+        bulbPercentage = bulbCount / maxBulb;
         if (bulbCount > 0)
         {
             enabled = true;

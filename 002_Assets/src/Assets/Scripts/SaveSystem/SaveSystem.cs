@@ -395,9 +395,9 @@ public static class SaveSystem
         return new Color(ParseFloatSafe(s[0]), ParseFloatSafe(s[1]), ParseFloatSafe(s[2]), ParseFloatSafe(s[3]));
     }
 
-    private static string SerEnum(object aa)
+    private static string SerEnum(object obj)
     {
-        return aa.ToString();
+        return obj.ToString();
     }
 
     private static bool SerArray(Type ty, object value, out string serializedString)
