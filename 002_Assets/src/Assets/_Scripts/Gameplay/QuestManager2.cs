@@ -40,35 +40,35 @@ public class questmanagerTUTORIAL : MonoBehaviour
     private int invokedQuestNum;
 
     //Triggers a quest event
-    public void triggerevent(int whichbool)
+    public void triggerevent(int index)
     {
-        if (triggerlist[whichbool].blocked)
+        if (triggerlist[index].blocked)
             return;
-        debugQuestNum = whichbool;
-        inputRecord += (char)whichbool;
-        if (triggerlist[whichbool].requirednpc != null && triggerlist[whichbool].requirednpc.dead)
+        debugQuestNum = index;
+        inputRecord += (char)index;
+        if (triggerlist[index].requirednpc != null && triggerlist[index].requirednpc.dead)
         {
-            triggerevent(triggerlist[whichbool].altifdead);
+            triggerevent(triggerlist[index].altifdead);
             return;
         }
-        foreach (Trigger t in triggerlist[whichbool].trigger)
+        foreach (Trigger t in triggerlist[index].trigger)
             t.assign.Invoke();
     }
 
     //Blocks triggering a quest event
-    public void blockevents(int whichbool)
+    public void blockevents(int index)
     {
-        triggers t = triggerlist[whichbool];
+        triggers t = triggerlist[index];
         t.blocked = true;
-        triggerlist[whichbool] = t;
+        triggerlist[index] = t;
     }
 
     //Unblocks triggering a quest event
-    public void unblockevents(int whichbool)
+    public void unblockevents(int index)
     {
-        triggers t = triggerlist[whichbool];
+        triggers t = triggerlist[index];
         t.blocked = false;
-        triggerlist[whichbool] = t;
+        triggerlist[index] = t;
     }
 
     //Delayed trigger of quest events by invoke, started from an event

@@ -132,8 +132,7 @@ public class pc : MonoBehaviour {
 
     public void updatelist()
     {
-        bool checker = false;
-        if (!(checker) && (unlocked < triggerlist.Count - 1) && triggerlist[unlocked].levelflavor != "") //the unlocked < count-1 prevents adding the final command twice.
+        if ((unlocked < triggerlist.Count - 1) && triggerlist[unlocked].levelflavor != "") //the unlocked < count-1 prevents adding the final command twice.
         {
             Debug.Log("Trying to buy something " + triggerlist[unlocked].levelflavor);
 
@@ -142,8 +141,8 @@ public class pc : MonoBehaviour {
                 aptreceiver.Buy(unlocked);
             }
 
-            checker = inv.HasItem(triggerlist[unlocked+1 == triggerlist.Count?unlocked : unlocked + 1].levelflavor);
-            if (checker)
+            bool ownsNextEntry = inv.HasItem(triggerlist[unlocked+1 == triggerlist.Count?unlocked : unlocked + 1].levelflavor);
+            if (ownsNextEntry)
             {
                 unlocked += 1;
 
@@ -181,10 +180,10 @@ public class pc : MonoBehaviour {
         else
         {
             dialog.SetActive(true);
-            Transform otherText = mainWindow.transform.GetChild(0);
+            Transform entryImage = mainWindow.transform.GetChild(0);
             Transform levelButton = mainWindow.transform.GetChild(1);
             
-            otherText.GetComponent<Image>().sprite = triggerlist[currententry].spritetouse;
+            entryImage.GetComponent<Image>().sprite = triggerlist[currententry].spritetouse;
             levelButton.GetChild(1).GetComponent<Text>().text = "http://EsorSim.sys/" + triggerlist[currententry].levelflavor;
         }
     }

@@ -19,8 +19,7 @@ public class projectileweapon : MonoBehaviour
     {
         if(invpanel.HasItem("RocketShells"))
         {
-            Rigidbody rocketClone;
-            rocketClone = (Rigidbody)Instantiate(projectile, muzzle.position, muzzle.rotation); //make sure to set your tubes muzzle object. Use the forward facing empty muzzle.
+            Rigidbody rocketClone = Instantiate(projectile, muzzle.position, muzzle.rotation); //make sure to set your tubes muzzle object. Use the forward facing empty muzzle.
             rocketClone.velocity = muzzle.TransformDirection(Vector3.forward * 30);
             invpanel.DelItem("RocketShells");
             Destroy(rocketClone.gameObject, 6); //disappear after 6 seconds

@@ -377,7 +377,6 @@ public class PlayerMovement : MonoBehaviour
     private void FixedUpdate()
     {
         //player speed
-        float crouchModifier = isCrouched ? 1 : 1;
         float shootingSpeedModifier = playerShoot.reloading ? 0.8f : 1f;
         float healthModifier = FPSLow ? 0.8f : 1f;
 
@@ -410,14 +409,12 @@ public class PlayerMovement : MonoBehaviour
 
     private Vector3 detectLedge()
     {
-        Vector3 point = new Vector3();
-        return point;
+        return new Vector3();
     }
 
     private bool TouchingCeiling()
     {
-        bool point = Physics.Raycast(transform.position + attachedCC.center, Vector3.up, attachedCC.height / 2 + 0.1f, ~ignoreLayer, QueryTriggerInteraction.Ignore);
-        return point;
+        return Physics.Raycast(transform.position + attachedCC.center, Vector3.up, attachedCC.height / 2 + 0.1f, ~ignoreLayer, QueryTriggerInteraction.Ignore);
     }
 
     bool CheckGround()
