@@ -82,7 +82,7 @@ public class NPCConversation : MonoBehaviour {
 			walldoor2.markovMenu = true;
 		started = true;
 		VD.NPCInfo defaultNPC = VD.assignedDefaultNPC;
-		string markovNPCname = defaultNPC.nickname.ToString();
+		string markovNPCname = defaultNPC.nickname;
 
 		if (markovGenerator != null)
 			markovContent = Resources.Load<TextAsset>("MarkovContent/" + markovGenerator.name);
@@ -90,18 +90,15 @@ public class NPCConversation : MonoBehaviour {
 		if (NPCName.Contains(markovNPCname) && markovContent != null) {
 			Debug.Log("Markov markov markov mar");
 
-			VD.NodeData testdata = VD.nodeData;
+			VD.NodeData nodeData = VD.nodeData;
 
-			testdata.commentIndex = 0;
+			nodeData.commentIndex = 0;
 
-			VD.NPCInfo npcInfo = defaultNPC;
-			string s = NPCName;
-			npcInfo.name = NPCName;
+			defaultNPC.name = NPCName;
 			//Add the resources needed
-			defaultNPC.nickname = s;
-			VD.NodeData n = testdata;
+			defaultNPC.nickname = NPCName;
 			defaultNPC.comments[0] = markovContent.text;
-			n.nodes.Location = defaultNPC.comments;
+			nodeData.nodes.Location = defaultNPC.comments;
 		}
 	}
 

@@ -297,10 +297,10 @@ public class ObjectHighlight : MonoBehaviour
         GameObject grabber = new GameObject();
         grabber.transform.position = selectionScript.mainObject.Owner.transform.position + (Vector3.up * 2f);
         grabber.transform.SetParent(selectionScript.mainObject.Owner.transform);
-        float distance = calculateForceNeeded(selectionScript.mainObject.Owner.mass, true);
+        float forceNeeded = calculateForceNeeded(selectionScript.mainObject.Owner.mass, true);
 
         if (selectionScript.mainObject.Owner.bodyType == HealthScript.BodyTypes.Honey)
-            distance = 0.25f;
+            forceNeeded = 0.25f;
 
         playerMove.unPossessed = false;
 

@@ -82,9 +82,9 @@ public class ParticleCollision : MonoBehaviour {
         if (clip == null)
             clip = AudioPlayer.GetComponent<AudioSource>().clip;
 
-        GameObject currentClip = audioPlayerManager.next(transform.position, Quaternion.identity);
-        currentClip.GetComponent<AudioSource>().volume = AudioPlayer.GetComponent<AudioSource>().volume;
-        currentClip.GetComponent<AudioSource>().Play();
+        GameObject pooledAudioPlayer = audioPlayerManager.next(transform.position, Quaternion.identity);
+        pooledAudioPlayer.GetComponent<AudioSource>().volume = AudioPlayer.GetComponent<AudioSource>().volume;
+        pooledAudioPlayer.GetComponent<AudioSource>().Play();
 
     }
 }

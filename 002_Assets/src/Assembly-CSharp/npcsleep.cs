@@ -55,10 +55,8 @@ public class npcsleep : MonoBehaviour
                 if (anim.transform.localPosition.y < -0.1f)
                 {
                     Debug.Log("sleeping: " + hp.seeded.sleeping + ", sitting: " + hp.seeded.sitting);
-                    HealthScript.HealthSeed seed = hp.seeded;
-                    bool wasSleeping = seed.sleeping;
-                    seed.sleeping = false;
-                    hp.seeded = seed;
+                    bool wasSleeping = hp.seeded.sleeping;
+                    hp.seeded.sleeping = false;
                     hp.sleeping = false;
                     if (controller)
                         controller.hp.doDestroy = true;

@@ -71,7 +71,7 @@ public class particleFlare : MonoBehaviour
         camRay.origin = transform.position;
         bool blocked = Physics.Raycast(camRay, out hit, fadeRange + 1, usedLM, QueryTriggerInteraction.UseGlobal);
         flicker.Source = stopped ? 1f : 0.55f;
-        if (blocked && Vector3.Distance(hit.point, transform.position) < fadeRange && (int.Parse(hit.collider.gameObject.layer.ToString()) == 0 || int.Parse(hit.collider.gameObject.layer.ToString()) == 19))
+        if (blocked && Vector3.Distance(hit.point, transform.position) < fadeRange && (hit.collider.gameObject.layer == 0 || hit.collider.gameObject.layer == 19))
         {
             fadeValue = (Vector3.Distance(hit.point, transform.position) / fadeRange);
         }

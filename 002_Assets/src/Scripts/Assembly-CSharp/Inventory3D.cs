@@ -358,11 +358,11 @@ public class Inventory3D : UnityEngine.MonoBehaviour
 			dropdown(position, tiles[grid.x, grid.y].item);
 	}
 
-	public void dropdown(UnityEngine.Vector3 position, ItemInfo dropdownitem)
+	public void dropdown(UnityEngine.Vector3 position, ItemInfo item)
 	{
-		dropdownItem = dropdownitem;
-		bool held = itemsInInventory.Contains(dropdownitem);
-		ammobox box = dropdownitem.GetComponent<ammobox>();
+		dropdownItem = item;
+		bool held = itemsInInventory.Contains(item);
+		ammobox box = item.GetComponent<ammobox>();
 		dropdownMenu.buy.gameObject.SetActive(loot.isShop && !held);
 		dropdownMenu.sell.gameObject.SetActive(loot.lootOn && held);
 		dropdownMenu.split.gameObject.SetActive(held && box && !box.isMagazine);
