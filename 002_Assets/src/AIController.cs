@@ -88,12 +88,11 @@ public class AIController : MonoBehaviour
         for (int i = 0; i < factionCount; i++)
             memberLists[i] = memberLists[i].Where(m => m.AITar != target).ToArray();
     }
-    factionMemberData createMemberData(object member)
+    factionMemberData createMemberData(Component c)
     {
-        Component c = (Component)member;
         factionMemberData d = new factionMemberData();
-        d.con = member as EnemyController;
-        d.AITar = member as AITarget;
+        d.con = c as EnemyController;
+        d.AITar = c as AITarget;
         d.GO = c.gameObject;
         d.trans = c.transform;
         d.HP = c.GetComponent<HealthScript>();
@@ -345,12 +344,12 @@ public class AIController : MonoBehaviour
 
 
 
-    void CheckVisionCones(factionMemberData enemy1, factionMemberData enemy2, float distance, bool isplayer, float standing)
+    void CheckVisionCones(factionMemberData source, factionMemberData target, float distance, bool isplayer, float standing)
     {
-        if (distance > enemy1.sight)
-            checkSniperArea(enemy1, enemy2, isplayer, enemy1.trans.forward, distance, standing);
+        if (distance > source.sight)
+            checkSniperArea(source, target, isplayer, source.trans.forward, distance, standing);
         else
-            checkCone(enemy1, enemy2, distance, isplayer, standing);
+            checkCone(source, target, distance, isplayer, standing);
     }
 
     void checkCone(factionMemberData source, factionMemberData target, float distance, bool isplayer, float standing)

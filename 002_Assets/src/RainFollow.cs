@@ -17,8 +17,7 @@ public class RainFollow : MonoBehaviour
         materialProps = new MaterialPropertyBlock();
         if (player.GetChild(0).childCount >= 4)
         {
-            Renderer tempRender = player.GetChild(0).GetChild(0).GetChild(6).GetComponent<Renderer>();
-            coatParts[0] = tempRender;
+            coatParts[0] = player.GetChild(0).GetChild(0).GetChild(6).GetComponent<Renderer>();
         }
         if(cam == null){
             cam = player.GetComponentInChildren<Camera>().transform;

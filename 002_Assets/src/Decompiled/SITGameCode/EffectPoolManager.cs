@@ -19,9 +19,9 @@ public class EffectPoolManager
 
 	public FireDamage lastfiredmg;
 
-	private GameObject r;
+	private GameObject lastEffect;
 
-	private Transform t;
+	private Transform lastEffectTransform;
 
 	public int curr;
 
@@ -62,7 +62,7 @@ public class EffectPoolManager
 	public virtual GameObject next(Vector3 pos, Quaternion rot)
 	{
 		GetNextEffect(pos, rot);
-		return r;
+		return lastEffect;
 	}
 
 	private void GetNextEffect(Vector3 pos, Quaternion rot)
@@ -70,12 +70,12 @@ public class EffectPoolManager
 		if (effects[curr].effect == null) GenerateReplacement(pos, rot);
 		EffectAndRelevantComponents e = effects[curr];
 		curr = (curr + 1) % objlim;
-		r = e.effect;
-		t = e.trans;
-		r.SetActive(false);
-		t.position = pos;
-		t.rotation = rot;
-		r.SetActive(true);
+		lastEffect = e.effect;
+		lastEffectTransform = e.trans;
+		lastEffect.SetActive(false);
+		lastEffectTransform.position = pos;
+		lastEffectTransform.rotation = rot;
+		lastEffect.SetActive(true);
 		lastParticleSystem = e.particleSystem;
 		lastAudioSource = e.audioSource;
 		lastAISoundSource = e.aiSoundSource;
