@@ -76,10 +76,8 @@ public class PlayerHealth : MonoBehaviour
 
         playerHealth.MaxHP = maxHP;
         hpColors = Resources.Load<Texture2D>("Textures/hp_values");
-        healthEffectUpdate();
         drawLimbs();
-        legsEffect();
-        aimEffect();
+        effectsUpdate();
     }
 
     public void healLimb(int limb, int healAmount)
@@ -107,6 +105,14 @@ public class PlayerHealth : MonoBehaviour
         playerHealth.MaxHP = allmaxhealth;
         tatterCoat();
         UpdateMigraine();
+    }
+
+    //the health sums, coat and migraine, and the legs' and arms' effects follow the limbs' HP
+    void effectsUpdate()
+    {
+        healthEffectUpdate();
+        legsEffect();
+        aimEffect();
     }
 
     public void tatterCoat()
@@ -199,9 +205,7 @@ public class PlayerHealth : MonoBehaviour
             HealthAmounts[i] += Mathf.Max(healvals[i],0);
         }
         drawLimbs();
-        healthEffectUpdate();
-        legsEffect();
-        aimEffect();
+        effectsUpdate();
     }
 
     public int[] Serialize()
@@ -231,9 +235,7 @@ public class PlayerHealth : MonoBehaviour
         }
         //draw time
         drawLimbs();
-        healthEffectUpdate();
-        legsEffect();
-        aimEffect();
+        effectsUpdate();
     }
 
     public void LoadInNewPlayer(PlayerHealth oldPH)
@@ -250,8 +252,6 @@ public class PlayerHealth : MonoBehaviour
         }
         //draw time
         drawLimbs();
-        healthEffectUpdate();
-        legsEffect();
-        aimEffect();
+        effectsUpdate();
     }
 }
