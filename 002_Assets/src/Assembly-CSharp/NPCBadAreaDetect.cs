@@ -70,7 +70,6 @@ public class NPCBadAreaDetect : MonoBehaviour {
                     foreach (int squadNumber in squadsInzone) {
                         squadController.becomeAngered(squadNumber);
                     }
-                    angered = true;
                 }
                 angered = true;
             }
