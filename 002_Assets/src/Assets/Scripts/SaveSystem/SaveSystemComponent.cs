@@ -232,7 +232,7 @@ public class SaveSystemComponent : MonoBehaviour
     public void ToggleByTypeAndName(Type ty, List<string> names, bool tog = true)
     {
         ScanComponents();
-        foreach (ComponentReflection cr in attachedComponents.Where(c => c.component != null && c.component.GetType() == ty))
+        foreach (ComponentReflection cr in ComponentReflections(ty))
             foreach (string n in names) cr.ToggleByName(n, tog);
     }
 
@@ -248,7 +248,7 @@ public class SaveSystemComponent : MonoBehaviour
     public void ToggleAll(Type t, bool setTo = true)
     {
         ScanComponents();
-        foreach (ComponentReflection cr in attachedComponents.Where(c => c.component != null && c.component.GetType() == t)) cr.ToggleAll(setTo);
+        foreach (ComponentReflection cr in ComponentReflections(t)) cr.ToggleAll(setTo);
     }
 
     public string ToString()
@@ -271,8 +271,14 @@ public class SaveSystemComponent : MonoBehaviour
 
     public bool TryGetComponentReflection(Type ty, out ComponentReflection cr)
     {
-        cr = attachedComponents.FirstOrDefault(c => c.component != null && c.component.GetType() == ty);
+        cr = ComponentReflections(ty).FirstOrDefault();
         return cr != null;
+    }
+
+    //every attached component of that type, in order
+    IEnumerable<ComponentReflection> ComponentReflections(Type ty)
+    {
+        return attachedComponents.Where(c => c.component != null && c.component.GetType() == ty);
     }
 
 
